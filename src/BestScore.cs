@@ -1,0 +1,20 @@
+/*
+ * Shows the stored best score once at start, with 0 when none was saved.
+ */
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class BestScore : MonoBehaviour
+{
+	public virtual void Start()
+	{
+		guiText.text = RuntimeServices.op_Addition("Best Score : ", PlayerPrefs.GetInt("best"));
+	}
+
+	public virtual void Update()
+	{
+	}
+
+}

@@ -1,0 +1,25 @@
+/*
+ * Once at start, shows the integer saved under best_leve10 in PlayerPrefs on this object's
+ * GUIText, or 0 if the key is missing.
+ */
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class BestScore10 : MonoBehaviour
+{
+	public virtual void Start()
+	{
+		((Component) this).guiText.text = RuntimeServices.op_Addition("Best Score : ", PlayerPrefs.GetInt("best_leve10"));
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,97 @@
+/*
+ * Runs the level-failed screen. On start it hides the textures, gun and player GUI objects, then
+ * after one second freezes play by setting the time scale to zero. Each frame it scans the
+ * touches. A touch that begins on the replay or home button plays a click and shows the pressed
+ * texture. A touch that ends on one of them restores the normal texture, stores a value under
+ * levelToLoad and loads the Infinite scene.
+ */
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class LevelFailedMenu : MonoBehaviour
+{
+    public GUITexture replay;
+    public GUITexture home;
+    /// <summary>
+    /// Index 0 holds the normal texture and index 1 the pressed one, so each array needs at least
+    /// two entries.
+    /// </summary>
+    public Texture2D[] replaySelectors;
+    public Texture2D[] homeSelectors;
+    public AudioClip buttonClick;
+    public GameObject textures;
+    public GameObject guiPlayer;
+    public GameObject GunObject;
+    public GameObject[] resetObjects;
+    public GameObject[] levels;
+    public object currentLevelNumber;
+    [NonSerialized]
+    public static bool failed;
+
+    public LevelFailedMenu()
+    {
+    }
+
+    public virtual IEnumerator Start()
+    {
+        textures.active = false;
+        GunObject.active = false;
+        guiPlayer.active = false;
+        // WaitForSeconds counts scaled time, so this wait has to finish before the time scale is
+        // set to zero.
+        yield return new WaitForSeconds(1f);
+        Time.timeScale = 0f;
+    }
+
+    public virtual void Update()
+    {
+        if (Input.touchCount > 0)
+        {
+            // Any touch restores normal time, and that setting carries into the scene loaded
+            // below.
+            Time.timeScale = 1f;
+            int num = 0;
+            Touch[] touches = Input.touches;
+            int length = touches.Length;
+            while (num < length)
+            {
+                if (touches[num].phase == TouchPhase.Began)
+                {
+                    if (replay.HitTest(touches[num].position))
+                    {
+                        audio.PlayOneShot(buttonClick);
+                        replay.texture = replaySelectors[1];
+                    }
+                    else if (home.HitTest(touches[num].position))
+                    {
+                        audio.PlayOneShot(buttonClick);
+                        home.texture = homeSelectors[1];
+                    }
+                }
+                if (touches[num].phase == TouchPhase.Ended)
+                {
+                    if (replay.HitTest(touches[num].position))
+                    {
+                        replay.texture = replaySelectors[0];
+                        audio.PlayOneShot(buttonClick);
+                        PlayerPrefs.SetInt("levelToLoad", 5);
+                        Application.LoadLevel("Infinite");
+                    }
+                    else if (home.HitTest(touches[num].position))
+                    {
+                        home.texture = homeSelectors[0];
+                        PlayerPrefs.SetInt("levelToLoad", -2);
+                        Application.LoadLevel("Infinite");
+                    }
+                }
+                num++;
+            }
+        }
+    }
+
+    public virtual void Failed(int number)
+    {
+    }
+}

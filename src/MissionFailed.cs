@@ -1,0 +1,106 @@
+/*
+ * Runs the mission-failed screen: it hides the HUD textures, gun, player GUI and minimap, then
+ * freezes the game clock a second later. Touches on the replay and home buttons show a pressed
+ * texture when they begin and act when they end, storing 6 for replay or -2 for home under
+ * levelToLoad and loading the Infinite scene.
+ */
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[System.Serializable]
+public class MissionFailed : MonoBehaviour
+{
+    public static bool failed;
+
+    public GUITexture
+        replay;
+
+    public GUITexture
+        home;
+
+    public Texture2D[] replaySelectors;
+
+    public Texture2D[] homeSelectors;
+
+    public AudioClip buttonClick;
+
+    public GameObject textures;
+
+    public GameObject guiPlayer;
+
+    public GameObject gun;
+
+    public GameObject[] resetObjects;
+
+    public GameObject[] levels;
+
+    public object currentLevelNumber;
+
+    public GameObject miniMap;
+
+    IEnumerator Start()
+    {
+        textures.active = false;
+        gun.active = false;
+        guiPlayer.active = false;
+        miniMap.active = false;
+        // The wait runs on scaled time, so it finishes before the pause below is applied.
+        yield return new WaitForSeconds(1.0F);
+        Time.timeScale = 0;
+    }
+
+    void Update()
+    {
+        if (Input.touchCount > 0)
+        {
+            // Any touch restores normal time, undoing the pause from Start.
+            Time.timeScale = 1;
+            int num1 = 0;
+            Touch[] array1 = Input.touches;
+            int num2 = array1.Length;
+            while (num1 < num2)
+            {
+                if (array1[num1].phase == TouchPhase.Began)
+                {
+                    if (this.replay.HitTest(array1[num1].position))
+                    {
+                        base.audio.PlayOneShot(this.buttonClick);
+                        // Index 1 is the pressed look and index 0 the normal one, so each selector
+                        // array needs at least two textures.
+                        this.replay.texture = this.replaySelectors[1];
+                    }
+                    else if (this.home.HitTest(array1[num1].position))
+                    {
+                        base.audio.PlayOneShot(this.buttonClick);
+                        this.home.texture = this.homeSelectors[1];
+                    }
+                }
+
+                if (array1[num1].phase == TouchPhase.Ended)
+                {
+                    if (this.replay.HitTest(array1[num1].position))
+                    {
+                        this.replay.texture = this.replaySelectors[0];
+                        base.audio.PlayOneShot(this.buttonClick);
+                        PlayerPrefs.SetInt("levelToLoad", 6);
+                        Application.LoadLevel("Infinite");
+                    }
+                    else if (this.home.HitTest(array1[num1].position))
+                    {
+                        this.home.texture = this.homeSelectors[0];
+                        PlayerPrefs.SetInt("levelToLoad", -2);
+                        Application.LoadLevel("Infinite");
+                    }
+                }
+
+                num1++;
+            }
+        }
+    }
+
+    void Failed(int number)
+    {
+    }
+}

@@ -1,0 +1,212 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class NEnemy1 : MonoBehaviour
+{
+	public Transform target;
+
+	public float moveSpeed;
+
+	public float rotationSpeed;
+
+	public Transform ME;
+
+	public object getIntial;
+
+	public float speed;
+
+	private Vector3 dir;
+
+	private float direction;
+
+	public bool hit;
+
+	public bool die;
+
+	public bool once;
+
+	public bool ready;
+
+	public GameObject point1;
+
+	public GameObject point2;
+
+	[NonSerialized]
+	public static bool done1;
+
+	public int dieCounter;
+
+	private float timer;
+
+	public NEnemy1()
+	{
+		moveSpeed = 2f;
+		rotationSpeed = 1f;
+		speed = 10f;
+	}
+
+	static NEnemy1()
+	{
+	}
+
+	public virtual void Awake()
+	{
+		ME = transform;
+	}
+
+	public virtual void Start()
+	{
+		GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
+		target = gameObject.transform;
+		getIntial = ME.rotation;
+		ready = true;
+		die = false;
+		dieCounter = 0;
+		done1 = false;
+	}
+
+	public virtual void Update()
+	{
+		bool flag = true;
+		if (!hit)
+		{
+			move();
+		}
+		if (once == flag && die == flag)
+		{
+			getData();
+			((EnemyFire)GameObject.Find("Enemy1").GetComponent(typeof(EnemyFire))).enabled = false;
+			((HeadLookController)GameObject.Find("Enemy1").GetComponent(typeof(HeadLookController))).enabled = false;
+			CancelInvoke("Rotate");
+			animation.wrapMode = WrapMode.Once;
+			animation.Play("Take 001");
+			animation["Take 001"].speed = 0.6f;
+			once = false;
+			done1 = true;
+		}
+	}
+
+	public virtual void move()
+	{
+		bool flag = true;
+		animation.wrapMode = WrapMode.Loop;
+		animation.Play("RelaxedWalk");
+		animation["RelaxedWalk"].speed = 0.6f;
+		if (ready == flag)
+		{
+			ME.rotation = point1.transform.rotation;
+			transform.position = Vector3.MoveTowards(transform.position, point1.transform.position, moveSpeed * Time.deltaTime);
+		}
+		if (transform.position == point1.transform.position)
+		{
+			animation.Play("Idle");
+			point2.transform.eulerAngles = new Vector3(0f, 190f, 0f);
+			timer += Time.deltaTime;
+			if (!(timer < 5f))
+			{
+				ready = false;
+				timer = 0f;
+			}
+		}
+		if (!ready)
+		{
+			animation.Play("RelaxedWalk");
+			animation["RelaxedWalk"].speed = 0.6f;
+			ME.rotation = point2.transform.rotation;
+			transform.position = Vector3.MoveTowards(transform.position, point2.transform.position, moveSpeed * Time.deltaTime);
+		}
+		if (transform.position == point2.transform.position)
+		{
+			point2.transform.eulerAngles = new Vector3(0f, 90f, 0f);
+			animation.Play("Idle");
+			timer += Time.deltaTime;
+			if (!(timer < 5f))
+			{
+				ready = true;
+				timer = 0f;
+			}
+		}
+	}
+
+	public virtual void Rotate()
+	{
+		if (!die)
+		{
+			((HeadLookController)gameObject.GetComponent(typeof(HeadLookController))).enabled = true;
+		}
+		((EnemyFire)gameObject.GetComponent(typeof(EnemyFire))).enabled = true;
+		animation.Play("StandingFire");
+		animation["StandingFire"].speed = 0.5f;
+	}
+
+	public virtual void callRotate()
+	{
+		hit = true;
+		if (!die && !once)
+		{
+			InvokeRepeating("Rotate", 0.01f, 0.01f);
+		}
+	}
+
+	public virtual void Dest()
+	{
+		UnityEngine.Object.Destroy(gameObject);
+	}
+
+	public virtual void hitCount()
+	{
+		if (!done1)
+		{
+			die = true;
+			once = true;
+		}
+	}
+
+	public virtual void getData()
+	{
+		string loadedLevelName = Application.loadedLevelName;
+		Debug.Log(RuntimeServices.op_Addition("name", loadedLevelName));
+		string text = loadedLevelName;
+		if (text == "counterStrike11")
+		{
+			NSniperMan.killingN1++;
+			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan.killingN1));
+			PlayerPrefs.SetInt("killed", NSniperMan.killingN1);
+			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+		}
+		else if (text == "counterStrike12")
+		{
+			NSniperMan2.killingN2++;
+			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan2.killingN2));
+			PlayerPrefs.SetInt("killed", NSniperMan2.killingN2);
+			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+		}
+		else if (text == "counterStrike13")
+		{
+			NSniperMan3.killingN3++;
+			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan3.killingN3));
+			PlayerPrefs.SetInt("killed", NSniperMan3.killingN3);
+			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+		}
+		else if (text == "counterStrike14")
+		{
+			NSniperMan4.killingN4++;
+			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan4.killingN4));
+			PlayerPrefs.SetInt("killed", NSniperMan4.killingN4);
+			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+		}
+		else if (text == "counterStrike15")
+		{
+			NSniperMan5.killingN5++;
+			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan5.killingN5));
+			PlayerPrefs.SetInt("killed", NSniperMan5.killingN5);
+			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,235 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class NEnemy3 : MonoBehaviour
+{
+	public GameObject lazer_Pref;
+
+	public float fireRate;
+
+	public float nextShot;
+
+	public Transform target;
+
+	public float moveSpeed;
+
+	public float rotationSpeed;
+
+	public Transform ME;
+
+	public object getIntial;
+
+	public float speed;
+
+	private Vector3 dir;
+
+	private float direction;
+
+	public bool hit;
+
+	public bool fire;
+
+	public bool die;
+
+	public bool once;
+
+	public GameObject hurdle;
+
+	public bool ready;
+
+	public GameObject point1;
+
+	public GameObject point2;
+
+	public GUITexture healthbar;
+
+	[NonSerialized]
+	public static bool done3;
+
+	public int dieCounter;
+
+	private float timer;
+
+	public NEnemy3()
+	{
+		fireRate = 0.5f;
+		nextShot = 0.01f;
+		moveSpeed = 2f;
+		rotationSpeed = 1f;
+		speed = 10f;
+	}
+
+	static NEnemy3()
+	{
+	}
+
+	public virtual void Awake()
+	{
+		ME = transform;
+	}
+
+	public virtual void Start()
+	{
+		GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
+		target = gameObject.transform;
+		getIntial = ME.rotation;
+		ready = true;
+		die = false;
+		dieCounter = 0;
+		done3 = false;
+	}
+
+	public virtual void Update()
+	{
+		bool flag = true;
+		if (!hit)
+		{
+			move();
+		}
+		if (once == flag && die == flag)
+		{
+			getData();
+			CancelInvoke("Rotate");
+			((EnemyFire)GameObject.Find("Enemy3").GetComponent(typeof(EnemyFire))).enabled = false;
+			animation.wrapMode = WrapMode.Once;
+			animation.Play("Take 001");
+			animation["Take 001"].speed = 0.6f;
+			once = false;
+			done3 = true;
+		}
+	}
+
+	public virtual void move()
+	{
+		bool flag = true;
+		animation.wrapMode = WrapMode.Loop;
+		animation.Play("RelaxedWalk");
+		animation["RelaxedWalk"].speed = 0.6f;
+		if (ready == flag)
+		{
+			ME.rotation = point1.transform.rotation;
+			transform.position = Vector3.MoveTowards(transform.position, point1.transform.position, moveSpeed * Time.deltaTime);
+		}
+		if (transform.position == point1.transform.position)
+		{
+			animation.Play("Idle");
+			timer += Time.deltaTime;
+			if (!(timer < 5f))
+			{
+				ready = false;
+				timer = 0f;
+			}
+		}
+		if (!ready)
+		{
+			animation.Play("RelaxedWalk");
+			animation["RelaxedWalk"].speed = 0.6f;
+			ME.rotation = point2.transform.rotation;
+			transform.position = Vector3.MoveTowards(transform.position, point2.transform.position, moveSpeed * Time.deltaTime);
+		}
+		if (transform.position == point2.transform.position)
+		{
+			animation.Play("Idle");
+			timer += Time.deltaTime;
+			if (!(timer < 5f))
+			{
+				ready = true;
+				timer = 0f;
+			}
+		}
+	}
+
+	public virtual void Rotate()
+	{
+		if (!die)
+		{
+			ME.rotation = Quaternion.Slerp(ME.rotation, Quaternion.LookRotation(target.position - ME.position), rotationSpeed * Time.deltaTime);
+		}
+		dir = (target.position - transform.position).normalized;
+		direction = Vector3.Dot(dir, transform.forward);
+		animation.Play("StandingFire", PlayMode.StopAll);
+		animation["StandingFire"].speed = 0.5f;
+		((EnemyFire)gameObject.GetComponent(typeof(EnemyFire))).enabled = true;
+	}
+
+	public virtual void shootFire()
+	{
+		if (!(this.direction < 0.9999f) && !(this.direction > 1f) && !(Time.time < nextShot))
+		{
+			UnityEngine.Object.Instantiate(lazer_Pref, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+			nextShot = Time.time + fireRate;
+		}
+	}
+
+	public virtual void callRotate()
+	{
+		hit = true;
+		if (!die && !once)
+		{
+			InvokeRepeating("Rotate", 0.01f, 0.01f);
+		}
+	}
+
+	public virtual void Dest()
+	{
+		UnityEngine.Object.Destroy(gameObject);
+	}
+
+	public virtual void hitCount()
+	{
+		Debug.Log("RECEIVE");
+		if (!done3)
+		{
+			die = true;
+			once = true;
+		}
+	}
+
+	public virtual void getData()
+	{
+		string loadedLevelName = Application.loadedLevelName;
+		Debug.Log(RuntimeServices.op_Addition("name", loadedLevelName));
+		string text = loadedLevelName;
+		if (text == "counterStrike11")
+		{
+			NSniperMan.killingN1++;
+			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan.killingN1));
+			PlayerPrefs.SetInt("killed", NSniperMan.killingN1);
+			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+		}
+		else if (text == "counterStrike12")
+		{
+			NSniperMan2.killingN2++;
+			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan2.killingN2));
+			PlayerPrefs.SetInt("killed", NSniperMan2.killingN2);
+			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+		}
+		else if (text == "counterStrike13")
+		{
+			NSniperMan3.killingN3++;
+			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan3.killingN3));
+			PlayerPrefs.SetInt("killed", NSniperMan3.killingN3);
+			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+		}
+		else if (text == "counterStrike14")
+		{
+			NSniperMan4.killingN4++;
+			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan4.killingN4));
+			PlayerPrefs.SetInt("killed", NSniperMan4.killingN4);
+			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+		}
+		else if (text == "counterStrike15")
+		{
+			NSniperMan5.killingN5++;
+			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan5.killingN5));
+			PlayerPrefs.SetInt("killed", NSniperMan5.killingN5);
+			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

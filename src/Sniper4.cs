@@ -1,0 +1,11 @@
+/*
+ * Empty MonoBehaviour component with no fields or methods, so attaching it adds no behaviour.
+ */
+using System;
+using UnityEngine;
+	
+	[System.Serializable]
+	public class Sniper4 : MonoBehaviour
+{
+
+}

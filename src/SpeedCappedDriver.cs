@@ -1,0 +1,28 @@
+/*
+ * Drives the body with unit forces along its local forward and right axes every physics step until
+ * its speed reaches maxSpeed, with rotation frozen so it stays upright.
+ */
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[System.Serializable]
+public class SpeedCappedDriver : MonoBehaviour
+{
+    public float maxSpeed = 1F;
+
+    public float force = 8F;
+
+    void Awake()
+    {
+        this.rigidbody.freezeRotation = true;
+    }
+
+    void FixedUpdate()
+    {
+        if (this.rigidbody.velocity.magnitude < this.maxSpeed)
+        {
+            this.rigidbody.AddForce(this.transform.rotation * Vector3.forward);
+            this.rigidbody.AddForce(this.transform.rotation * Vector3.right);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+/*
+ * Each physics step, while its Rigidbody is slower than maxSpeed, adds unit forces along its own
+ * forward and right axes; rotation is frozen so those axes stay fixed.
+ */
+using System;
+
+[Serializable]
+public class SpeedCappedPusher2 : UnityEngine.MonoBehaviour
+{
+	public float maxSpeed;
+	public float force;
+	public SpeedCappedPusher2() : base()
+	{
+		this.maxSpeed = 1f;
+		this.force = 8f;
+	}
+	public virtual void  Awake()
+	{
+		this.rigidbody.freezeRotation = true;
+	}
+	public virtual void  FixedUpdate()
+	{
+		if (!(this.rigidbody.velocity.magnitude >= this.maxSpeed))
+		{
+			this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.forward);
+			this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.right);
+		}
+	}
+	public virtual void  Main()
+	{
+	}
+}
