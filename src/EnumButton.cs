@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class EnumButton : MonoBehaviour {
-public btns btnsType = btns.Play;
+public MenuButtons btnsType = MenuButtons.Play;
 public GUITexture btn_guitexture;
 public Texture2D[] btn_tex2d;
 
@@ -45,10 +45,10 @@ void OnMouseUp(){
 void performAction(){
 	
 	switch(btnsType){
-		case btns.Play:
+		case MenuButtons.Play:
 			Application.LoadLevel("SelectLevel");
 			break;
-		case btns.next:
+		case MenuButtons.next:
 			Application.LoadLevel("Credits");
 			break;
 	

@@ -343,7 +343,7 @@ public class Sniper7 : MonoBehaviour
 		if (magazines > 0 && bulletsLeft < bulletsPerMag)
 		{
 			weaponAnim.animation["Reload"].speed = 1;
-			weaponAnim.animation.Play("Reload", PlayMode.StopAllLayers);
+			weaponAnim.animation.Play("Reload", PlayMode.StopAll);
 			weaponAnim.animation.CrossFade("Reload");
 			audio.PlayOneShot(soundReload);
 			yield return new WaitForSeconds(reloadTime);

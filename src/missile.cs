@@ -34,7 +34,7 @@ public class missile : MonoBehaviour
     {
         if (collision.gameObject.tag == "terrain")
         {
-            UnityEngine.Object.Destroy(gameObject);
+            UnityEngine.Object.Destroy(this.gameObject);
             startexplosion();
         }
         GameObject gameObject = null;

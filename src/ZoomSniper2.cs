@@ -4,14 +4,14 @@
 /// released. A tap on the switchView button toggles the view, and smallView records which view the
 /// tap path last chose. Escape leaves for the Infinite scene.
 /// </summary>
-public class ZoomSniper : UnityEngine.MonoBehaviour
+public class ZoomSniper2 : UnityEngine.MonoBehaviour
 {
     public UnityEngine.GameObject crosshairTexture;
     public UnityEngine.GameObject crosshairTextureSmall;
     public UnityEngine.Rect position;
     public UnityEngine.GUITexture switchView;
     public bool smallView;
-    public ZoomSniper()
+    public ZoomSniper2()
     {
         this.smallView = true;
     }

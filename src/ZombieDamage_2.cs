@@ -3,13 +3,13 @@
  * the enemy's motion, and then removes the enemy.
  */
 using System;
-public class ZombieDamage : UnityEngine.MonoBehaviour
+public class ZombieDamage_2 : UnityEngine.MonoBehaviour
 {
     public float maximumHitPoints;
     public float hitPoints;
     public UnityEngine.Rigidbody deadReplacement;
     public UnityEngine.GameObject GOPos;
-    public ZombieDamage()
+    public ZombieDamage_2()
     {
         this.maximumHitPoints = 100f;
         this.hitPoints = 100f;
