@@ -57,6 +57,7 @@ namespace UnityEngine
         public Transform transform => (Transform)components[0];
         public Animation animation => GetComponent<Animation>();
         public AudioSource audio => GetComponent<AudioSource>();
+        public Rigidbody rigidbody => GetComponent<Rigidbody>();
         public bool activeInHierarchy => !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public bool active { get => activeInHierarchy; set => SetActive(value); }
 
