@@ -74,7 +74,7 @@ public class Inf_Enemy4 : MonoBehaviour
         {
             string text = Application.loadedLevelName;
             string text2 = text;
-            if (text2 == "counterStrike11")
+            if (text2 == "counterStrike16")
             {
                 SniperInfinite.killingI++;
                 Debug.Log(RuntimeServices.op_Addition("killings", SniperInfinite.killingI));
