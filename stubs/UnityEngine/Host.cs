@@ -30,8 +30,8 @@ namespace StandIn
         }
 
         // Input for the next frame. Touches last one frame; keys, buttons, the mouse and axes stay until set again.
-        public static void Touch(Vector2 position, TouchPhase phase, int fingerId = 0) =>
-            Input.nextTouches = Input.nextTouches.Append(new UnityEngine.Touch { position = position, phase = phase, fingerId = fingerId }).ToArray();
+        public static void Touch(Vector2 position, TouchPhase phase, int fingerId = 0, Vector2 delta = default) =>
+            Input.nextTouches = Input.nextTouches.Append(new UnityEngine.Touch { position = position, phase = phase, fingerId = fingerId, deltaPosition = delta }).ToArray();
         public static void Key(string name, bool held) { if (held) Input.keys.Add(name.ToLowerInvariant()); else Input.keys.Remove(name.ToLowerInvariant()); }
         public static void Button(string name, bool held) { if (held) Input.buttons.Add(name); else Input.buttons.Remove(name); }
         public static void Mouse(Vector3 position, bool held) { Input.nextMousePosition = position; Input.mouse[0] = held; }
