@@ -247,7 +247,8 @@ namespace UnityEngine
             return copy;
         }
 
-        // Points a cloned script's references into the cloned hierarchy where they pointed into the original.
+        // Gives a cloned script its own arrays, and points its references into the cloned hierarchy where
+        // they pointed into the original.
         static void Repoint(MonoBehaviour c, Dictionary<Object, Object> map)
         {
             for (var t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
@@ -255,10 +256,10 @@ namespace UnityEngine
                 {
                     var v = f.GetValue(c);
                     if (v is Object o && map.TryGetValue(o, out var n)) f.SetValue(c, n);
-                    else if (v is Object[] arr && arr.Any(e => e != null && map.ContainsKey(e)))
+                    else if (v is Array arr)
                     {
-                        var a = (Object[])arr.Clone();
-                        for (int i = 0; i < a.Length; i++) if (a[i] != null && map.TryGetValue(a[i], out var m)) a[i] = m;
+                        var a = (Array)arr.Clone();
+                        for (int i = 0; a is Object[] objs && i < a.Length; i++) if (objs[i] != null && map.TryGetValue(objs[i], out var m)) objs[i] = m;
                         f.SetValue(c, a);
                     }
                 }
