@@ -32,11 +32,11 @@ public class Menu3D : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("sound") == 0)
 		{
-			spkr.texture = spkrSelector[0];	
+			spkr.texture = spkrSelector[1];	
 		}
 		if (PlayerPrefs.GetInt("sound") == 1)
 		{
-			spkr.texture = spkrSelector[1];
+			spkr.texture = spkrSelector[0];
 		}
 		Debug.Log("sound="+PlayerPrefs.GetInt("sound"));
 		pauseButton.active = false;
@@ -154,8 +154,8 @@ public class Menu3D : MonoBehaviour
 
 	public virtual void ButtonSound()
 	{
-		// The click plays only while the stored flag is 1.
-		if (PlayerPrefs.GetInt("sound") == 1)
+		// The click plays only while the stored flag is 0, sound on.
+		if (PlayerPrefs.GetInt("sound") == 0)
 		{
 			audio.PlayOneShot(buttonClick);
 			Debug.Log("for Touch Play Audio Test");

@@ -22,7 +22,7 @@ public class Sniper6 : MonoBehaviour {
 //////////////////////////////////ASSAULT RIFLE/////////SCRIPT/////////////////  
   public Renderer muzzleFlash; // the object with the muzzle flash on.
   public Light muzzleLight; // Light for muzzle flash. Might not be used or compatible with your system
-  public int damage = 50; // How much damage per shot?
+  public float damage = 50; // How much damage per shot?
   public int bulletsPerMag = 100; // How many bullets in a magazine/clip for this weapon?
   public int magazines = 5; // How many magazines at start do we have. The total bullets you start out with is magazines*bulletsPerMag.
   public int reloadTime = 2 ; // How long does it take to reload?
@@ -81,7 +81,7 @@ zombCount = 0;
   }
 
   public void Main () {
-InvokeRepeating ("TimerStart",0,1);
+InvokeRepeating ("TimerStart",1,1);
   }
 
 
@@ -219,8 +219,8 @@ if (Physics.Raycast (Camera.main.transform.position, Camera.main.transform.forwa
 	
 	 if (hit.transform.tag == "Enemy") 
 		{
-							if(hit.collider.gameObject.tag == "Shpere"){hit.collider.SendMessageUpwards("ApplyDamage", 200, SendMessageOptions.DontRequireReceiver);} // head shot
-else hit.collider.SendMessageUpwards("ApplyDamage", 100, SendMessageOptions.DontRequireReceiver);
+							if(hit.collider.gameObject.tag == "Shpere"){hit.collider.SendMessageUpwards("ApplyDamage", 200f, SendMessageOptions.DontRequireReceiver);} // head shot
+else hit.collider.SendMessageUpwards("ApplyDamage", 100f, SendMessageOptions.DontRequireReceiver);
 
 		 yield return new WaitForSeconds(0.02f);
 		 GameObject bloodHole = Instantiate(Blood, contact, rotation) as GameObject; // Instantiate the bullet hole and store it in variable bloodHole

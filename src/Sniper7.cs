@@ -17,7 +17,7 @@ public class Sniper7 : MonoBehaviour
 	public LayerMask layerMask;
 	public Renderer muzzleFlash;
 	public Light muzzleLight;
-	public int damage = 50;
+	public float damage = 50;
 	public int bulletsPerMag = 100;
 	public int magazines = 5;
 	public int reloadTime = 2;
@@ -133,6 +133,7 @@ public class Sniper7 : MonoBehaviour
 		minutes = 0;
 		seconds = 0;
 		zombCount = 0;
+		spiderCount = 0;
 	}
 	
 	public virtual void Update()
@@ -286,10 +287,10 @@ public class Sniper7 : MonoBehaviour
 			{
 				if(hit.collider.gameObject.tag == "Shpere")
 				{
-					hit.collider.SendMessageUpwards("ApplyDamage", 200, SendMessageOptions.DontRequireReceiver);
+					hit.collider.SendMessageUpwards("ApplyDamage", 200f, SendMessageOptions.DontRequireReceiver);
 				}
 				else
-					hit.collider.SendMessageUpwards("ApplyDamage", 100, SendMessageOptions.DontRequireReceiver);
+					hit.collider.SendMessageUpwards("ApplyDamage", 100f, SendMessageOptions.DontRequireReceiver);
 				yield return new WaitForSeconds(0.02f);
 				GameObject bloodHole = Object.Instantiate(Blood, contact, rotation) as GameObject;
 				if (Physics.Raycast(position, direction, out hit, range, layerMask.value))
@@ -449,6 +450,6 @@ public class Sniper7 : MonoBehaviour
 	
 	public virtual void Main()
 	{
-		InvokeRepeating("TimerStart",0,1);
+		InvokeRepeating("TimerStart",1,1);
 	}
 }

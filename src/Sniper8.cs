@@ -18,7 +18,7 @@ public class Sniper8 : MonoBehaviour
     public LayerMask layerMask;
     public Renderer muzzleFlash;
     public Light muzzleLight;
-    public int damage = 50;
+    public float damage = 50;
     public int bulletsPerMag = 100;
     public int magazines = 5;
     public int reloadTime = 2;
@@ -273,11 +273,11 @@ public class Sniper8 : MonoBehaviour
             {
                 if (hit.collider.gameObject.tag == "Shpere")
                 {
-                    hit.collider.SendMessageUpwards("ApplyDamage", 200, SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessageUpwards("ApplyDamage", 200f, SendMessageOptions.DontRequireReceiver);
                 }
                 else
                 {
-                    hit.collider.SendMessageUpwards("ApplyDamage", 100, SendMessageOptions.DontRequireReceiver);
+                    hit.collider.SendMessageUpwards("ApplyDamage", 100f, SendMessageOptions.DontRequireReceiver);
                 }
                 yield return new WaitForSeconds(0.02f);
 

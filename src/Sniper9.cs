@@ -19,7 +19,7 @@ public class Sniper9 : MonoBehaviour
 	public LayerMask layerMask;
 	public Renderer muzzleFlash;
 	public Light muzzleLight;
-	public int damage;
+	public float damage;
 	public int bulletsPerMag;
 	public int magazines;
 	public int reloadTime;
@@ -145,6 +145,7 @@ public class Sniper9 : MonoBehaviour
 		Sniper9.minutes = 0;
 		Sniper9.seconds = 0;
 		Sniper9.zombCount = 0;
+		Sniper9.spiderCount = 0;
 	}
 
 	public virtual void Update()
@@ -301,11 +302,11 @@ public class Sniper9 : MonoBehaviour
 			{
 				if (hit.collider.gameObject.tag == "Shpere")
 				{
-					hit.collider.SendMessageUpwards("ApplyDamage", 200, SendMessageOptions.DontRequireReceiver);
+					hit.collider.SendMessageUpwards("ApplyDamage", 200f, SendMessageOptions.DontRequireReceiver);
 				}
 				else
 				{
-					hit.collider.SendMessageUpwards("ApplyDamage", 100, SendMessageOptions.DontRequireReceiver);
+					hit.collider.SendMessageUpwards("ApplyDamage", 100f, SendMessageOptions.DontRequireReceiver);
 				}
 				yield return new WaitForSeconds(0.02f);
 				GameObject bloodHole = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Blood, contact, rotation);

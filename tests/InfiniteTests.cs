@@ -1,0 +1,319 @@
+using System;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class InfiniteTests
+{
+    static GameObject Find(string name) => GameObject.Find(name);
+    static string Text(string name) => Find(name).GetComponent<GUIText>().text;
+    static GameObject Gun(int n) => Find("Sniper_" + n);
+    static void Send(int n, string message, object value, int times = 1)
+    {
+        for (int i = 0; i < times; i++) Gun(n).SendMessage(message, value);
+    }
+    static Component Sniper(int n) => Gun(n).GetComponent(typeof(Sniper5).Assembly.GetType("Sniper" + n));
+    // A count of the gun, static but for Sniper6's spiderCount.
+    static int Stat(Component gun, string name) => (int)gun.GetType().GetField(name).GetValue(gun);
+    static void Shoot(string target)
+    {
+        User.Aim(target);
+        User.Fire();
+        Host.Run(0.1f);
+    }
+    static void WalkTo(string enemy, float distance) =>
+        GameObject.FindWithTag("Player").transform.position = Find(enemy).transform.position - new Vector3(0, 0, distance);
+
+    // Job 12: the speaker shows sound on at start, clicks and mutes; play opens the mode chooser;
+    // a stored levelToLoad opens that mission or survival.
+    [Theory]
+    [InlineData(typeof(MainScreen))]
+    [InlineData(typeof(MainScreenGeneral))]
+    [InlineData(typeof(Menu3D))]
+    public void MenuTogglesSoundPlaysAndOpensTheStoredLevel(Type menu)
+    {
+        InfiniteScene.Start(menu);
+        Assert.Equal("spkrSelector_down", Game.Texture("spkr"));
+        User.Touch("spkr");
+        Assert.Equal(1, PlayerPrefs.GetInt("sound"));
+        Assert.Equal("spkrSelector_up", Game.Texture("spkr"));
+        Assert.Single(Find("menu").audio.oneShots);
+        if (menu != typeof(Menu3D)) User.Touch("play");
+        else foreach (var held in new[] { true, false }) { Host.Mouse(new Vector3(Screen.width / 2, Screen.height / 2, 0), held); Host.Step(User.Frame); }
+        Assert.NotNull(Find("playMod"));
+        InfiniteScene.Open(6);
+        Assert.NotNull(Find("level6"));
+        Assert.Null(Find("menu"));
+        Assert.Equal(-2, PlayerPrefs.GetInt("levelToLoad"));
+        InfiniteScene.Open(-1);
+        Assert.NotNull(Find("Survival"));
+    }
+
+    // Job 13
+    [Fact]
+    public void ModeChooserOpensMissionListAndSurvival()
+    {
+        InfiniteScene.Start();
+        User.Touch("play");
+        User.Touch("missions");
+        Assert.NotNull(Find("levelScreen"));
+        Assert.Null(Find("playMod"));
+        User.Key("escape");
+        Assert.NotNull(Find("menu"));
+        User.Touch("play");
+        User.Touch("survival");
+        Assert.NotNull(Find("Survival"));
+        Assert.NotNull(Find("survivalPause"));
+        Assert.Null(Camera.main);
+    }
+
+    // Job 14
+    [Fact]
+    public void MissionListLocksPastUnlockedAndAPickOpensTheMission()
+    {
+        InfiniteScene.Start();
+        PlayerPrefs.SetInt("unlocked", 5);
+        User.Touch("play");
+        User.Touch("missions");
+        Host.Step(User.Frame);
+        Assert.Equal("mission6", Game.Texture("mission6"));
+        Assert.Equal("locked", Game.Texture("mission7"));
+        User.Click("mission7");
+        Assert.Equal(0, PlayerPrefs.GetInt("levelToLoad"));
+        User.Click("mission6");
+        Host.Step(User.Frame);
+        Assert.NotNull(Find("level6"));
+        Assert.NotNull(Find("briefing"));
+    }
+
+    // Job 15: each mission's briefing class.
+    [Theory]
+    [InlineData(5)]
+    [InlineData(6)]
+    [InlineData(7)]
+    [InlineData(8)]
+    [InlineData(9)]
+    public void BriefingStartShowsTheGame(int n)
+    {
+        InfiniteScene.Start();
+        InfiniteScene.Open(n);
+        Assert.Null(Find("Game"));
+        User.Touch("startMission");
+        Assert.Null(Find("briefing"));
+        Assert.NotNull(Gun(n));
+    }
+
+    // Job 16, mission 5: the timer runs, a chaser hurts the player, shots kill and count.
+    [Fact]
+    public void Mission5TimerRunsChaserHurtsShotsKillAndCount()
+    {
+        InfiniteScene.Play(5);
+        Host.Run(2);
+        Assert.True(Sniper5.seconds > 0);
+        WalkTo("Zombie", 2.5f);
+        Host.Run(0.5f);
+        Assert.True(Sniper5.health < 100);
+        Assert.Equal("Health : " + Sniper5.health + "%", Text("lives"));
+        Shoot("Zombie");
+        Assert.Null(Find("Zombie"));
+        Assert.Equal(1, Sniper5.zombCount);
+        Assert.Equal("Zombies : 1", Text("zombiesKilled"));
+        Assert.NotNull(Find("sco"));
+        Shoot("Spider");
+        Assert.Null(Find("Spider"));
+        Assert.Equal("Spiders : 1", Text("spidersKilled"));
+    }
+
+    // The guns send a float damage, so every mission's zombies and spiders die to a shot (the
+    // head where head shots count).
+    [Theory]
+    [InlineData(6, "Zombie")]
+    [InlineData(7, "Head")]
+    [InlineData(8, "Head")]
+    [InlineData(9, "Zombie")]
+    [InlineData(10, "Zombie")]
+    public void ShotsKillEachMissionsEnemies(int n, string aim)
+    {
+        InfiniteScene.Play(n);
+        Shoot(aim);
+        Assert.Null(Find("Zombie"));
+        if (!Find("Spider")) return;
+        Shoot("Spider");
+        Assert.Null(Find("Spider"));
+    }
+
+    // Each chaser and beast hurts its own mission's gun once the player is close.
+    [Theory]
+    [InlineData(5, "Spider")]
+    [InlineData(6, "Zombie")]
+    [InlineData(7, "Zombie")]
+    [InlineData(7, "Spider")]
+    [InlineData(8, "Zombie")]
+    [InlineData(9, "Spider")]
+    [InlineData(10, "Spider")]
+    public void EnemiesHurtTheirMissionsGun(int n, string enemy)
+    {
+        InfiniteScene.Play(n);
+        WalkTo(enemy, 1);
+        Host.Run(2.5f);
+        Assert.True(n == 10 ? Sniper10.life < 3 : Stat(Sniper(n), "health") < 100);
+    }
+
+    // What each gun does with the AddScore values its enemies send: 200 a zombie, 150 a spider,
+    // 100 a zombie hit on the body.
+    [Theory]
+    [InlineData(5, 200, 1, 0, false)]
+    [InlineData(5, 150, 0, 1, false)]
+    [InlineData(6, 200, 1, 0, false)]
+    [InlineData(6, 150, 0, 0, true)]
+    [InlineData(7, 200, 1, 0, false)]
+    [InlineData(7, 100, 0, 0, true)]
+    [InlineData(7, 150, 0, 1, false)]
+    [InlineData(8, 200, 1, 0, false)]
+    [InlineData(8, 100, 0, 0, false)]
+    [InlineData(8, 150, 0, 0, true)]
+    [InlineData(9, 200, 1, 0, false)]
+    [InlineData(9, 150, 0, 1, false)]
+    public void GunsCountTheScoresTheirEnemiesSend(int n, int score, int zombies, int spiders, bool fails)
+    {
+        InfiniteScene.Play(n);
+        var gun = Sniper(n);
+        int z = Stat(gun, "zombCount"), s = Stat(gun, "spiderCount");
+        Send(n, "AddScore", score);
+        Host.Run(2);
+        Assert.Equal((zombies, spiders, fails), (Stat(gun, "zombCount") - z, Stat(gun, "spiderCount") - s, Find("failed") != null));
+    }
+
+    // Missions 5-8 fail when their time runs out; mission 9 has no limit.
+    [Theory]
+    [InlineData(5, 180)]
+    [InlineData(6, 120)]
+    [InlineData(7, 180)]
+    [InlineData(8, 180)]
+    [InlineData(9, 0)]
+    public void MissionsFailWhenTheirTimeRunsOut(int n, int limit)
+    {
+        InfiniteScene.Play(n);
+        Host.Run(limit == 0 ? 300 : limit - 3, 1);
+        Assert.Null(Find("failed"));
+        Host.Run(6, 1);
+        Assert.Equal(limit > 0, Find("failed") != null);
+    }
+
+    // Job 17: mission 6 completes with ten zombies; the screen shows the stats, raises
+    // "unlocked", and next opens mission 7.
+    [Fact]
+    public void Mission6CompletesAndNextOpensMission7()
+    {
+        InfiniteScene.Play(6);
+        Send(6, "AddScore", 200, 10);
+        Host.Run(3);
+        Assert.EndsWith(" 10", Text("zombText"));
+        Assert.Equal(6, PlayerPrefs.GetInt("unlocked"));
+        User.Touch("next");
+        Assert.Equal(7, PlayerPrefs.GetInt("levelToLoad"));
+        Host.Step(User.Frame);
+        Assert.NotNull(Find("level7"));
+    }
+
+    // The complete screens raise "unlocked" to their mission, never lower it, and next asks for the
+    // mission after; a replay counts from zero.
+    [Theory]
+    [InlineData(5, 10, 10, 0, 5)]
+    [InlineData(7, 10, 10, 9, 9)]
+    [InlineData(9, 0, 12, 3, 9)]
+    public void CompleteScreensOnlyRaiseUnlockedAndReplaysCountFromZero(int n, int zombies, int spiders, int before, int after)
+    {
+        InfiniteScene.Play(n);
+        PlayerPrefs.SetInt("unlocked", before);
+        Send(n, "AddScore", 200, zombies);
+        Send(n, "AddScore", 150, spiders);
+        Host.Run(3);
+        Assert.NotNull(Find("complete"));
+        Assert.Equal(after, PlayerPrefs.GetInt("unlocked"));
+        User.Touch("next");
+        Assert.Equal(n + 1, PlayerPrefs.GetInt("levelToLoad"));
+        InfiniteScene.Play(n);
+        Send(n, "AddScore", 200, zombies);
+        Send(n, "AddScore", 150, spiders - 1);
+        Host.Run(3);
+        Assert.Null(Find("complete"));
+    }
+
+    // Job 18: mission 6 fails at no health; replay stores 6 and reopens it.
+    [Fact]
+    public void Mission6FailsAndReplayReopensIt()
+    {
+        InfiniteScene.Play(6);
+        Send(6, "lifeLose", null, 5);
+        Host.Run(3);
+        Assert.Equal(0, Time.timeScale);
+        User.Touch("replay");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(6, PlayerPrefs.GetInt("levelToLoad"));
+        Host.Step(User.Frame);
+        Assert.NotNull(Find("level6"));
+    }
+
+    // Each failed screen's replay stores its own level, which the reloaded menu opens.
+    [Theory]
+    [InlineData(typeof(MissionFailedMenu), 1)]
+    [InlineData(typeof(missionlFailed), 2)]
+    [InlineData(typeof(missionlFailed_3), 3)]
+    [InlineData(typeof(missionlFailed_4), 4)]
+    [InlineData(typeof(LevelFailedMenu), 5)]
+    [InlineData(typeof(MissionFailed2), 7)]
+    [InlineData(typeof(MissionFailed3), 8)]
+    [InlineData(typeof(MissionFailed4), 9)]
+    [InlineData(typeof(missionlFailed_10), 10)]
+    [InlineData(typeof(LevelFailed), -1)]
+    public void FailedScreensReplayTheirLevel(Type screen, int level)
+    {
+        InfiniteScene.Start();
+        InfiniteScene.Open(level);
+        InfiniteScene.Screens[screen].active = true;
+        Host.Step(User.Frame);
+        User.Touch("replay");
+        Assert.Equal(level, PlayerPrefs.GetInt("levelToLoad"));
+        Host.Step(User.Frame);
+        Assert.NotNull(Find(level < 0 ? "Survival" : "level" + level));
+    }
+
+    // Job 19: pause freezes the mission timer, resume goes on, home returns to the menu.
+    [Fact]
+    public void PauseFreezesResumesAndGoesHome()
+    {
+        InfiniteScene.Play(5);
+        User.Click("pause");
+        Assert.Equal(0, Time.timeScale);
+        int seconds = Sniper5.seconds;
+        Host.Run(2);
+        Assert.Equal(seconds, Sniper5.seconds);
+        User.Touch("resume");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Null(Find("paused"));
+        User.Click("pause");
+        User.Touch("home");
+        Host.Step(User.Frame);
+        Assert.NotNull(Find("menu"));
+        Assert.Null(Find("level5"));
+    }
+
+    // Job 20: mission 10's kills add to the score with a popup and keep the best, which its
+    // failed screen shows; survival shows "best".
+    [Fact]
+    public void ScoresPopUpAndTheBestIsShown()
+    {
+        InfiniteScene.Play(10);
+        Shoot("Zombie");
+        Assert.Equal("+200", Text("sco"));
+        Send(10, "AddScore", 150);
+        Assert.Equal("Score : 350", Text("scoreGUI"));
+        Send(10, "LifeLose", null, 3);
+        Host.Run(2);
+        Assert.Equal("Best Score : 350", Text("best10"));
+        PlayerPrefs.SetInt("best", 700);
+        InfiniteScene.Open(-1);
+        Assert.Equal("Best Score : 700", Text("best"));
+    }
+}
