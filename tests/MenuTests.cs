@@ -43,7 +43,8 @@ public class MenuTests
         Host.Run(1);
         Assert.Null(GameObject.Find("locked"));
         User.Touch("load");
-        Assert.Equal("LoadLevel counterStrike1", Host.Log.Last(l => l.StartsWith("LoadLevel ")));
+        Assert.Equal("counterStrike1", Application.loadedLevelName);
+        Game.Start("SelectLevel");
         User.Touch("home");
         Host.Run(0.5f);
         Assert.Equal("MainMenu", Application.loadedLevelName);
