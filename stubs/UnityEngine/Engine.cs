@@ -266,7 +266,7 @@ namespace UnityEngine
         }
 
         // ---- scenes ----
-        static void LoadPending()
+        internal static void LoadPending()
         {
             string name = pendingLevel;
             pendingLevel = null;

@@ -20,7 +20,7 @@ namespace StandIn
         public static void Load(string name)
         {
             Engine.pendingLevel = name;
-            Engine.Step(0);
+            Engine.LoadPending();
         }
 
         public static void Step(float dt) => Engine.Step(dt);
