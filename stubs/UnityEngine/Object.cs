@@ -201,9 +201,8 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum Space { World, Self }
 
-    public sealed class Transform : Component, IEnumerable
+    public sealed class Transform : Component
     {
         internal Transform parentT;
         internal List<Transform> children = new List<Transform>();
@@ -224,8 +223,6 @@ namespace UnityEngine
             }
         }
         internal override void Cloned() { children = new List<Transform>(); }
-        public int childCount => children.Count;
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
         public Transform Find(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
         public void DetachChildren() { foreach (var c in children.ToList()) c.parent = null; }
 
@@ -254,10 +251,5 @@ namespace UnityEngine
         }
         public void Rotate(Vector3 eulerAngles) => localRotation = localRotation * Quaternion.Euler(eulerAngles);
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void Rotate(Vector3 eulerAngles, Space relativeTo)
-        {
-            if (relativeTo == Space.Self) Rotate(eulerAngles);
-            else rotation = Quaternion.Euler(eulerAngles) * rotation;
-        }
     }
 }

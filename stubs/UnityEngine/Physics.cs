@@ -5,8 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Impulse }
-
     public class Collider : Component
     {
         public bool enabled = true;
@@ -99,7 +97,6 @@ namespace UnityEngine
         internal Vector3 force;
 
         public void AddForce(Vector3 force) => this.force += force;
-        public void AddForce(Vector3 force, ForceMode mode) { if (mode == ForceMode.Impulse) velocity += force / mass; else AddForce(force); }
         public void AddRelativeForce(float x, float y, float z) => AddForce(transform.TransformDirection(new Vector3(x, y, z)));
         public void AddForceAtPosition(Vector3 force, Vector3 position) => AddForce(force);
 
@@ -162,19 +159,16 @@ namespace UnityEngine
         internal static void Clear() => touching.Clear();
     }
 
-    public enum CollisionFlags { None = 0, Below = 4 }
-
     // Moves its transform; grounded after a move that did not go up.
     public sealed class CharacterController : Collider
     {
         public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
-        public CollisionFlags Move(Vector3 motion)
+        public void Move(Vector3 motion)
         {
             transform.position += motion;
             velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
             isGrounded = motion.y <= 0;
-            return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
         }
     }
 }
