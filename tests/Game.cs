@@ -20,4 +20,13 @@ public static class Game
     }
 
     public static string Texture(string name) => GameObject.Find(name).GetComponent<GUITexture>().texture.name;
+    public static string Text(string name) => GameObject.Find(name).GetComponent<GUIText>().text;
+
+    // Aims the main camera at the target, fires once and lets the shot land.
+    public static void Shoot(string target, float wait = 0.1f)
+    {
+        User.Aim(target);
+        User.Fire();
+        Host.Run(wait);
+    }
 }

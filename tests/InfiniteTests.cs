@@ -6,7 +6,6 @@ using Xunit;
 public class InfiniteTests
 {
     static GameObject Find(string name) => GameObject.Find(name);
-    static string Text(string name) => Find(name).GetComponent<GUIText>().text;
     static GameObject Gun(int n) => Find("Sniper_" + n);
     static void Send(int n, string message, object value, int times = 1)
     {
@@ -15,12 +14,6 @@ public class InfiniteTests
     static Component Sniper(int n) => Gun(n).GetComponent(typeof(Sniper5).Assembly.GetType("Sniper" + n));
     // A count of the gun, static but for Sniper6's spiderCount.
     static int Stat(Component gun, string name) => (int)gun.GetType().GetField(name).GetValue(gun);
-    static void Shoot(string target)
-    {
-        User.Aim(target);
-        User.Fire();
-        Host.Run(0.1f);
-    }
     static void WalkTo(string enemy, float distance) =>
         GameObject.FindWithTag("Player").transform.position = Find(enemy).transform.position - new Vector3(0, 0, distance);
 
@@ -113,15 +106,15 @@ public class InfiniteTests
         WalkTo("Zombie", 2.5f);
         Host.Run(0.5f);
         Assert.True(Sniper5.health < 100);
-        Assert.Equal("Health : " + Sniper5.health + "%", Text("lives"));
-        Shoot("Zombie");
+        Assert.Equal("Health : " + Sniper5.health + "%", Game.Text("lives"));
+        Game.Shoot("Zombie");
         Assert.Null(Find("Zombie"));
         Assert.Equal(1, Sniper5.zombCount);
-        Assert.Equal("Zombies : 1", Text("zombiesKilled"));
+        Assert.Equal("Zombies : 1", Game.Text("zombiesKilled"));
         Assert.NotNull(Find("sco"));
-        Shoot("Spider");
+        Game.Shoot("Spider");
         Assert.Null(Find("Spider"));
-        Assert.Equal("Spiders : 1", Text("spidersKilled"));
+        Assert.Equal("Spiders : 1", Game.Text("spidersKilled"));
     }
 
     // The guns send a float damage, so every mission's zombies and spiders die to a shot (the
@@ -135,10 +128,10 @@ public class InfiniteTests
     public void ShotsKillEachMissionsEnemies(int n, string aim)
     {
         InfiniteScene.Play(n);
-        Shoot(aim);
+        Game.Shoot(aim);
         Assert.Null(Find("Zombie"));
         if (!Find("Spider")) return;
-        Shoot("Spider");
+        Game.Shoot("Spider");
         Assert.Null(Find("Spider"));
     }
 
@@ -208,7 +201,7 @@ public class InfiniteTests
         InfiniteScene.Play(6);
         Send(6, "AddScore", 200, 10);
         Host.Run(3);
-        Assert.EndsWith(" 10", Text("zombText"));
+        Assert.EndsWith(" 10", Game.Text("zombText"));
         Assert.Equal(6, PlayerPrefs.GetInt("unlocked"));
         User.Touch("next");
         Assert.Equal(7, PlayerPrefs.GetInt("levelToLoad"));
@@ -305,15 +298,15 @@ public class InfiniteTests
     public void ScoresPopUpAndTheBestIsShown()
     {
         InfiniteScene.Play(10);
-        Shoot("Zombie");
-        Assert.Equal("+200", Text("sco"));
+        Game.Shoot("Zombie");
+        Assert.Equal("+200", Game.Text("sco"));
         Send(10, "AddScore", 150);
-        Assert.Equal("Score : 350", Text("scoreGUI"));
+        Assert.Equal("Score : 350", Game.Text("scoreGUI"));
         Send(10, "LifeLose", null, 3);
         Host.Run(2);
-        Assert.Equal("Best Score : 350", Text("best10"));
+        Assert.Equal("Best Score : 350", Game.Text("best10"));
         PlayerPrefs.SetInt("best", 700);
         InfiniteScene.Open(-1);
-        Assert.Equal("Best Score : 700", Text("best"));
+        Assert.Equal("Best Score : 700", Game.Text("best"));
     }
 }

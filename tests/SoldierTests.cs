@@ -18,15 +18,9 @@ public class SoldierTests
         PlayerPrefs.SetInt("ON", 1);
     }
 
-    static void Shoot(string target)
-    {
-        User.Aim(target);
-        User.Fire();
-        Host.Run(0.2f);
-    }
+    static void Shoot(string target) => Game.Shoot(target, 0.2f);
 
     static bool Shown(string name) => GameObject.Find(name);
-    static string Text(string name) => GameObject.Find(name).GetComponent<GUIText>().text;
     static EnemyFire Fire(string enemy) => GameObject.Find(enemy).GetComponent<EnemyFire>();
 
     [Fact]
@@ -36,7 +30,7 @@ public class SoldierTests
         User.Aim("Enemy1");
         User.Touch("fire");
         Host.Run(0.2f);
-        Assert.Equal("49", Text("ammo"));
+        Assert.Equal("49", Game.Text("ammo"));
         Assert.True(Enemy1.done1);
         Assert.True(Fire("Enemy7").enabled);
         Shoot("Enemy1");
@@ -85,11 +79,11 @@ public class SoldierTests
         Assert.True(Nplayer_Health2.curHealth < 100);
         User.Touch("medkit");
         Assert.Equal(100, Nplayer_Health2.curHealth);
-        Assert.Equal("1", Text("kits"));
+        Assert.Equal("1", Game.Text("kits"));
         Host.Run(30);
         Assert.True(Shown("GameOver"));
         Assert.False(Shown("NSniperMan2"));
-        Assert.Equal("1", Text("injuries"));
+        Assert.Equal("1", Game.Text("injuries"));
     }
 
     [Fact]
@@ -99,7 +93,7 @@ public class SoldierTests
         Host.Run(61);
         Shoot("Enemy3");
         Host.Run(1);
-        Assert.Equal(new[] { "1", "0", "1", "1 : 1" }, new[] { "bullets", "injuries", "killings", "duration" }.Select(Text));
+        Assert.Equal(new[] { "1", "0", "1", "1 : 1" }, new[] { "bullets", "injuries", "killings", "duration" }.Select(Game.Text));
         Assert.Equal("Next", GameObject.Find("next").animation.playing);
         User.Touch("replay");
         Assert.Equal("LoadLevel counterStrike1", Host.Log.Last(l => l.StartsWith("LoadLevel ")));
@@ -123,7 +117,7 @@ public class SoldierTests
         Host.Run(20);
         Assert.True(Shown("GameOver"));
         Assert.False(Shown("Sniper"));
-        Assert.Equal(new[] { "1", "0", "0" }, new[] { "bullets", "injuries", "killings" }.Select(Text));
+        Assert.Equal(new[] { "1", "0", "0" }, new[] { "bullets", "injuries", "killings" }.Select(Game.Text));
         User.Touch("replay");
         Assert.False(Shown("GameOver"));
         Assert.True(Shown("Sniper"));
@@ -140,13 +134,13 @@ public class SoldierTests
         Shoot("Enemy1");
         Shoot("Enemy2");
         Host.Run(1.5f);
-        Assert.Equal("2", Text("killings"));
+        Assert.Equal("2", Game.Text("killings"));
         User.Touch("replay");
         Assert.Equal("counterStrike1", Application.loadedLevelName);
         Start("counterStrike2");
         Shoot("wall");
         Host.Run(20);
-        Assert.Equal("0", Text("killings"));
+        Assert.Equal("0", Game.Text("killings"));
         User.Touch("replay");
         Assert.Equal("counterStrike1", Application.loadedLevelName);
     }
@@ -195,7 +189,7 @@ public class SoldierTests
     {
         Start("counterStrike1");
         User.Touch("medkit");
-        Assert.Equal("2", Text("kits"));
+        Assert.Equal("2", Game.Text("kits"));
         Shoot("wall");
         for (int kit = 1; kit <= 3; kit++)
         {
@@ -203,7 +197,7 @@ public class SoldierTests
             User.Touch("medkit");
             Assert.Equal(kit < 3, player_Health1.curHealth == 100);
         }
-        Assert.Equal("0", Text("kits"));
+        Assert.Equal("0", Game.Text("kits"));
         Assert.Equal(2, PlayerPrefs.GetInt("kitUsed"));
     }
 
@@ -218,10 +212,10 @@ public class SoldierTests
         Start("counterStrike1");
         User.Touch("sit");
         for (int shot = 1; shot <= 50; shot++) Shoot("wall");
-        Assert.Equal("0", Text("ammo"));
+        Assert.Equal("0", Game.Text("ammo"));
         Assert.False(Shown("GameOver"));
         Host.Run(1.5f);
         Assert.True(Shown("GameOver"));
-        Assert.Equal("50", Text("bullets"));
+        Assert.Equal("50", Game.Text("bullets"));
     }
 }

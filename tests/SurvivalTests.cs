@@ -70,10 +70,8 @@ public class SurvivalTests
 
     static void Shoot(params int[] enemies)
     {
-        foreach (var i in enemies) { User.Aim("Enemy" + i); User.Fire(); Host.Run(0.1f); }
+        foreach (var i in enemies) Game.Shoot("Enemy" + i);
     }
-
-    static string Shown(string name) => GameObject.Find(name).GetComponent<GUIText>().text;
 
     [Fact]
     public void SurvivalKillsAddUpAndAClearedWaveLoadsTheNext()
@@ -97,10 +95,10 @@ public class SurvivalTests
         Assert.True(Inf_Health.curHealth < 100);
         User.Touch("medkit");
         Assert.Equal(100, Inf_Health.curHealth);
-        Assert.Equal("1", Shown("kits"));
+        Assert.Equal("1", Game.Text("kits"));
         Shoot(2, 3, 4, 5, 6, 7);
         Assert.False(GameObject.Find("Enemy1").GetComponent<Inf_Enemy1>().die);
-        Assert.Equal("1", Shown("kits"));
+        Assert.Equal("1", Game.Text("kits"));
     }
 
     [Fact]
@@ -110,7 +108,7 @@ public class SurvivalTests
         Shoot(1);
         Assert.Null(GameObject.Find("replay"));
         Host.Run(4);
-        Assert.Equal("1", Shown("killings"));
+        Assert.Equal("1", Game.Text("killings"));
         Assert.Null(GameObject.Find("Sniper"));
         User.Touch("replay");
         Assert.Equal(0, SniperInfinite.killingI);
@@ -126,7 +124,7 @@ public class SurvivalTests
         Host.Run(7);
         Host.Button("Fire", false);
         Host.Step(User.Frame);
-        Assert.Equal("50", Shown("bullets"));
+        Assert.Equal("50", Game.Text("bullets"));
     }
 }
 
