@@ -1,12 +1,14 @@
-// Starts the game at MainMenu and plays it from typed lines on standard input, one frame step at a
-// time: touch NAME, click NAME, key NAME, fire, aim NAME, wait SECONDS, show, quit.
+// Starts the game at MainMenu (or at the scene the first argument names, for Infinite with the menu
+// class the second names) and plays it from typed lines on standard input, one frame step at a time:
+// touch NAME, click NAME, key NAME, fire, aim NAME, wait SECONDS, show, quit.
 using System;
 using System.Linq;
 using StandIn;
 using UnityEngine;
 
 Scenes.Register();
-Host.Load("MainMenu");
+if (args.Length > 1) InfiniteScene.Menu = typeof(Sniper).Assembly.GetType(args[1]);
+Host.Load(args.Length > 0 ? args[0] : "MainMenu");
 Host.Step(User.Frame);
 Show();
 for (string line; (line = Console.ReadLine()) != null;)
@@ -21,7 +23,7 @@ for (string line; (line = Console.ReadLine()) != null;)
             if (!User.Touch(arg)) Console.WriteLine("no active texture named " + arg);
             break;
         case "click":
-            if (!User.Click(arg)) Console.WriteLine("no active texture named " + arg);
+            if (!User.Click(arg)) Console.WriteLine("nothing to click named " + arg);
             break;
         case "key":
             User.Key(arg);

@@ -7,14 +7,30 @@ using UnityEngine;
 
 public static class Scenes
 {
+    // Every scene the scripts load, in build order. A soldier mission's enemies are as many as its gun's
+    // Etag names, of the type its kill code counts for the level.
     public static void Register()
     {
         Host.Scene("MainMenu", MainMenu);
         Host.Scene("SelectLevel", SelectLevelScene);
         Host.Scene("Credits", Credits);
-        Host.Scene("counterStrike1", () => Soldier(typeof(Sniper), typeof(player_Health1), typeof(Win), typeof(GameOver),
-            typeof(Enemy1), typeof(Enemy2), typeof(Enemy3), typeof(Enemy4), typeof(Enemy5)));
+        Host.Scene("counterStrike1", () => Soldier(typeof(Sniper), typeof(player_Health1), typeof(Win2), typeof(GameOver2), "Enemy", 5));
+        for (int n = 2; n <= 10; n++)
+        {
+            int i = n;
+            Host.Scene("counterStrike" + i, () => Soldier(Script("SniperMan" + i), Script("player_Health" + i), typeof(Win), typeof(GameOver), "Enemy", i == 2 ? 5 : 7));
+        }
+        Host.Scene("counterStrike11", () => Soldier(typeof(NSniperMan), typeof(Nplayer_Health), typeof(Win), typeof(GameOver), "NEnemy", 8));
+        for (int n = 2; n <= 5; n++)
+        {
+            int i = n;
+            Host.Scene("counterStrike" + (10 + i), () => Soldier(Script("NSniperMan" + i), Script("Nplayer_Health" + i), typeof(Win), typeof(GameOver), "NEnemy", 8));
+        }
+        Host.Scene("counterStrike16", () => Soldier(typeof(SniperInfinite), typeof(Inf_Health), null, typeof(GameOver), "Inf_Enemy", 7));
+        Host.Scene("Infinite", InfiniteScene.Build);
     }
+
+    static Type Script(string name) => typeof(Sniper).Assembly.GetType(name);
 
     public static GameObject Make(string name, params Type[] components)
     {
@@ -51,12 +67,13 @@ public static class Scenes
         foreach (var (field, value) in values) c.GetType().GetField(field)?.SetValue(c, value);
     }
 
-    // A soldier mission: the player (tagged Player, with the health script and the cameras), the gun,
-    // an enemy of each type given (named and tagged Enemy1.. in order, firing the enemy bullet once
-    // alerted), a wall behind them, the win and game-over windows and Pause. The prefabs the scripts
-    // clone sit under an inactive root.
-    public static void Soldier(Type gun, Type health, Type win, Type over, params Type[] enemies)
+    // A soldier mission: the player (tagged Player, with the health script and the cameras), the gun
+    // with its scope, enemies of the types prefix1..count (named and tagged Enemy1.. in order, firing the
+    // enemy bullet once alerted), a wall behind them, the win (if any) and game-over windows and Pause.
+    // The prefabs the scripts clone sit under an inactive root.
+    public static void Soldier(Type gun, Type health, Type win, Type over, string prefix, int count)
     {
+        var enemies = Enumerable.Range(1, count).Select(i => Script(prefix + i)).ToArray();
         var prefabs = Make("Prefabs");
         GameObject Prefab(string name, params Type[] types) { var g = Make(name, types); g.transform.parent = prefabs.transform; return g; }
         var bullet = Prefab("Ebullet", typeof(Rigidbody), typeof(SphereCollider), typeof(TimedObjectDestructor));
@@ -73,6 +90,9 @@ public static class Scenes
         var g = Make(gun.Name, typeof(AudioSource), typeof(Animation), gun);
         g.transform.parent = weapon.transform;
         g.animation.Add("SniperFireAnim");
+        var scope = g.AddComponent<ZoomSniper>();
+        (scope.crosshairTexture, scope.crosshairTextureSmall, scope.switchView, scope.switchSelectors) = (Make("crosshair"), Make("crosshairSmall"), Button("switch", 0.9f, 0.7f), Pair("switch"));
+        scope.crosshairTexture.active = false;
 
         var enemy = new GameObject[enemies.Length];
         for (int i = 0; i < enemies.Length; i++)
@@ -91,7 +111,7 @@ public static class Scenes
         var wall = Make("wall", typeof(BoxCollider));
         (wall.tag, wall.transform.position, wall.GetComponent<BoxCollider>().size) = ("Wall", player.transform.position + new Vector3(0, 3, 31.5f), new Vector3(60, 6, 1));
 
-        var (winWindow, overWindow) = (Window(win, "rePlay", "quit", "next"), Window(over, "rePlay", "quit"));
+        var (winWindow, overWindow) = (win == null ? null : Window(win, "rePlay", "quit", "next"), Window(over, "rePlay", "quit"));
         var blood = Button("blood", 0.5f, 0.5f);
         blood.gameObject.active = false;
         var kit = Button("medkit", 0.1f, 0.2f);

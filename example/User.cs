@@ -16,11 +16,19 @@ public static class User
         return true;
     }
 
+    // Clicks the GUI texture NAME, or else the point where the main camera sees the object NAME.
     public static bool Click(string name)
     {
-        var t = Texture(name);
-        if (!t) return false;
-        foreach (var held in new[] { true, false }) { Host.Mouse(Host.Center(t), held); Host.Step(Frame); }
+        var (t, target) = (Texture(name), GameObject.Find(name));
+        Vector3 point;
+        if (t) point = Host.Center(t);
+        else if (target && Camera.main)
+        {
+            var v = Camera.main.WorldToViewportPoint(target.transform.position);
+            point = new Vector3(v.x * Screen.width, v.y * Screen.height, 0);
+        }
+        else return false;
+        foreach (var held in new[] { true, false }) { Host.Mouse(point, held); Host.Step(Frame); }
         return true;
     }
 

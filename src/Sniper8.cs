@@ -463,6 +463,6 @@ public class Sniper8 : MonoBehaviour
 
     public virtual void Main()
     {
-        InvokeRepeating("TimerStart", 0, 1);
+        InvokeRepeating("TimerStart", 1, 1);
     }
 }

@@ -19,6 +19,30 @@ public static class Game
         Host.Step(User.Frame);
     }
 
+    // The Infinite scene with the given menu class (MainScreenGeneral if none).
+    public static void Infinite(Type menu = null)
+    {
+        InfiniteScene.Menu = menu ?? typeof(MainScreenGeneral);
+        Start("Infinite");
+    }
+
+    // The Infinite scene as it loads with a stored levelToLoad request, which its menu then handles.
+    public static void Open(int level)
+    {
+        Host.Load("Infinite");
+        PlayerPrefs.SetInt("levelToLoad", level);
+        Host.Run(2 * User.Frame);
+    }
+
+    // Opens a mission and starts it from its briefing.
+    public static void Play(int mission)
+    {
+        Infinite();
+        Open(mission);
+        User.Touch("startMission");
+        Host.Step(User.Frame);
+    }
+
     public static string Texture(string name) => GameObject.Find(name).GetComponent<GUITexture>().texture.name;
     public static string Text(string name) => GameObject.Find(name).GetComponent<GUIText>().text;
 

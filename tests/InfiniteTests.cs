@@ -25,7 +25,7 @@ public class InfiniteTests
     [InlineData(typeof(Menu3D))]
     public void MenuTogglesSoundPlaysAndOpensTheStoredLevel(Type menu)
     {
-        InfiniteScene.Start(menu);
+        Game.Infinite(menu);
         Assert.Equal("spkrSelector_down", Game.Texture("spkr"));
         User.Touch("spkr");
         Assert.Equal(1, PlayerPrefs.GetInt("sound"));
@@ -34,11 +34,11 @@ public class InfiniteTests
         if (menu != typeof(Menu3D)) User.Touch("play");
         else foreach (var held in new[] { true, false }) { Host.Mouse(new Vector3(Screen.width / 2, Screen.height / 2, 0), held); Host.Step(User.Frame); }
         Assert.NotNull(Find("playMod"));
-        InfiniteScene.Open(6);
+        Game.Open(6);
         Assert.NotNull(Find("level6"));
         Assert.Null(Find("menu"));
         Assert.Equal(-2, PlayerPrefs.GetInt("levelToLoad"));
-        InfiniteScene.Open(-1);
+        Game.Open(-1);
         Assert.NotNull(Find("Survival"));
     }
 
@@ -46,7 +46,7 @@ public class InfiniteTests
     [Fact]
     public void ModeChooserOpensMissionListAndSurvival()
     {
-        InfiniteScene.Start();
+        Game.Infinite();
         User.Touch("play");
         User.Touch("missions");
         Assert.NotNull(Find("levelScreen"));
@@ -64,7 +64,7 @@ public class InfiniteTests
     [Fact]
     public void MissionListLocksPastUnlockedAndAPickOpensTheMission()
     {
-        InfiniteScene.Start();
+        Game.Infinite();
         PlayerPrefs.SetInt("unlocked", 5);
         User.Touch("play");
         User.Touch("missions");
@@ -88,8 +88,8 @@ public class InfiniteTests
     [InlineData(9)]
     public void BriefingStartShowsTheGame(int n)
     {
-        InfiniteScene.Start();
-        InfiniteScene.Open(n);
+        Game.Infinite();
+        Game.Open(n);
         Assert.Null(Find("Game"));
         User.Touch("startMission");
         Assert.Null(Find("briefing"));
@@ -100,53 +100,53 @@ public class InfiniteTests
     [Fact]
     public void Mission5TimerRunsChaserHurtsShotsKillAndCount()
     {
-        InfiniteScene.Play(5);
+        Game.Play(5);
         Host.Run(2);
         Assert.True(Sniper5.seconds > 0);
-        WalkTo("Zombie", 2.5f);
+        WalkTo("Zombie1", 2.5f);
         Host.Run(0.5f);
         Assert.True(Sniper5.health < 100);
         Assert.Equal("Health : " + Sniper5.health + "%", Game.Text("lives"));
-        Game.Shoot("Zombie");
-        Assert.Null(Find("Zombie"));
+        Game.Shoot("Zombie1");
+        Assert.Null(Find("Zombie1"));
         Assert.Equal(1, Sniper5.zombCount);
         Assert.Equal("Zombies : 1", Game.Text("zombiesKilled"));
         Assert.NotNull(Find("sco"));
-        Game.Shoot("Spider");
-        Assert.Null(Find("Spider"));
+        Game.Shoot("Spider1");
+        Assert.Null(Find("Spider1"));
         Assert.Equal("Spiders : 1", Game.Text("spidersKilled"));
     }
 
     // The guns send a float damage, so every mission's zombies and spiders die to a shot (the
     // head where head shots count).
     [Theory]
-    [InlineData(6, "Zombie")]
-    [InlineData(7, "Head")]
-    [InlineData(8, "Head")]
-    [InlineData(9, "Zombie")]
-    [InlineData(10, "Zombie")]
+    [InlineData(6, "Zombie1")]
+    [InlineData(7, "Head1")]
+    [InlineData(8, "Head1")]
+    [InlineData(9, "Zombie1")]
+    [InlineData(10, "Zombie1")]
     public void ShotsKillEachMissionsEnemies(int n, string aim)
     {
-        InfiniteScene.Play(n);
+        Game.Play(n);
         Game.Shoot(aim);
-        Assert.Null(Find("Zombie"));
-        if (!Find("Spider")) return;
-        Game.Shoot("Spider");
-        Assert.Null(Find("Spider"));
+        Assert.Null(Find("Zombie1"));
+        if (!Find("Spider1")) return;
+        Game.Shoot("Spider1");
+        Assert.Null(Find("Spider1"));
     }
 
     // Each chaser and beast hurts its own mission's gun once the player is close.
     [Theory]
-    [InlineData(5, "Spider")]
-    [InlineData(6, "Zombie")]
-    [InlineData(7, "Zombie")]
-    [InlineData(7, "Spider")]
-    [InlineData(8, "Zombie")]
-    [InlineData(9, "Spider")]
-    [InlineData(10, "Spider")]
+    [InlineData(5, "Spider1")]
+    [InlineData(6, "Zombie1")]
+    [InlineData(7, "Zombie1")]
+    [InlineData(7, "Spider1")]
+    [InlineData(8, "Zombie1")]
+    [InlineData(9, "Spider1")]
+    [InlineData(10, "Spider1")]
     public void EnemiesHurtTheirMissionsGun(int n, string enemy)
     {
-        InfiniteScene.Play(n);
+        Game.Play(n);
         WalkTo(enemy, 1);
         Host.Run(2.5f);
         Assert.True(n == 10 ? Sniper10.life < 3 : Stat(Sniper(n), "health") < 100);
@@ -169,7 +169,7 @@ public class InfiniteTests
     [InlineData(9, 150, 0, 1, false)]
     public void GunsCountTheScoresTheirEnemiesSend(int n, int score, int zombies, int spiders, bool fails)
     {
-        InfiniteScene.Play(n);
+        Game.Play(n);
         var gun = Sniper(n);
         int z = Stat(gun, "zombCount"), s = Stat(gun, "spiderCount");
         Send(n, "AddScore", score);
@@ -177,7 +177,8 @@ public class InfiniteTests
         Assert.Equal((zombies, spiders, fails), (Stat(gun, "zombCount") - z, Stat(gun, "spiderCount") - s, Find("failed") != null));
     }
 
-    // Missions 5-8 fail when their time runs out; mission 9 has no limit.
+    // Missions 5-8 fail when their time runs out; mission 9 has no limit. The player stands out of
+    // the enemies' reach.
     [Theory]
     [InlineData(5, 180)]
     [InlineData(6, 120)]
@@ -186,7 +187,8 @@ public class InfiniteTests
     [InlineData(9, 0)]
     public void MissionsFailWhenTheirTimeRunsOut(int n, int limit)
     {
-        InfiniteScene.Play(n);
+        Game.Play(n);
+        GameObject.FindWithTag("Player").transform.position = new Vector3(0, 0, -100);
         Host.Run(limit == 0 ? 300 : limit - 3, 1);
         Assert.Null(Find("failed"));
         Host.Run(6, 1);
@@ -198,7 +200,7 @@ public class InfiniteTests
     [Fact]
     public void Mission6CompletesAndNextOpensMission7()
     {
-        InfiniteScene.Play(6);
+        Game.Play(6);
         Send(6, "AddScore", 200, 10);
         Host.Run(3);
         Assert.EndsWith(" 10", Game.Text("zombText"));
@@ -217,7 +219,7 @@ public class InfiniteTests
     [InlineData(9, 0, 12, 3, 9)]
     public void CompleteScreensOnlyRaiseUnlockedAndReplaysCountFromZero(int n, int zombies, int spiders, int before, int after)
     {
-        InfiniteScene.Play(n);
+        Game.Play(n);
         PlayerPrefs.SetInt("unlocked", before);
         Send(n, "AddScore", 200, zombies);
         Send(n, "AddScore", 150, spiders);
@@ -226,18 +228,34 @@ public class InfiniteTests
         Assert.Equal(after, PlayerPrefs.GetInt("unlocked"));
         User.Touch("next");
         Assert.Equal(n + 1, PlayerPrefs.GetInt("levelToLoad"));
-        InfiniteScene.Play(n);
+        Game.Play(n);
         Send(n, "AddScore", 200, zombies);
         Send(n, "AddScore", 150, spiders - 1);
         Host.Run(3);
         Assert.Null(Find("complete"));
     }
 
+    // Mission 8 completes at its time limit once ten zombies fell to head shots; a replay starts over.
+    [Fact]
+    public void Mission8CompletesAtItsTimeLimitAndAReplayStartsOver()
+    {
+        Game.Play(8);
+        for (int i = 1; i <= 10; i++) Game.Shoot("Head" + i);
+        Assert.Equal(10, Sniper8.zombCount);
+        Host.Run(182, 1);
+        Assert.NotNull(Find("complete"));
+        User.Key("escape");
+        Game.Play(8);
+        Host.Run(4);
+        Assert.Null(Find("complete"));
+        Assert.Null(Find("failed"));
+    }
+
     // Job 18: mission 6 fails at no health; replay stores 6 and reopens it.
     [Fact]
     public void Mission6FailsAndReplayReopensIt()
     {
-        InfiniteScene.Play(6);
+        Game.Play(6);
         Send(6, "lifeLose", null, 5);
         Host.Run(3);
         Assert.Equal(0, Time.timeScale);
@@ -262,9 +280,11 @@ public class InfiniteTests
     [InlineData(typeof(LevelFailed), -1)]
     public void FailedScreensReplayTheirLevel(Type screen, int level)
     {
-        InfiniteScene.Start();
-        InfiniteScene.Open(level);
-        InfiniteScene.Screens[screen].active = true;
+        Game.Infinite();
+        Game.Open(level);
+        var failed = Find(level < 0 ? "Survival" : "level" + level).transform.Find("failed").gameObject;
+        Assert.NotNull(failed.GetComponent(screen));
+        failed.active = true;
         Host.Step(User.Frame);
         User.Touch("replay");
         Assert.Equal(level, PlayerPrefs.GetInt("levelToLoad"));
@@ -276,7 +296,7 @@ public class InfiniteTests
     [Fact]
     public void PauseFreezesResumesAndGoesHome()
     {
-        InfiniteScene.Play(5);
+        Game.Play(5);
         User.Click("pause");
         Assert.Equal(0, Time.timeScale);
         int seconds = Sniper5.seconds;
@@ -297,8 +317,8 @@ public class InfiniteTests
     [Fact]
     public void ScoresPopUpAndTheBestIsShown()
     {
-        InfiniteScene.Play(10);
-        Game.Shoot("Zombie");
+        Game.Play(10);
+        Game.Shoot("Zombie1");
         Assert.Equal("+200", Game.Text("sco"));
         Send(10, "AddScore", 150);
         Assert.Equal("Score : 350", Game.Text("scoreGUI"));
@@ -306,7 +326,7 @@ public class InfiniteTests
         Host.Run(2);
         Assert.Equal("Best Score : 350", Game.Text("best10"));
         PlayerPrefs.SetInt("best", 700);
-        InfiniteScene.Open(-1);
+        Game.Open(-1);
         Assert.Equal("Best Score : 700", Game.Text("best"));
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -6,14 +5,10 @@ using Xunit;
 
 public class SoldierTests
 {
-    static readonly Type[] Enemies = { typeof(Enemy1), typeof(Enemy2), typeof(Enemy3), typeof(Enemy4), typeof(Enemy5), typeof(Enemy6), typeof(Enemy7) };
-    static readonly Type[] NEnemies = { typeof(NEnemy1), typeof(NEnemy2), typeof(NEnemy3), typeof(NEnemy4), typeof(NEnemy5), typeof(NEnemy6), typeof(NEnemy7), typeof(NEnemy8) };
-
-    // Starts a soldier level (counterStrike1 is the example's own) with the sound off, so that the
-    // first shot near an enemy skips the radio call's ten-second wait.
-    static void Start(string scene, Type gun = null, Type health = null, Type[] enemies = null, Type win = null, Type over = null)
+    // Starts a soldier level with the sound off, so that the first shot near an enemy skips the radio
+    // call's ten-second wait.
+    static void Start(string scene)
     {
-        if (gun != null) Host.Scene(scene, () => Scenes.Soldier(gun, health, win ?? typeof(Win), over ?? typeof(GameOver), enemies));
         Game.Start(scene);
         PlayerPrefs.SetInt("ON", 1);
     }
@@ -26,7 +21,7 @@ public class SoldierTests
     [Fact]
     public void GunKillsWhatItHitsAlertsTheRestAndWinsAtTheLevelsKillCount()
     {
-        Start("counterStrike7", typeof(SniperMan7), typeof(player_Health7), Enemies);
+        Start("counterStrike7");
         User.Aim("Enemy1");
         User.Touch("fire");
         Host.Run(0.2f);
@@ -47,7 +42,7 @@ public class SoldierTests
     [Fact]
     public void EnemiesPatrolTurnOnTheAlarmShootAndDieOnAHit()
     {
-        Start("counterStrike11", typeof(NSniperMan), typeof(Nplayer_Health), NEnemies);
+        Start("counterStrike11");
         var enemy1 = GameObject.Find("Enemy1").transform;
         Host.Run(1.5f);
         Assert.True(enemy1.position == GameObject.Find("Enemy1 point1").transform.position);
@@ -73,7 +68,7 @@ public class SoldierTests
     [Fact]
     public void EnemyFireHurtsTheMedKitHealsAndDeathShowsGameOver()
     {
-        Start("counterStrike12", typeof(NSniperMan2), typeof(Nplayer_Health2), NEnemies);
+        Start("counterStrike12");
         Shoot("wall");
         Host.Run(3);
         Assert.True(Nplayer_Health2.curHealth < 100);
@@ -89,38 +84,41 @@ public class SoldierTests
     [Fact]
     public void WinShowsTheStatsReplaysQuitsAndNextOpensTheNextMission()
     {
-        Start("counterStrike1");
+        Start("counterStrike2");
         Host.Run(61);
         Shoot("Enemy3");
+        Shoot("Enemy4");
         Host.Run(1);
-        Assert.Equal(new[] { "1", "0", "1", "1 : 1" }, new[] { "bullets", "injuries", "killings", "duration" }.Select(Game.Text));
+        Assert.Equal(new[] { "2", "0", "2", "1 : 1" }, new[] { "bullets", "injuries", "killings", "duration" }.Select(Game.Text));
         Assert.Equal("Next", GameObject.Find("next").animation.playing);
         User.Touch("replay");
-        Assert.Equal("LoadLevel counterStrike1", Host.Log.Last(l => l.StartsWith("LoadLevel ")));
+        Assert.Equal("LoadLevel counterStrike2", Host.Log.Last(l => l.StartsWith("LoadLevel ")));
         Assert.False(Shown("Win"));
         Shoot("Enemy3");
+        Shoot("Enemy4");
         User.Touch("quit");
         Assert.Equal("MainMenu", Application.loadedLevelName);
-        Start("counterStrike1");
+        Start("counterStrike2");
         Shoot("Enemy3");
+        Shoot("Enemy4");
         User.Touch("next");
         Host.Run(1);
         Assert.Equal("SelectLevel", Application.loadedLevelName);
-        Assert.True(Shown("mission2") && !Shown("mission1"));
+        Assert.True(Shown("mission3") && !Shown("mission2"));
     }
 
     [Fact]
     public void GameOverShowsTheStatsReplaysAndQuits()
     {
-        Start("counterStrike1");
+        Start("counterStrike2");
         Shoot("wall");
         Host.Run(20);
         Assert.True(Shown("GameOver"));
-        Assert.False(Shown("Sniper"));
+        Assert.False(Shown("SniperMan2"));
         Assert.Equal(new[] { "1", "0", "0" }, new[] { "bullets", "injuries", "killings" }.Select(Game.Text));
         User.Touch("replay");
         Assert.False(Shown("GameOver"));
-        Assert.True(Shown("Sniper"));
+        Assert.True(Shown("SniperMan2"));
         Shoot("wall");
         Host.Run(20);
         User.Touch("quit");
@@ -130,19 +128,18 @@ public class SoldierTests
     [Fact]
     public void Win2AndGameOver2GoBackToMissionOne()
     {
-        Start("counterStrike2", typeof(SniperMan2), typeof(player_Health2), Enemies.Take(5).ToArray(), typeof(Win2), typeof(GameOver2));
+        Start("counterStrike1");
         Shoot("Enemy1");
-        Shoot("Enemy2");
         Host.Run(1.5f);
-        Assert.Equal("2", Game.Text("killings"));
+        Assert.Equal("1", Game.Text("killings"));
         User.Touch("replay");
-        Assert.Equal("counterStrike1", Application.loadedLevelName);
-        Start("counterStrike2");
+        Assert.Equal("LoadLevel counterStrike1", Host.Log.Last(l => l.StartsWith("LoadLevel ")));
+        Assert.False(Shown("Win2"));
         Shoot("wall");
         Host.Run(20);
         Assert.Equal("0", Game.Text("killings"));
-        User.Touch("replay");
-        Assert.Equal("counterStrike1", Application.loadedLevelName);
+        User.Touch("quit");
+        Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
     [Fact]
@@ -208,14 +205,14 @@ public class SoldierTests
         User.Touch("sit");
         for (int shot = 1; shot <= 50; shot++) Shoot(shot < 50 ? "wall" : "Enemy3");
         Host.Run(2);
-        Assert.True(Shown("Win") && !Shown("GameOver"));
+        Assert.True(Shown("Win2") && !Shown("GameOver2"));
         Start("counterStrike1");
         User.Touch("sit");
         for (int shot = 1; shot <= 50; shot++) Shoot("wall");
         Assert.Equal("0", Game.Text("ammo"));
-        Assert.False(Shown("GameOver"));
+        Assert.False(Shown("GameOver2"));
         Host.Run(1.5f);
-        Assert.True(Shown("GameOver"));
+        Assert.True(Shown("GameOver2"));
         Assert.Equal("50", Game.Text("bullets"));
     }
 }

@@ -24,7 +24,7 @@ namespace UnityEngine
         static GameObject mouseTarget;
 
         static IEnumerable<MonoBehaviour> Live() =>
-            objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>().ToList());
+            objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
         // ---- reflection calls ----
         static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();

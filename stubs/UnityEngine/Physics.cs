@@ -147,7 +147,8 @@ namespace UnityEngine
                 {
                     Collider a = cs[i], b = cs[j];
                     Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if ((!ra && !rb) || (ra && ra == rb) || !a.Overlaps(b)) continue;
+                    // As in Unity, only a pair with a moving (non-kinematic) body collides.
+                    if ((!ra || ra.isKinematic) && (!rb || rb.isKinematic) || (ra && ra == rb) || !a.Overlaps(b)) continue;
                     now.Add((a, b));
                     string message = touching.Contains((a, b)) ? "OnCollisionStay" : "OnCollisionEnter";
                     if (a) a.gameObject.SendMessage(message, new Collision { collider = b }, SendMessageOptions.DontRequireReceiver);

@@ -1,11 +1,10 @@
 // The Infinite scene, one scene whose scripts switch its parts on: the menu (MainScreenGeneral, or
 // the type Menu names), the mode chooser, the mission list, survival and levels[0..9]. Missions
-// 1-4 hold only their failed screens (the source has no gun for them); 5-10 a briefing, the Game
-// (player, camera, gun, enemies, HUD, pause) and their end screens. A script's fields that the
-// builder does not set get blank placeholders: children named after the field, GUI textures each
-// on a spot of the screen of their own.
+// 1-4 hold only their failed screens and scopes (the source has no gun for them); 5-10 a briefing,
+// the Game (player, camera, gun with its scope, enemies, HUD, pause) and their end screens. A
+// script's fields that the builder does not set get blank placeholders: children named after the
+// field, GUI textures each on a spot of the screen of their own.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using StandIn;
@@ -14,37 +13,11 @@ using UnityEngine;
 public static class InfiniteScene
 {
     public static Type Menu = typeof(MainScreenGeneral);
-    public static readonly Dictionary<Type, GameObject> Screens = new Dictionary<Type, GameObject>();
     static int spot;
 
-    public static void Start(Type menu = null)
-    {
-        Menu = menu ?? typeof(MainScreenGeneral);
-        Host.Scene("Infinite", Build);
-        Game.Start("Infinite");
-    }
-
-    // The scene as it loads with a stored levelToLoad request, which its menu then handles.
-    public static void Open(int level)
-    {
-        Host.Load("Infinite");
-        PlayerPrefs.SetInt("levelToLoad", level);
-        Host.Run(2 * User.Frame);
-    }
-
-    // Opens a mission and starts it from its briefing.
-    public static void Play(int mission)
-    {
-        Start();
-        Open(mission);
-        User.Touch("startMission");
-        Host.Step(User.Frame);
-    }
-
-    static void Build()
+    public static void Build()
     {
         spot = 0;
-        Screens.Clear();
         var cam = Scenes.Make("menuCamera", typeof(Camera));
         cam.tag = "MainCamera";
         var menu = Scenes.Make("menu");
@@ -63,19 +36,24 @@ public static class InfiniteScene
         Add(parts[1], typeof(LevelScreen), "menu", menu, "buttonsArray", buttons);
         Add(Child("best", parts[2]), typeof(BestScore));
         Screen(typeof(LevelFailed), parts[2], "failed");
-        foreach (var (level, failed) in levels.Zip(new[] { typeof(MissionFailedMenu), typeof(missionlFailed), typeof(missionlFailed_3), typeof(missionlFailed_4) }))
+        foreach (var (level, failed, i) in levels.Zip(new[] { typeof(MissionFailedMenu), typeof(missionlFailed), typeof(missionlFailed_3), typeof(missionlFailed_4) }, Enumerable.Range(1, 4)))
+        {
             Screen(failed, level, "failed");
+            Scope(level, i);
+        }
         Mission(levels[4], 5, typeof(ObjectiveScreen), typeof(Sniper5), typeof(LevelFailedMenu), typeof(MissionCompleted5), null, typeof(BeastAI5), typeof(ZombieDamage), typeof(ChaseEnemyAI));
         Mission(levels[5], 6, typeof(ObjectiveScereen), typeof(Sniper6), typeof(MissionFailed), typeof(MissionCompleted6), null, null, typeof(ZombieDamage2), typeof(EnemyAI2));
         Mission(levels[6], 7, typeof(ObjectiveScereen_1), typeof(Sniper7), typeof(MissionFailed2), typeof(MissionCompleted7), typeof(AIdamageHEAD_7), typeof(BeastAI7), typeof(ZombieDamage_7), typeof(ChaserAI));
         Mission(levels[7], 8, typeof(ObjectiveScereen_3), typeof(Sniper8), typeof(MissionFailed3), null, typeof(AIdamageHEAD), null, typeof(ZombieDamage_8), typeof(EnemyAI3));
         Mission(levels[8], 9, typeof(ObjectiveScereen_4), typeof(Sniper9), typeof(MissionFailed4), typeof(MissionCompleted9), null, typeof(BeastAI9), typeof(ZombieDamage_9));
         Mission(levels[9], 10, typeof(ObjectiveScreen), typeof(Sniper10), typeof(missionlFailed_10), null, null, typeof(BeastAI10), typeof(ZombieDamage_10));
-        Add(Child("best10", Screens[typeof(missionlFailed_10)]), typeof(BestScore10));
+        Add(Child("best10", levels[9].transform.Find("failed").gameObject), typeof(BestScore10));
     }
 
-    // The player at the origin with the camera and the gun "Sniper_N", a zombie (with a head where
-    // head shots count) and a spider fifteen units ahead, out of their chase range.
+    // The player at the origin with the camera and the gun "Sniper_N", ten zombies Zombie1-10 (with a
+    // head Head1-10 where head shots count) and, where the mission has beasts, twelve spiders
+    // Spider1-12. Zombie1 and Spider1 stand inside their chase range, the others in a row sixteen
+    // units ahead, out of it.
     static void Mission(GameObject root, int n, Type briefing, Type gun, Type failed, Type completed, Type head, Type beast, params Type[] zombie)
     {
         var game = Child("Game", root);
@@ -93,16 +71,26 @@ public static class InfiniteScene
         var done = completed == null ? Child("complete", root) : Screen(completed, root, "complete");
         done.active = false;
         Add(sniper, gun, "sniperScript", sniper, "weaponAnim", sniper, "missionFaild", Screen(failed, root, "failed"), "missionCompleted", done, "sco", sco);
-        var z = Enemy("Zombie", game, new Vector3(-2, 0, 15), zombie);
-        if (head != null)
+        if (n < 10) Scope(sniper, n);
+        for (int i = 1; i <= 10; i++)
         {
-            var h = Child("Head", z, z.transform.position + Vector3.up);
+            var z = Enemy("Zombie" + i, game, i == 1 ? new Vector3(-8, 0, 4) : new Vector3(4 * i - 23, 0, 16), zombie);
+            if (head == null) continue;
+            var h = Child("Head" + i, z, z.transform.position + Vector3.up);
             h.AddComponent<SphereCollider>();
             h.tag = "Shpere";
             Add(h, head);
         }
-        if (beast != null) Enemy("Spider", game, new Vector3(2, 0, 15), beast);
+        for (int i = 1; beast != null && i <= 12; i++) Enemy("Spider" + i, game, i == 1 ? new Vector3(8, 0, 4) : new Vector3(4 * i - 25, 0, 16), beast);
         game.active = false;
+    }
+
+    // The scope ZoomSniperN, its large crosshair hidden.
+    static void Scope(GameObject go, int n)
+    {
+        var large = Child("crosshair", go);
+        large.active = false;
+        Add(go, typeof(ZoomSniper1).Assembly.GetType("ZoomSniper" + n), "crosshairTexture", large);
     }
 
     static GameObject Enemy(string name, GameObject parent, Vector3 at, params Type[] scripts)
@@ -121,7 +109,7 @@ public static class InfiniteScene
         var s = Child(name, parent);
         Add(s, type);
         s.active = false;
-        return Screens[type] = s;
+        return s;
     }
 
     static GameObject Child(string name, GameObject parent, Vector3 at = default)
