@@ -52,8 +52,9 @@ public static class InfiniteScene
 
     // The player at the origin with the camera and the gun "Sniper_N", ten zombies Zombie1-10 (with a
     // head Head1-10 where head shots count) and, where the mission has beasts, twelve spiders
-    // Spider1-12. Zombie1 and Spider1 stand inside their chase range, the others in a row sixteen
-    // units ahead, out of it.
+    // Spider1-12. Zombie1 stands inside its chase range and Spider1 (beasts never come closer than
+    // three units) inside its attack range, beside the player; the others stand in a row sixteen
+    // units ahead, out of reach.
     static void Mission(GameObject root, int n, Type briefing, Type gun, Type failed, Type completed, Type head, Type beast, params Type[] zombie)
     {
         var game = Child("Game", root);
@@ -81,7 +82,7 @@ public static class InfiniteScene
             h.tag = "Shpere";
             Add(h, head);
         }
-        for (int i = 1; beast != null && i <= 12; i++) Enemy("Spider" + i, game, i == 1 ? new Vector3(8, 0, 4) : new Vector3(4 * i - 25, 0, 16), beast);
+        for (int i = 1; beast != null && i <= 12; i++) Enemy("Spider" + i, game, i == 1 ? new Vector3(-1, 0, -0.5f) : new Vector3(4 * i - 25, 0, 16), beast);
         game.active = false;
     }
 

@@ -32,7 +32,7 @@ public class InfiniteTests
         Assert.Equal("spkrSelector_up", Game.Texture("spkr"));
         Assert.Single(Find("menu").audio.oneShots);
         if (menu != typeof(Menu3D)) User.Touch("play");
-        else foreach (var held in new[] { true, false }) { Host.Mouse(new Vector3(Screen.width / 2, Screen.height / 2, 0), held); Host.Step(User.Frame); }
+        else User.Click("Play");
         Assert.NotNull(Find("playMod"));
         Game.Open(6);
         Assert.NotNull(Find("level6"));
