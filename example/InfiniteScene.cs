@@ -7,7 +7,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using StandIn;
 using UnityEngine;
 
 public static class InfiniteScene
@@ -91,7 +90,7 @@ public static class InfiniteScene
     {
         var large = Child("crosshair", go);
         large.active = false;
-        Add(go, typeof(ZoomSniper1).Assembly.GetType("ZoomSniper" + n), "crosshairTexture", large);
+        Add(go, Scenes.Script("ZoomSniper" + n), "crosshairTexture", large);
     }
 
     static GameObject Enemy(string name, GameObject parent, Vector3 at, params Type[] scripts)

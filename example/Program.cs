@@ -7,7 +7,7 @@ using StandIn;
 using UnityEngine;
 
 Scenes.Register();
-if (args.Length > 1) InfiniteScene.Menu = typeof(Sniper).Assembly.GetType(args[1]);
+if (args.Length > 1) InfiniteScene.Menu = Scenes.Script(args[1]);
 Host.Load(args.Length > 0 ? args[0] : "MainMenu");
 Host.Step(User.Frame);
 Show();

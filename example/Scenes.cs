@@ -30,7 +30,8 @@ public static class Scenes
         Host.Scene("Infinite", InfiniteScene.Build);
     }
 
-    static Type Script(string name) => typeof(Sniper).Assembly.GetType(name);
+    // The game's script class of that name.
+    public static Type Script(string name) => typeof(Sniper).Assembly.GetType(name);
 
     public static GameObject Make(string name, params Type[] components)
     {

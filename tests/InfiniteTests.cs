@@ -11,7 +11,7 @@ public class InfiniteTests
     {
         for (int i = 0; i < times; i++) Gun(n).SendMessage(message, value);
     }
-    static Component Sniper(int n) => Gun(n).GetComponent(typeof(Sniper5).Assembly.GetType("Sniper" + n));
+    static Component Sniper(int n) => Gun(n).GetComponent(Scenes.Script("Sniper" + n));
     // A count of the gun, static but for Sniper6's spiderCount.
     static int Stat(Component gun, string name) => (int)gun.GetType().GetField(name).GetValue(gun);
     static void WalkTo(string enemy, float distance) =>
