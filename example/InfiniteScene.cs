@@ -25,15 +25,17 @@ public static class InfiniteScene
         foreach (var g in parts.Concat(levels)) g.active = false;
         Add(menu, Menu, "playMod", parts[0], "infinite", parts[2], "cam", cam, "levels", levels);
         if (Menu == typeof(Menu3D))
-        {
-            var play = Child("Play", menu, new Vector3(0, 0, 10));
-            play.AddComponent<BoxCollider>();
-            play.tag = "Play";
-        }
+            foreach (var (name, x) in new[] { ("Play", 0), ("More", -3), ("Exit", 3) })
+            {
+                var button = Child(name, menu, new Vector3(x, 0, 10));
+                button.AddComponent<BoxCollider>();
+                button.tag = name;
+            }
         Add(parts[0], typeof(PlayMod), "levelScreen", parts[1], "mainMenu", menu, "infinite", parts[2], "gamePaused", parts[3], "cam", cam);
         var buttons = Enumerable.Range(1, 10).Select(i => Spot(Child("mission" + i, parts[1]).AddComponent<GUITexture>())).ToArray();
         Add(parts[1], typeof(LevelScreen), "menu", menu, "buttonsArray", buttons);
         Add(Child("best", parts[2]), typeof(BestScore));
+        Child("Main Camera", parts[2]).AddComponent<Camera>().tag = "MainCamera";
         Screen(typeof(LevelFailed), parts[2], "failed");
         foreach (var (level, failed, i) in levels.Zip(new[] { typeof(MissionFailedMenu), typeof(missionlFailed), typeof(missionlFailed_3), typeof(missionlFailed_4) }, Enumerable.Range(1, 4)))
         {
@@ -101,6 +103,8 @@ public static class InfiniteScene
         e.AddComponent<Rigidbody>().isKinematic = true;
         e.AddComponent<Animation>().Add("idle", "walk", "attack", "crouchLook", "hit");
         foreach (var t in scripts) Add(e, t, "anim", e);
+        var blood = e.transform.Find("blood");
+        if (blood) blood.gameObject.active = false;
         return e;
     }
 

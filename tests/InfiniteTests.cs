@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,19 @@ public class InfiniteTests
         if (menu != typeof(Menu3D)) User.Touch("play");
         else User.Click("Play");
         Assert.NotNull(Find("playMod"));
+        if (menu == typeof(Menu3D))
+        {
+            // More opens the store and Exit quits; survival then runs on under the menu, which stays on.
+            int logged = Host.Log.Count;
+            User.Click("More");
+            User.Click("Exit");
+            User.Touch("survival");
+            Host.Step(User.Frame);
+            var log = Host.Log.Skip(logged).ToList();
+            Assert.Contains(log, l => l.StartsWith("OpenURL market://"));
+            Assert.Contains("Application.Quit", log);
+            Assert.DoesNotContain(log, l => l.Contains("Exception"));
+        }
         Game.Open(6);
         Assert.NotNull(Find("level6"));
         Assert.Null(Find("menu"));
@@ -57,7 +71,7 @@ public class InfiniteTests
         User.Touch("survival");
         Assert.NotNull(Find("Survival"));
         Assert.NotNull(Find("survivalPause"));
-        Assert.Null(Camera.main);
+        Assert.Equal(Find("Survival").transform, Camera.main.transform.parent);
     }
 
     // Job 14
