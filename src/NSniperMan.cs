@@ -199,7 +199,8 @@ public class NSniperMan : MonoBehaviour
             stopTimer();
             EnemyFire.is_game_over = true;
             StartCoroutine( Winer());
-            PlayerPrefs.SetInt("unlocked", 11);
+            if (PlayerPrefs.GetInt("unlocked") < 11)
+                PlayerPrefs.SetInt("unlocked", 11);
             PlayerPrefs.SetInt("counterStrike", 11);
             
 
@@ -350,6 +351,7 @@ public class NSniperMan : MonoBehaviour
       
         RaycastHit hit = new RaycastHit();
         Vector3 FirePos = transform.parent.position;
+        bool radioDue = false;
         if (Physics.Raycast(Camera.main.transform.position, (Camera.main.transform.forward), out hit, range))
         {
 
@@ -367,20 +369,7 @@ public class NSniperMan : MonoBehaviour
                     if (instruction == true && PlayerPrefs.GetInt("ON") ==0 )
                     {
                         instruction = false;
-                        bg_Music.active = false;
-                        Stage_bg_Music.active = true;
-
-                        yield return new WaitForSeconds(2); 
-                        bg_Music1.active = true;
-                        
-                        yield return new WaitForSeconds(3);
-                        audio.PlayOneShot(wireless);
-                        Stage_bg_Music1.active = true; 
-                        yield return new WaitForSeconds(10);
-                         
-                        audio.PlayOneShot(wireless1);
-                       
-
+                        radioDue = true;
                     }
                    
                 }
@@ -439,8 +428,22 @@ public class NSniperMan : MonoBehaviour
 
         }
 
+        // the radio call, once the shot is resolved
+        if (radioDue)
+        {
+            bg_Music.active = false;
+            Stage_bg_Music.active = true;
 
-
+            yield return new WaitForSeconds(2); 
+            bg_Music1.active = true;
+            
+            yield return new WaitForSeconds(3);
+            audio.PlayOneShot(wireless);
+            Stage_bg_Music1.active = true; 
+            yield return new WaitForSeconds(10);
+             
+            audio.PlayOneShot(wireless1);
+        }
 
 
 
@@ -462,7 +465,7 @@ public class NSniperMan : MonoBehaviour
         if (reloading || playing) yield break;
         playing = true;
         yield return new WaitForSeconds(0.2f);
-        audio.PlayOneShot(soundEmpty);
+        if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);
         yield return new WaitForSeconds(0.2f);
         playing = false;
     }

@@ -264,6 +264,7 @@ public class NSniperMan1 : MonoBehaviour {
 			Vector3 accuracyWithinRange = mainCamera.transform.TransformDirection(extraAccuracy);
 			RaycastHit hit;
 			Vector3 objHit = transform.parent.position;
+			bool radioDue = false;
 				weaponAnim.animation.Play("SniperFireAnim");
 				spark.active = true;
 				yield return new WaitForSeconds(.01f);
@@ -284,15 +285,7 @@ public class NSniperMan1 : MonoBehaviour {
 								if( instruction == true && PlayerPrefs.GetInt("ON")==0)
 								{
 									instruction = false;
-									bg_Music.active = false;
-									Stage_bg_Music.active = true;
-           							yield return new WaitForSeconds (2);
-									bg_Music1.active = true;
-									yield return new WaitForSeconds (3);
-				   					audio.PlayOneShot(wireless);
-									Stage_bg_Music1.active = true;
-									yield return new WaitForSeconds(10);
-									audio.PlayOneShot(wireless1);
+									radioDue = true;
 					 	  		}
 						} 
 				}
@@ -330,7 +323,17 @@ public class NSniperMan1 : MonoBehaviour {
 
 				
 			}
-			
+			if (radioDue) { //the radio call, once the shot is resolved
+				bg_Music.active = false;
+				Stage_bg_Music.active = true;
+				yield return new WaitForSeconds (2);
+				bg_Music1.active = true;
+				yield return new WaitForSeconds (3);
+				audio.PlayOneShot(wireless);
+				Stage_bg_Music1.active = true;
+				yield return new WaitForSeconds(10);
+				audio.PlayOneShot(wireless1);
+			}
 			
 	}
      virtual   public IEnumerator  OutOfAmmo (){
@@ -341,7 +344,7 @@ public class NSniperMan1 : MonoBehaviour {
         playing = true;
 
         yield return new WaitForSeconds(0.2f);
-        audio.PlayOneShot(soundEmpty);
+        if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);
         yield return new WaitForSeconds(0.2f);
 		playing = false;
     }

@@ -395,6 +395,7 @@ public class NSniperMan2 : MonoBehaviour
 			this.spark.active = false;
 		}
 		RaycastHit hit = new RaycastHit();
+		bool radioDue = false;
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, this.range))
 		{
 			Vector3 hitPosition = hit.point;
@@ -408,15 +409,7 @@ public class NSniperMan2 : MonoBehaviour
 					if (this.instruction && PlayerPrefs.GetInt("ON") == 0)
 					{
 						this.instruction = false;
-						this.bg_Music.active = false;
-						this.Stage_bg_Music.active = true;
-						yield return new WaitForSeconds(2f);
-						this.bg_Music1.active = true;
-						yield return new WaitForSeconds(3f);
-						this.audio.PlayOneShot(wireless);
-						this.Stage_bg_Music1.active = true;
-						yield return new WaitForSeconds(10f);
-						this.audio.PlayOneShot(wireless1);
+						radioDue = true;
 					}
 				}
 			}
@@ -455,6 +448,18 @@ public class NSniperMan2 : MonoBehaviour
 				}
 			}
 		}
+		if (radioDue)
+		{
+			this.bg_Music.active = false;
+			this.Stage_bg_Music.active = true;
+			yield return new WaitForSeconds(2f);
+			this.bg_Music1.active = true;
+			yield return new WaitForSeconds(3f);
+			this.audio.PlayOneShot(wireless);
+			this.Stage_bg_Music1.active = true;
+			yield return new WaitForSeconds(10f);
+			this.audio.PlayOneShot(wireless1);
+		}
 	}
 
 	public virtual IEnumerator  OutOfAmmo()
@@ -465,7 +470,7 @@ public class NSniperMan2 : MonoBehaviour
 		}
 		this.playing = true;
 		yield return new WaitForSeconds(0.2f);
-		this.audio.PlayOneShot(soundEmpty);
+		if (PlayerPrefs.GetInt("ON") == 0) this.audio.PlayOneShot(soundEmpty);
 		yield return new WaitForSeconds(0.2f);
 		this.playing = false;
 	}

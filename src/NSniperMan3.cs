@@ -347,6 +347,7 @@ public class NSniperMan3 : MonoBehaviour
 
         RaycastHit hit = new RaycastHit();
         Vector3 enemyPosition = transform.parent.position;
+        bool radioDue = false;
         if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
         {
             Vector3 location = hit.point;
@@ -361,15 +362,7 @@ public class NSniperMan3 : MonoBehaviour
                     if (instruction == true && PlayerPrefs.GetInt("ON") == 0)
                     {
                         instruction = false;
-                        bg_Music.active = false;
-                        Stage_bg_Music.active = true;
-                        yield return new WaitForSeconds((float) 2);
-                        bg_Music1.active = true;
-                        yield return new WaitForSeconds((float) 3);
-                        GetComponent<AudioSource>().PlayOneShot(wireless);
-                        Stage_bg_Music1.active = true;
-                        yield return new WaitForSeconds((float) 10);
-                        GetComponent<AudioSource>().PlayOneShot(wireless1);
+                        radioDue = true;
                     }
                 }
             }
@@ -410,6 +403,19 @@ public class NSniperMan3 : MonoBehaviour
                 }
             }
         }
+
+        if (radioDue)
+        {
+            bg_Music.active = false;
+            Stage_bg_Music.active = true;
+            yield return new WaitForSeconds((float) 2);
+            bg_Music1.active = true;
+            yield return new WaitForSeconds((float) 3);
+            GetComponent<AudioSource>().PlayOneShot(wireless);
+            Stage_bg_Music1.active = true;
+            yield return new WaitForSeconds((float) 10);
+            GetComponent<AudioSource>().PlayOneShot(wireless1);
+        }
     }
 
     public virtual System.Collections.IEnumerator OutOfAmmo()
@@ -421,7 +427,7 @@ public class NSniperMan3 : MonoBehaviour
 
         playing = true;
         yield return new WaitForSeconds(0.2f);
-        GetComponent<AudioSource>().PlayOneShot(soundEmpty);
+        if (PlayerPrefs.GetInt("ON") == 0) GetComponent<AudioSource>().PlayOneShot(soundEmpty);
         yield return new WaitForSeconds(0.2f);
         playing = false;
     }

@@ -367,7 +367,7 @@ public class NSniperMan4 : MonoBehaviour {
 		if(spark.active) spark.active = false;
 	 	
 		RaycastHit hit;
-
+		bool radioDue = false;
 	    
 		if(Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
 		{
@@ -381,15 +381,7 @@ public class NSniperMan4 : MonoBehaviour {
 							GameObject.Find("Enemy"+(i+1)).SendMessage ("callRotate", SendMessageOptions.DontRequireReceiver);
 							if (instruction == true && PlayerPrefs.GetInt ("ON") == 0) {
 									instruction = false;
-									bg_Music.active = false;
-									Stage_bg_Music.active = true;
-									yield return new WaitForSeconds (2);
-									bg_Music1.active = true;
-									yield return new WaitForSeconds (3);
-									audio.PlayOneShot (wireless);
-									Stage_bg_Music1.active = true;
-									yield return new WaitForSeconds (10);
-									audio.PlayOneShot (wireless1);
+									radioDue = true;
 								}
 						}
 				}
@@ -434,6 +426,18 @@ public class NSniperMan4 : MonoBehaviour {
 
 		}
 		
+		//the radio call, once the shot is resolved
+		if (radioDue) {
+			bg_Music.active = false;
+			Stage_bg_Music.active = true;
+			yield return new WaitForSeconds (2);
+			bg_Music1.active = true;
+			yield return new WaitForSeconds (3);
+			audio.PlayOneShot (wireless);
+			Stage_bg_Music1.active = true;
+			yield return new WaitForSeconds (10);
+			audio.PlayOneShot (wireless1);
+		}
 
 		yield return null;
 	}
@@ -445,7 +449,7 @@ public class NSniperMan4 : MonoBehaviour {
 		playing = true;	
 			
 		yield return new WaitForSeconds(0.2f);
-		audio.PlayOneShot(soundEmpty);
+		if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);
 		
 		yield return new WaitForSeconds(0.2f); 
 		playing = false;

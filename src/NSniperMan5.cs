@@ -273,6 +273,7 @@ public class NSniperMan5 : MonoBehaviour {
 		if(spark.active)	spark.active=false;
 		RaycastHit hit;
 		Vector3 startPos = transform.parent.position;
+		bool radioDue=false;
 		
 		
 		
@@ -288,18 +289,7 @@ public class NSniperMan5 : MonoBehaviour {
 					if(instruction==true && PlayerPrefs.GetInt("ON")==0)
 					{
 						instruction=false;
-						bg_Music.active=false;
-						Stage_bg_Music.active=true;
-						yield return new WaitForSeconds(2);
-						bg_Music1.active=true;
-						yield return new WaitForSeconds(3);
-						audio.PlayOneShot(wireless);
-						Stage_bg_Music1.active=true;
-						yield return new WaitForSeconds(10);
-						audio.PlayOneShot(wireless1);
-						
-						
-						
+						radioDue=true;
 					}	
 				}
 			}
@@ -344,6 +334,18 @@ public class NSniperMan5 : MonoBehaviour {
 			}
 			
 		} 	
+		if(radioDue)
+		{
+			bg_Music.active=false;
+			Stage_bg_Music.active=true;
+			yield return new WaitForSeconds(2);
+			bg_Music1.active=true;
+			yield return new WaitForSeconds(3);
+			audio.PlayOneShot(wireless);
+			Stage_bg_Music1.active=true;
+			yield return new WaitForSeconds(10);
+			audio.PlayOneShot(wireless1);
+		}
 	}
 	
 	
@@ -352,7 +354,7 @@ public class NSniperMan5 : MonoBehaviour {
 		if(reloading || playing)	yield break;
 		playing  = true;
 		yield return new WaitForSeconds(0.2f);
-		audio.PlayOneShot(soundEmpty);
+		if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);
 		yield return new WaitForSeconds(0.2f);
 		playing  = false;
 	}

@@ -527,6 +527,7 @@ public class Sniper : MonoBehaviour
 		GameObject wallDecal;
 		GameObject hitEnemy;
 		GameObject bloodEffect;
+		bool radioDue = false;
 		hitInfo = default(RaycastHit);
 		parentPosition = transform.parent.position;
 		// The hit test uses the camera's forward axis from its position and is limited to range.
@@ -544,18 +545,12 @@ public class Sniper : MonoBehaviour
 				{
 					GameObject.Find(RuntimeServices.op_Addition("Enemy", enemyIndex + 1))
 						.SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
-					// On the first qualifying shot with sound on, this coroutine pauses for 2+3+5
-					// = 10 s to play the radio sequence, so the decals and enemy hits below wait
-					// that long.
+					// On the first qualifying shot with sound on, the radio sequence is due; it
+					// plays at the end, after this shot's decals and enemy hits.
 					if (instruction == true && PlayerPrefs.GetInt("ON") == 0)
 					{
 						instruction = false;
-						yield return new WaitForSeconds(2);
-						bg_Music1.active = true;
-						yield return new WaitForSeconds(3);
-						audio.PlayOneShot(wireless);
-						yield return new WaitForSeconds(5);
-						audio.PlayOneShot(wireless1);
+						radioDue = true;
 					}
 				}
 			}
@@ -600,6 +595,16 @@ public class Sniper : MonoBehaviour
 				}
 			}
 		}
+		// The radio sequence takes 2+3+5 = 10 s after the shot is resolved.
+		if (radioDue)
+		{
+			yield return new WaitForSeconds(2);
+			bg_Music1.active = true;
+			yield return new WaitForSeconds(3);
+			audio.PlayOneShot(wireless);
+			yield return new WaitForSeconds(5);
+			audio.PlayOneShot(wireless1);
+		}
 	}
 
 	/// <summary>
@@ -613,7 +618,7 @@ public class Sniper : MonoBehaviour
 		}
 		playing = true;
 		yield return new WaitForSeconds(0.2f);
-		PlayAudioClip(soundEmpty, transform.position, 0.7f);
+		if (PlayerPrefs.GetInt("ON") == 0) PlayAudioClip(soundEmpty, transform.position, 0.7f);
 		yield return new WaitForSeconds(0.2f);
 		playing = false;
 	}

@@ -403,6 +403,7 @@ public class SniperInfinite : MonoBehaviour
 		RaycastHit hit = default(RaycastHit);
 		Vector3 point = default(Vector3);
 		Quaternion r = default(Quaternion);
+		bool radioDue = false;
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
 		{
 			point = hit.point;
@@ -416,12 +417,7 @@ public class SniperInfinite : MonoBehaviour
 					if (instruction && PlayerPrefs.GetInt("ON") == 0)
 					{
 						instruction = false;
-						yield return new WaitForSeconds((float)2);
-						bg_Music1.active = true;
-						yield return new WaitForSeconds((float)3);
-						audio.PlayOneShot(wireless);
-						yield return new WaitForSeconds((float)5);
-						audio.PlayOneShot(wireless1);
+						radioDue = true;
 					}
 				}
 			}
@@ -460,6 +456,15 @@ public class SniperInfinite : MonoBehaviour
 				}
 			}
 		}
+		if (radioDue)
+		{
+			yield return new WaitForSeconds((float)2);
+			bg_Music1.active = true;
+			yield return new WaitForSeconds((float)3);
+			audio.PlayOneShot(wireless);
+			yield return new WaitForSeconds((float)5);
+			audio.PlayOneShot(wireless1);
+		}
 	}
 
 	public virtual IEnumerator OutOfAmmo()
@@ -468,7 +473,7 @@ public class SniperInfinite : MonoBehaviour
 		{
 			playing = true;
 			yield return new WaitForSeconds(0.2f);
-			audio.PlayOneShot(soundEmpty);
+			if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);
 			yield return new WaitForSeconds(0.2f);
 			playing = false;
 		}

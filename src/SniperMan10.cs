@@ -429,6 +429,7 @@ public class SniperMan10 : MonoBehaviour
 	public virtual IEnumerator fireOneBullet()
 	{
 		bool flag = true;
+		bool radioDue = false;
 		bulletsLeft--;
 		total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
 		bulletUsed = bulletsPerMag - bulletsLeft;
@@ -457,15 +458,7 @@ public class SniperMan10 : MonoBehaviour
 					if (instruction == flag && PlayerPrefs.GetInt("ON") == 0)
 					{
 						instruction = false;
-						bg_Music.active = false;
-						Stage_bg_Music.active = true;
-						yield return new WaitForSeconds(2f);
-						bg_Music1.active = true;
-						yield return new WaitForSeconds(3f);
-						audio.PlayOneShot(wireless);
-						Stage_bg_Music1.active = true;
-						yield return new WaitForSeconds(10f);
-						audio.PlayOneShot(wireless1);
+						radioDue = true;
 					}
 				}
 			}
@@ -505,6 +498,18 @@ public class SniperMan10 : MonoBehaviour
 				}
 			}
 		}
+		if (radioDue)
+		{
+			bg_Music.active = false;
+			Stage_bg_Music.active = true;
+			yield return new WaitForSeconds(2f);
+			bg_Music1.active = true;
+			yield return new WaitForSeconds(3f);
+			audio.PlayOneShot(wireless);
+			Stage_bg_Music1.active = true;
+			yield return new WaitForSeconds(10f);
+			audio.PlayOneShot(wireless1);
+		}
 	}
 
 	public virtual IEnumerator OutOfAmmo()
@@ -513,7 +518,7 @@ public class SniperMan10 : MonoBehaviour
 		{
 			playing = true;
 			yield return new WaitForSeconds(0.2f);
-			audio.PlayOneShot(soundEmpty);
+			if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);
 			yield return new WaitForSeconds(0.2f);
 			playing = false;
 		}

@@ -332,6 +332,7 @@ public class SniperMan2 : MonoBehaviour
         Vector3 fwd = mainCamera.transform.TransformDirection(new Vector3(Random.Range(-0.05f, 0.05f) * triggerTime / 3, Random.Range(-0.05f, 0.05f) * triggerTime / 3, 1));//DEFINE INACCURACY OF FIRE
         RaycastHit hit = new RaycastHit();
         Vector3 gunPos = transform.parent.position;
+        bool radioDue = false;
 
 
         if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
@@ -352,13 +353,7 @@ public class SniperMan2 : MonoBehaviour
                     if (instruction==true && PlayerPrefs.GetInt("ON")==0)
                     {
                       instruction = false;
-                      yield return new WaitForSeconds(2);
-                      bg_Music1.active = true;
-                      yield return new WaitForSeconds(3);
-
-                      GetComponent<AudioSource>().PlayOneShot(wireless);
-                      yield return new WaitForSeconds(5);
-                      GetComponent<AudioSource>().PlayOneShot(wireless1);
+                      radioDue = true;
                     }
                     
 
@@ -409,6 +404,18 @@ public class SniperMan2 : MonoBehaviour
       
 
         }
+
+        //radio call, after the shot is resolved
+        if (radioDue)
+        {
+          yield return new WaitForSeconds(2);
+          bg_Music1.active = true;
+          yield return new WaitForSeconds(3);
+
+          GetComponent<AudioSource>().PlayOneShot(wireless);
+          yield return new WaitForSeconds(5);
+          GetComponent<AudioSource>().PlayOneShot(wireless1);
+        }
         yield return new WaitForSeconds(0.1f);
     }   
 
@@ -418,7 +425,7 @@ public class SniperMan2 : MonoBehaviour
 
         playing = true;
         yield return new WaitForSeconds(0.2f);
-        GetComponent<AudioSource>().PlayOneShot(soundEmpty);
+        if (PlayerPrefs.GetInt("ON") == 0) GetComponent<AudioSource>().PlayOneShot(soundEmpty);
         yield return new WaitForSeconds(0.2f);
         playing = false;
     }

@@ -353,6 +353,7 @@ public class SniperMan3 : MonoBehaviour
 		Vector3 fwd = mainCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-0.05f,0.05f) * triggerTime/3, UnityEngine.Random.Range(-0.05f,0.05f) * triggerTime/3, 1)); 
 		RaycastHit hit = new RaycastHit();
 		Vector3 barrelPosition = transform.parent.position;		
+		bool radioDue = false;
 		
 		if (Physics.Raycast(Camera.main.transform.position,Camera.main.transform.forward,out hit,range))
 		{
@@ -373,12 +374,7 @@ public class SniperMan3 : MonoBehaviour
 						if(instruction == true && PlayerPrefs.GetInt("ON") == 0)
 						{
 							instruction = false;
-							yield return new WaitForSeconds(2);
-							bg_Music1.active = true;
-							yield return new WaitForSeconds(3);
-							audio.PlayOneShot(wireless);
-							yield return new WaitForSeconds(6);
-							audio.PlayOneShot(wireless1);
+							radioDue = true;
 						}
 
 					}
@@ -424,6 +420,15 @@ public class SniperMan3 : MonoBehaviour
 		
 		
 		}
+		if(radioDue)
+		{
+			yield return new WaitForSeconds(2);
+			bg_Music1.active = true;
+			yield return new WaitForSeconds(3);
+			audio.PlayOneShot(wireless);
+			yield return new WaitForSeconds(6);
+			audio.PlayOneShot(wireless1);
+		}
 		yield return null;
 	}
 
@@ -433,7 +438,7 @@ public class SniperMan3 : MonoBehaviour
 		 	yield break;
 		playing = true;
 		yield return new WaitForSeconds(0.2f);
-		audio.PlayOneShot(soundEmpty);
+		if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);
 		yield return new WaitForSeconds(0.2f);
 		
 		playing = false;

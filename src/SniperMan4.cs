@@ -404,6 +404,7 @@ public IEnumerator fireOneBullet()
 	//Raycast, with some other checks
 	RaycastHit hit;
 		Vector3 tono = transform.parent.position;
+	bool radioDue = false;
 	
 	if(Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
 	{
@@ -424,15 +425,7 @@ public IEnumerator fireOneBullet()
 						if (instruction==true && PlayerPrefs.GetInt("ON") == 0)
 						{
 						instruction = false;
-						yield return new WaitForSeconds(2f);
-						
-						bg_Music1.active = true;
-						yield return new WaitForSeconds(3f);
-						
-						audio.PlayOneShot(this.wireless);
-						yield return new WaitForSeconds(6f);
-						
-						 audio.PlayOneShot(this.wireless1);
+						radioDue = true;
 						}
 						
 					}
@@ -488,6 +481,19 @@ public IEnumerator fireOneBullet()
 		}
 	}
 
+	// The radio call plays after the shot is resolved.
+	if (radioDue)
+	{
+	yield return new WaitForSeconds(2f);
+	
+	bg_Music1.active = true;
+	yield return new WaitForSeconds(3f);
+	
+	audio.PlayOneShot(this.wireless);
+	yield return new WaitForSeconds(6f);
+	
+	audio.PlayOneShot(this.wireless1);
+	}
 	
 	// Wait a frame so the Raycast doesnt return "blocked" if enemy is to close.
 	yield return null;
@@ -509,7 +515,7 @@ public IEnumerator OutOfAmmo()
 	
 	// Play empty sound	
 	
-	audio.PlayOneShot(this.soundEmpty); 
+	if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(this.soundEmpty); 
 	
 	yield return new WaitForSeconds( 0.2f); 
 	playing = false; 

@@ -374,6 +374,7 @@ public class SniperMan5 : MonoBehaviour
 
         RaycastHit hit = new RaycastHit();
         Vector3 playerPosition = transform.parent.position;
+        bool radioDue = false;
         if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
         {
             Vector3 position = hit.point;
@@ -393,15 +394,7 @@ public class SniperMan5 : MonoBehaviour
                     if (instruction == true && PlayerPrefs.GetInt("ON") == 0)
                     {
                         instruction = false;
-                        bg_Music.active = false;
-                        Stage_bg_Music.active = true;
-                        yield return new WaitForSeconds(2);
-                        bg_Music1.active = true;
-                        yield return new WaitForSeconds(3);
-                        audio.PlayOneShot(wireless);
-                        Stage_bg_Music1.active = true;
-                        yield return new WaitForSeconds(7);
-                        audio.PlayOneShot(wireless1);
+                        radioDue = true;
                     }
                 }
             }
@@ -457,6 +450,20 @@ public class SniperMan5 : MonoBehaviour
 
 
         }
+
+        //the radio call, after the shot is resolved
+        if (radioDue)
+        {
+            bg_Music.active = false;
+            Stage_bg_Music.active = true;
+            yield return new WaitForSeconds(2);
+            bg_Music1.active = true;
+            yield return new WaitForSeconds(3);
+            audio.PlayOneShot(wireless);
+            Stage_bg_Music1.active = true;
+            yield return new WaitForSeconds(7);
+            audio.PlayOneShot(wireless1);
+        }
     }
 
 
@@ -468,7 +475,7 @@ public class SniperMan5 : MonoBehaviour
             yield break;
         playing = true;
         yield return new WaitForSeconds(0.2f);
-        audio.PlayOneShot(soundEmpty);
+        if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);
         yield return new WaitForSeconds(0.2f);
         playing = false;
     }

@@ -363,6 +363,7 @@ public class SniperMan6 : MonoBehaviour
 		RaycastHit hit;
 
 		Vector3 p1 = transform.parent.position;
+		bool radioDue = false;
 
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
 		{
@@ -385,16 +386,7 @@ public class SniperMan6 : MonoBehaviour
 					if (instruction == true && PlayerPrefs.GetInt("ON") == 0)
 					{
 						instruction = false;
-						bg_Music.active = false;
-						Stage_bg_Music.active = true;
-						yield return new WaitForSeconds(2);
-						bg_Music1.active = true;
-						yield return new WaitForSeconds(3);
-						audio.PlayOneShot(wireless);
-						Stage_bg_Music1.active = true;
-
-						yield return new WaitForSeconds(7);
-						audio.PlayOneShot(wireless1);
+						radioDue = true;
 					}
 
 				}
@@ -441,7 +433,7 @@ public class SniperMan6 : MonoBehaviour
 			for (int j = 0; j < enemy.Length; j++)
 			{
 
-				if (hit.transform.tag == ("Enemy" + (j + 1)))
+				if (hitedObject != null)
 				{
 					frndDistance = Vector3.Distance(hitedObject.transform.position, enemy[j].transform.position);
 					if (frndDistance < frndrange)
@@ -456,7 +448,19 @@ public class SniperMan6 : MonoBehaviour
 
 		}//end if
 
+		if (radioDue)
+		{
+			bg_Music.active = false;
+			Stage_bg_Music.active = true;
+			yield return new WaitForSeconds(2);
+			bg_Music1.active = true;
+			yield return new WaitForSeconds(3);
+			audio.PlayOneShot(wireless);
+			Stage_bg_Music1.active = true;
 
+			yield return new WaitForSeconds(7);
+			audio.PlayOneShot(wireless1);
+		}
 	}
 
 
@@ -469,7 +473,7 @@ public class SniperMan6 : MonoBehaviour
 
 		yield return new WaitForSeconds(0.2f);
 
-		audio.PlayOneShot(soundEmpty);
+		if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);
 
 		// wait to reload
 		yield return new WaitForSeconds(0.2f);

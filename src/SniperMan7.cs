@@ -315,6 +315,7 @@ public class SniperMan7 : MonoBehaviour {
 		var tempParent = transform.parent.position;	
 		Vector3 pos = Vector3.zero;
 		Quaternion impactRotation = Quaternion.identity;
+		bool radioDue = false;
 		if (Physics.Raycast (Camera.main.transform.position, Camera.main.transform.forward, out hit, range))            //Creates raycast of range
 		{
 			pos = hit.point;
@@ -330,15 +331,7 @@ public class SniperMan7 : MonoBehaviour {
 					if(instruction==true && PlayerPrefs.GetInt("ON")==0)
 					{
 						instruction=false;
-						bg_Music.active = false;
-						Stage_bg_Music.active = true;
-						yield return new WaitForSeconds(2);
-						bg_Music1.active = true;
-						yield return new WaitForSeconds(3);
-						audio.PlayOneShot(wireless);
-						Stage_bg_Music1.active = true;
-						yield return new WaitForSeconds(8);
-						audio.PlayOneShot(wireless1);
+						radioDue=true;     //the radio call plays once the shot is resolved
 					}
 				}
 			}
@@ -382,6 +375,19 @@ public class SniperMan7 : MonoBehaviour {
 				}
 			}
 		}
+
+		if(radioDue)
+		{
+			bg_Music.active = false;
+			Stage_bg_Music.active = true;
+			yield return new WaitForSeconds(2);
+			bg_Music1.active = true;
+			yield return new WaitForSeconds(3);
+			audio.PlayOneShot(wireless);
+			Stage_bg_Music1.active = true;
+			yield return new WaitForSeconds(8);
+			audio.PlayOneShot(wireless1);
+		}
 	}   
 	
 	IEnumerator OutOfAmmo() {
@@ -390,7 +396,7 @@ public class SniperMan7 : MonoBehaviour {
 		playing = true;
 		yield return new WaitForSeconds(0.2f);
 
-        audio.PlayOneShot(soundEmpty);  
+        if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);  
 		
 		yield return new WaitForSeconds(0.2f);
 		playing = false;

@@ -482,6 +482,7 @@ public class SniperMan8 : MonoBehaviour
         Vector3 direction = mainCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, 1));
         RaycastHit hit = default(RaycastHit);
         Vector3 BooP_A = transform.parent.position;
+        bool radioDue = false;
 
         // Hit something
         if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
@@ -501,15 +502,7 @@ public class SniperMan8 : MonoBehaviour
                     if (instruction == true && PlayerPrefs.GetInt("ON") == 0)
                     {
                         instruction = false;
-                        bg_Music.active = false;
-                        Stage_bg_Music.active = true;
-                        yield return new WaitForSeconds(2);
-                        bg_Music1.active = true;
-                        yield return new WaitForSeconds(3);
-                        audio.PlayOneShot(wireless);
-                        Stage_bg_Music1.active = true;
-                        yield return new WaitForSeconds(10);
-                        audio.PlayOneShot(wireless1);
+                        radioDue = true;
                     }
                 }
             }
@@ -554,7 +547,19 @@ public class SniperMan8 : MonoBehaviour
             }
         }
 
-
+        // Radio call, once the shot is resolved
+        if (radioDue)
+        {
+            bg_Music.active = false;
+            Stage_bg_Music.active = true;
+            yield return new WaitForSeconds(2);
+            bg_Music1.active = true;
+            yield return new WaitForSeconds(3);
+            audio.PlayOneShot(wireless);
+            Stage_bg_Music1.active = true;
+            yield return new WaitForSeconds(10);
+            audio.PlayOneShot(wireless1);
+        }
 
 
         yield break;
@@ -572,7 +577,7 @@ public class SniperMan8 : MonoBehaviour
 
 
         yield return new WaitForSeconds(0.2f);
-        audio.PlayOneShot(soundEmpty);
+        if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);
         yield return new WaitForSeconds(0.2f);
         playing = false;
     }

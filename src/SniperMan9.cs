@@ -369,6 +369,7 @@ public class SniperMan9 : MonoBehaviour
 		Vector3 position = transform.parent.position; //collects the position of the parent (gun) so that it knows where to fire from
 		Vector3 hitPosition = Vector3.zero;
 		Quaternion hitRotation = Quaternion.identity;
+		bool radioDue = false;
 		
 		if(Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))				
 		{ //uses raycasting to locate if an object was hit					
@@ -389,15 +390,7 @@ public class SniperMan9 : MonoBehaviour
 					if(instruction == true && PlayerPrefs.GetInt("ON")==0)
 					{
 						instruction = false;
-						bg_Music.active = false;
-						Stage_bg_Music.active = true;
-						yield return new WaitForSeconds(2);
-						bg_Music1.active = true;
-						yield return new WaitForSeconds(3);
-						audio.PlayOneShot(wireless);
-						Stage_bg_Music1.active = true;
-						yield return new WaitForSeconds(10);
-						audio.PlayOneShot(wireless1);
+						radioDue = true; //the radio call plays at the end, once the shot is resolved
 					}								
 				}				
           	}
@@ -444,6 +437,19 @@ public class SniperMan9 : MonoBehaviour
 				}
 			}
 		}
+		
+		if(radioDue)
+		{
+			bg_Music.active = false;
+			Stage_bg_Music.active = true;
+			yield return new WaitForSeconds(2);
+			bg_Music1.active = true;
+			yield return new WaitForSeconds(3);
+			audio.PlayOneShot(wireless);
+			Stage_bg_Music1.active = true;
+			yield return new WaitForSeconds(10);
+			audio.PlayOneShot(wireless1);
+		}
 	}	
 	
 	public IEnumerator OutOfAmmo() //called when we are out of ammo in the gun
@@ -455,7 +461,7 @@ public class SniperMan9 : MonoBehaviour
 		playing = true;		
 		
 		yield return new WaitForSeconds(0.2f);
-		audio.PlayOneShot(soundEmpty);		
+		if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(soundEmpty);		
 		yield return new WaitForSeconds(0.2f);		
 		playing = false;
 	}	

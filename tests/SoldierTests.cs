@@ -5,8 +5,8 @@ using Xunit;
 
 public class SoldierTests
 {
-    // Starts a soldier level with the sound off, so that the first shot near an enemy skips the radio
-    // call's ten-second wait.
+    // Starts a soldier level with the sound off, so that the first shot near an enemy starts no radio
+    // call.
     static void Start(string scene)
     {
         Game.Start(scene);
@@ -37,6 +37,27 @@ public class SoldierTests
         Host.Run(1.5f);
         Assert.True(Shown("Win"));
         Assert.Equal(new[] { 6, 5, 7, 7 }, new[] { "bulletUsed", "killed", "counterStrike", "unlocked" }.Select(k => PlayerPrefs.GetInt(k)));
+    }
+
+    [Fact]
+    public void WithTheSoundOnTheFirstHitKillsAtOnceAlertsTheRestAndTheRadioComesLater()
+    {
+        Game.Start("counterStrike6");
+        Shoot("Enemy1");
+        Assert.True(Enemy1.done1);
+        Assert.True(Fire("Enemy7").enabled);
+        Assert.False(Shown("bg_Music1"));
+        Host.Run(2);
+        Assert.True(Shown("bg_Music1"));
+    }
+
+    [Fact]
+    public void WinningMissionElevenKeepsAHigherUnlock()
+    {
+        Start("counterStrike11");
+        PlayerPrefs.SetInt("unlocked", 13);
+        foreach (var e in new[] { "Enemy1", "Enemy2", "Enemy3", "Enemy4", "Enemy5", "Enemy6" }) Shoot(e);
+        Assert.Equal(13, PlayerPrefs.GetInt("unlocked"));
     }
 
     [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 public class SurvivalTests
 {
-    // A new survival run, with the sound off (with it on, the first hit waits for the radio talk).
+    // A new survival run, with the sound off (with it on, the first shot near an enemy starts the radio talk).
     static void Start()
     {
         SniperInfinite.killingI = 0;
