@@ -41,7 +41,7 @@ public class Enemy1 : MonoBehaviour
 
     public virtual void Update()
     {
-        if (!hit)
+        if (!hit && !die)
             move();
         if (once == true && die == true)
         {

@@ -48,7 +48,7 @@ public class Enemy3 : MonoBehaviour
     public virtual void Update()
     {
         var akwardFlag = true;
-        if (!hit)
+        if (!hit && !die)
         {
             move();
         }

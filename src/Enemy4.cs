@@ -43,7 +43,7 @@ public class Enemy4 : MonoBehaviour
     public virtual void Update()
     {
         var akawardFlag = true;
-        if (!hit)
+        if (!hit && !die)
         {
             move();
         }

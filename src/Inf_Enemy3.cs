@@ -35,7 +35,7 @@ private float timer;
 	}
 	
 	void Update () {
-		if (!hit)
+		if (!hit && !die)
 		move();
 		
 		if((once == true)&&(die == true)){

@@ -66,7 +66,7 @@ public class Inf_Enemy5 : MonoBehaviour
     public virtual void Update()
     {
         bool flag = true;
-        if (!hit)
+        if (!hit && !die)
         {
             move();
         }

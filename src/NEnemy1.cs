@@ -70,7 +70,7 @@ public class NEnemy1 : MonoBehaviour
 	public virtual void Update()
 	{
 		bool flag = true;
-		if (!hit)
+		if (!hit && !die)
 		{
 			move();
 		}

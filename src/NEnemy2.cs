@@ -84,7 +84,7 @@ public class NEnemy2 : MonoBehaviour
 	public virtual void Update()
 	{
 		bool flag = true;
-		if (!hit)
+		if (!hit && !die)
 		{
 			move();
 		}

@@ -68,7 +68,7 @@ public class NEnemy4 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!hit)
+		if (!hit && !die)
 		{
 			move();
 		}

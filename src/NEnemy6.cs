@@ -62,7 +62,7 @@ public class NEnemy6 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!hit)
+		if (!hit && !die)
 		{
 			move();
 		}

@@ -62,7 +62,7 @@ public class NEnemy7 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!hit)
+		if (!hit && !die)
 		{
 			move();
 		}

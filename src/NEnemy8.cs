@@ -54,7 +54,7 @@ public class NEnemy8 : MonoBehaviour
     {
         bool condition = true;
 
-        if (!hit)
+        if (!hit && !die)
             move();
 
         if (once == condition && die == condition)

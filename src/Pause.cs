@@ -44,8 +44,7 @@ public class Pause : MonoBehaviour {
                 }
             } else if (b[a].phase == TouchPhase.Ended) {
                 if (pause.HitTest(b[a].position)) {
-                    if (Pause.isPaused) return;
-                    StartCoroutine_Auto(PauseMenu());
+                    if (!Pause.isPaused) StartCoroutine_Auto(PauseMenu());
                 } else if (resume.HitTest(b[a].position)) {
                     Time.timeScale = 1;
                     Pause.isPaused = false;
@@ -78,6 +77,7 @@ public class Pause : MonoBehaviour {
     public virtual /*Mono*/ IEnumerator PauseMenu() {
         pasuseWindow.active = true;
         yield return new WaitForSeconds(0.6f);
+        if (!pasuseWindow.active) yield break;
         Time.timeScale = 0;
         Pause.isPaused = true;
         Debug.Log(RuntimeServices.op_Addition("Time", Pause.isPaused));

@@ -153,8 +153,14 @@ public class SoldierTests
         Host.Run(1);
         Assert.True(Time.timeScale == 0 && Pause.isPaused);
         Assert.True(enemy.position == at);
+        User.Touch("pause");
+        Assert.Equal("pause_up", Game.Texture("pause"));
         User.Touch("resume");
         Assert.True(Time.timeScale == 1 && !Pause.isPaused && !Shown("resume"));
+        User.Touch("pause");
+        User.Touch("resume");
+        Host.Run(1);
+        Assert.True(Time.timeScale == 1 && !Pause.isPaused);
         User.Touch("pause");
         Host.Run(1);
         User.Touch("replay");
