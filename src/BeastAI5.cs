@@ -16,7 +16,7 @@ public class BeastAI5 : MonoBehaviour
 {
 	public Transform target;
 
-	public int moveSpeed = 3;
+	public float moveSpeed = 3;
 
 	public int rotationSpeed = 3;
 
@@ -113,9 +113,7 @@ public class BeastAI5 : MonoBehaviour
 			float num = (target.position - myTransform.position).magnitude;
 			if (num >= dontComeCloserRange)
 			{
-				// The int cast truncates the draw, so the speed is 1 unless Random.Range returns
-				// exactly 2.
-				moveSpeed = (int)UnityEngine.Random.Range(1.5f, 2f);
+				moveSpeed = UnityEngine.Random.Range(1.5f, 2f);
 			}
 			else
 			{

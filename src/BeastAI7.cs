@@ -8,7 +8,7 @@ public class BeastAI7 : MonoBehaviour
 {
 	public Transform target;
 
-	public int moveSpeed;
+	public float moveSpeed;
 
 	public int rotationSpeed;
 
@@ -124,7 +124,7 @@ public class BeastAI7 : MonoBehaviour
 		if (target)
 		{
 			var num = (target.position - myTransform.position).magnitude;
-			if (!(num >= dontComeCloserRange)) moveSpeed = 0; else moveSpeed = (int)UnityEngine.Random.Range(1.5f, 2f);
+			if (!(num >= dontComeCloserRange)) moveSpeed = 0; else moveSpeed = UnityEngine.Random.Range(1.5f, 2f);
 			if (chasing)
 			{
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(target.position - myTransform.position), rotationSpeed * Time.deltaTime);

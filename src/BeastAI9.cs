@@ -6,7 +6,7 @@ using System.Collections;
 public class BeastAI9 : MonoBehaviour
 {
 	public Transform target;
-	public int moveSpeed = 3;
+	public float moveSpeed = 3;
 	public int rotationSpeed = 3;
 	public float attackRange = 1.5f;
 	public int chaseRange = 10;
@@ -88,7 +88,7 @@ public GUITexture blood;
 			}
 			else
 			{
-				moveSpeed = (int)UnityEngine.Random.Range (2, 2.5f);
+				moveSpeed = UnityEngine.Random.Range (2, 2.5f);
 			}
 			if(chasing)
 			{

@@ -49,9 +49,6 @@ public class LevelFailedMenu : MonoBehaviour
     {
         if (Input.touchCount > 0)
         {
-            // Any touch restores normal time, and that setting carries into the scene loaded
-            // below.
-            Time.timeScale = 1f;
             int num = 0;
             Touch[] touches = Input.touches;
             int length = touches.Length;
@@ -77,12 +74,14 @@ public class LevelFailedMenu : MonoBehaviour
                         replay.texture = replaySelectors[0];
                         audio.PlayOneShot(buttonClick);
                         PlayerPrefs.SetInt("levelToLoad", 5);
+                        Time.timeScale = 1f;
                         Application.LoadLevel("Infinite");
                     }
                     else if (home.HitTest(touches[num].position))
                     {
                         home.texture = homeSelectors[0];
                         PlayerPrefs.SetInt("levelToLoad", -2);
+                        Time.timeScale = 1f;
                         Application.LoadLevel("Infinite");
                     }
                 }

@@ -36,9 +36,7 @@ public class MainScreen : MonoBehaviour
 	public virtual void Start()
 	{	
 		//sound setting
-		PlayerPrefs.SetInt("sound", 0);
-		// The flag was just written as 0, so this branch always runs and sound starts on with
-		// speaker texture 1.
+		// An unset key reads as 0, so a first launch starts with sound on.
 		if (PlayerPrefs.GetInt("sound") == 0)
 		{
 			AudioListener.volume = 1;

@@ -32,10 +32,12 @@ public class Menu3D : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("sound") == 0)
 		{
+			AudioListener.volume = 1;
 			spkr.texture = spkrSelector[1];	
 		}
 		if (PlayerPrefs.GetInt("sound") == 1)
 		{
+			AudioListener.volume = 0;
 			spkr.texture = spkrSelector[0];
 		}
 		Debug.Log("sound="+PlayerPrefs.GetInt("sound"));

@@ -1,9 +1,8 @@
 /*
  * Shows the end-of-mission summary. Start freezes time, writes the kill counts and the elapsed
  * time from Sniper5, hides the in-game HUD objects and raises the unlocked level to at least 5.
- * Update resumes time on any touch and treats each touch as a button press. Pressing highlights
- * home or next, releasing over home reloads Infinite, and releasing over next also stores
- * levelToLoad 6.
+ * Update treats each touch as a button press. Pressing highlights home or next, releasing over
+ * home resumes time and reloads Infinite, and releasing over next also stores levelToLoad 6.
  */
 using System;
 using Boo.Lang.Runtime;
@@ -61,9 +60,6 @@ public class MissionCompleted5 : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			Time.timeScale = 1f;
-			// With timeScale back at 1, this sets the physics step to 0.02 seconds.
-			Time.fixedDeltaTime = 0.02f * Time.timeScale;
 			Touch[] array = Input.touches;
 			int i = 0;
 			int num = array.Length;
@@ -83,6 +79,9 @@ public class MissionCompleted5 : MonoBehaviour
 					{
 						home.texture = homeSelectors[0];
 						gameObject.active = false;
+						Time.timeScale = 1f;
+						// With timeScale back at 1, this sets the physics step to 0.02 seconds.
+						Time.fixedDeltaTime = 0.02f * Time.timeScale;
 						Application.LoadLevel("Infinite");
 					}
 					else
@@ -93,6 +92,8 @@ public class MissionCompleted5 : MonoBehaviour
 						}
 						next.texture = nextSelectors[0];
 						PlayerPrefs.SetInt("levelToLoad", 6);
+						Time.timeScale = 1f;
+						Time.fixedDeltaTime = 0.02f * Time.timeScale;
 						Application.LoadLevel("Infinite");
 					}
 				}

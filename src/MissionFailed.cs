@@ -55,8 +55,6 @@ public class MissionFailed : MonoBehaviour
     {
         if (Input.touchCount > 0)
         {
-            // Any touch restores normal time, undoing the pause from Start.
-            Time.timeScale = 1;
             int num1 = 0;
             Touch[] array1 = Input.touches;
             int num2 = array1.Length;
@@ -85,12 +83,14 @@ public class MissionFailed : MonoBehaviour
                         this.replay.texture = this.replaySelectors[0];
                         base.audio.PlayOneShot(this.buttonClick);
                         PlayerPrefs.SetInt("levelToLoad", 6);
+                        Time.timeScale = 1;
                         Application.LoadLevel("Infinite");
                     }
                     else if (this.home.HitTest(array1[num1].position))
                     {
                         this.home.texture = this.homeSelectors[0];
                         PlayerPrefs.SetInt("levelToLoad", -2);
+                        Time.timeScale = 1;
                         Application.LoadLevel("Infinite");
                     }
                 }

@@ -50,10 +50,6 @@ public class MissionFailed2 : MonoBehaviour
 	{
 		if(Input.touchCount > 0)
 		{
-			// Any touch restores normal time, so the freeze lasts only until the screen is
-			// touched.
-			Time.timeScale = 1;
-
 		foreach (Touch touch in Input.touches) 
 		{
 			if(touch.phase == TouchPhase.Began){
@@ -81,12 +77,14 @@ public class MissionFailed2 : MonoBehaviour
 					// Replay stores 7 and home stores -2 under the same key before the same scene
 					// loads.
 					PlayerPrefs.SetInt("levelToLoad",7);
+					Time.timeScale = 1;
 					Application.LoadLevel("Infinite");
 				}else if(home.HitTest(touch.position))
 				{
 					home.texture = homeSelectors[0];
 
 					PlayerPrefs.SetInt("levelToLoad",-2);
+					Time.timeScale = 1;
 					Application.LoadLevel("Infinite");
 				}
 			}

@@ -36,7 +36,7 @@ public class MissionFailed3 : MonoBehaviour {
 	public void Update ()
 	{
 			if(Input.touchCount > 0)
-	{   Time.timeScale =1; 
+	{
     	foreach(Touch touch in Input.touches)
        	{		
 			if (touch.phase == TouchPhase.Began)
@@ -67,6 +67,7 @@ public class MissionFailed3 : MonoBehaviour {
                  	replay.texture = replaySelectors[0];
 					audio.PlayOneShot(buttonClick);
 					PlayerPrefs.SetInt("levelToLoad", (8));
+					Time.timeScale =1;
 					Application.LoadLevel("Infinite");
 				}
 				
@@ -74,6 +75,7 @@ public class MissionFailed3 : MonoBehaviour {
 				{
                  	home.texture = homeSelectors[0];
 					PlayerPrefs.SetInt("levelToLoad", (-2));
+					Time.timeScale =1;
 					Application.LoadLevel("Infinite");
 				}
 			}

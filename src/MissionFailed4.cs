@@ -52,7 +52,6 @@ public class MissionFailed4 : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			Time.timeScale = 1;
 			Touch[] tArray = Input.touches;
 			int Counter = 0;
 			int count = tArray.Length;
@@ -80,6 +79,7 @@ public class MissionFailed4 : MonoBehaviour
 						audio.PlayOneShot(buttonClick);
 						// 9 makes the menu's ResetLevel activate levels[8] after the reload.
 						PlayerPrefs.SetInt("levelToLoad", 9);
+						Time.timeScale = 1;
 						Application.LoadLevel ("Infinite");
 					}
 					else if (home.HitTest(tArray[Counter].position))
@@ -88,6 +88,7 @@ public class MissionFailed4 : MonoBehaviour
 						// -2 matches neither branch of the menu's levelToLoad check, so the main
 						// menu stays up after the reload.
 						PlayerPrefs.SetInt("levelToLoad", -2);
+						Time.timeScale = 1;
 						Application.LoadLevel ("Infinite");
 					}
 				}

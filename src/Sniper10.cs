@@ -26,6 +26,7 @@ public class Sniper10 : MonoBehaviour
 	public float force = 500;
 	private float triggerTime = 0.05f;
 	private float nextFireTime;
+	private bool playing;
 	private GameObject mainCamera;
 
 	[System.NonSerialized]
@@ -156,8 +157,11 @@ public class Sniper10 : MonoBehaviour
 	
 	public virtual IEnumerator OutOfAmmo()
 	{
+		if (playing) yield break;
+		playing = true;
 		yield return new WaitForSeconds(0.2f);
 		audio.PlayOneShot(soundEmpty, 0.7f);
+		playing = false;
 	}
 	
 	public virtual IEnumerator LifeLose()

@@ -201,19 +201,23 @@ if (Physics.Raycast (Camera.main.transform.position, Camera.main.transform.forwa
         if(hit.transform.tag == "Concrete") { // If the ray hits an object which has the tag "Concrete", we spawn the concrete bullet hole at that location and parent it to that object so it moves together with it.
             GameObject concreteHole = Instantiate(Concrete, contact, rotation) as GameObject; // Instantiate the bullet hole and store it in variable concreteHole
 			hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver); // Damage the object by the amount specified by the "damage" variable. It sends a message all the way to the top of the objects parent so it you hit some subobject of an enemy it will still register the hit.
-			concreteHole.transform.parent = hit.transform; }
+			concreteHole.transform.parent = hit.transform;
+			missedBullets++; }
 		if(hit.transform.tag == "Wood") { // If the ray hits an object which has the tag "Wood", we spawn the wood bullet hole at that location and parent it to that object so it moves together with it.
             GameObject woodHole = Instantiate(Wood, contact, rotation) as GameObject; // Instantiate the bullet hole and store it in variable woodHole
 			hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver); // Damage the object by the amount specified by the "damage" variable. It sends a message all the way to the top of the objects parent so it you hit some subobject of an enemy it will still register the hit.
-			woodHole.transform.parent = hit.transform; }
+			woodHole.transform.parent = hit.transform;
+			missedBullets++; }
 		if(hit.transform.tag == "Metal") { // If the ray hits an object which has the tag "Metal", we spawn the metal bullet hole at that location and parent it to that object so it moves together with it.
             GameObject metalHole = Instantiate(Metal, contact, rotation) as GameObject; // Instantiate the bullet hole and store it in variable metalHole
 			hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver); // Damage the object by the amount specified by the "damage" variable. It sends a message all the way to the top of the objects parent so it you hit some subobject of an enemy it will still register the hit.
-			metalHole.transform.parent = hit.transform; }
+			metalHole.transform.parent = hit.transform;
+			missedBullets++; }
 		if(hit.transform.tag == "Dirt") { // If the ray hits an object which has the tag "Dirt", we spawn the dirt bullet hole at that location and parent it to that object so it moves together with it.
             GameObject dirtHole = Instantiate(Dirt, contact, rotation) as GameObject; // Instantiate the bullet hole and store it in variable dirtHole
 			hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver); // Damage the object by the amount specified by the "damage" variable. It sends a message all the way to the top of the objects parent so it you hit some subobject of an enemy it will still register the hit.
-			dirtHole.transform.parent = hit.transform; }
+			dirtHole.transform.parent = hit.transform;
+			missedBullets++; }
 	if(hit.transform.tag == "canBeUsed") { // This is for barrels or other objects that we can shoot which is not supposed to take damage but cause other events to fire. Just a send message to the object so it can react to the damage amount.
 			hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);} // Damage the object by the amount specified by the "damage" variable. It sends a message all the way to the top of the objects parent so it you hit some subobject of an enemy it will still register the hit.
 	
@@ -227,11 +231,12 @@ else hit.collider.SendMessageUpwards("ApplyDamage", 100f, SendMessageOptions.Don
 				if (Physics.Raycast (position, direction, out hit, range, layerMask.value)) // Shoot the bullet out.
 			if (hit.rigidbody) // Must have a rigidbody or the next line will not work.
 				hit.rigidbody.AddForceAtPosition(force * direction, hit.point); // Add the force to the object that was hit.	
-		float sx = contact.x; Vector3 scoPosition = sco.transform.position; scoPosition.x = sx; sco.transform.position = scoPosition;
+		float sx = Camera.main.WorldToViewportPoint(contact).x; Vector3 scoPosition = sco.transform.position; scoPosition.x = sx; sco.transform.position = scoPosition;
 			
 		}
 
 	}
+	else missedBullets++;
 	 m_LastFrameShot = Time.frameCount;
 	 weaponAnim.animation.Rewind("SniperFireAnim");// animation used pressing mouse button
 	 weaponAnim.animation.Play("SniperFireAnim");
@@ -246,8 +251,11 @@ else hit.collider.SendMessageUpwards("ApplyDamage", 100f, SendMessageOptions.Don
 
 ////////////////////// OUT OF AMMO Coroutine//////////////////////////
 	public IEnumerator OutOfAmmo () { // out of ammo fires empty sounds and waits a few seconds
+		if (playing) yield break;
+		playing = true;
 		yield return new WaitForSeconds (0.2f);
 		PlayAudioClip(soundEmpty, transform.position, 0.7f);
+		playing = false;
 	}
 	
 	////////////////////// PlayClipAtpoint command//////////////////////////

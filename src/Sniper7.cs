@@ -260,24 +260,28 @@ public class Sniper7 : MonoBehaviour
 				GameObject bulletHole = Object.Instantiate(Concrete, contact, rotation) as GameObject;
 				hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
 				bulletHole.transform.parent = hit.transform;
+				missedBullets++;
 			}
 			if(hit.transform.tag == "Wood")
 			{
 				GameObject woodHole = Object.Instantiate(Wood, contact, rotation) as GameObject;
 				hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
 				woodHole.transform.parent = hit.transform;
+				missedBullets++;
 			}
 			if(hit.transform.tag == "Metal")
 			{
 				GameObject metalHole = Object.Instantiate(Metal, contact, rotation) as GameObject;
 				hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
 				metalHole.transform.parent = hit.transform;
+				missedBullets++;
 			}
 			if(hit.transform.tag == "Dirt")
 			{
 				GameObject dirtHole = Object.Instantiate(Dirt, contact, rotation) as GameObject;
 				hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
 				dirtHole.transform.parent = hit.transform;
+				missedBullets++;
 			}
 			if(hit.transform.tag == "canBeUsed")
 			{
@@ -302,6 +306,8 @@ public class Sniper7 : MonoBehaviour
 				}
 			}
 		}
+		else
+			missedBullets++;
 		m_LastFrameShot = Time.frameCount;
 		weaponAnim.animation.Rewind("SniperFireAnim");
 		weaponAnim.animation.Play("SniperFireAnim");
@@ -316,8 +322,11 @@ public class Sniper7 : MonoBehaviour
 	
 	public virtual IEnumerator OutOfAmmo()
 	{
+		if (playing) yield break;
+		playing = true;
 		yield return new WaitForSeconds(0.2f);
 		PlayAudioClip(soundEmpty, transform.position, 0.7f);
+		playing = false;
 	}
 	
 	public virtual AudioSource  PlayAudioClip(AudioClip clip, Vector3 position, float volume  )

@@ -246,24 +246,28 @@ public class Sniper8 : MonoBehaviour
                 GameObject bulletHole = Instantiate(Concrete, contact, rotation) as GameObject;
                 hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
                 bulletHole.transform.parent = hit.transform;
+                missedBullets = missedBullets + 1;
             }
             if (hit.transform.tag == "Wood")
             {
                 GameObject woodHole = Instantiate(Wood, contact, rotation) as GameObject;
                 hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
                 woodHole.transform.parent = hit.transform;
+                missedBullets = missedBullets + 1;
             }
             if (hit.transform.tag == "Metal")
             {
                 GameObject metalHole = Instantiate(Metal, contact, rotation) as GameObject;
                 hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
                 metalHole.transform.parent = hit.transform;
+                missedBullets = missedBullets + 1;
             }
             if (hit.transform.tag == "Dirt")
             {
                 GameObject dirtHole = Instantiate(Dirt, contact, rotation) as GameObject;
                 hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
                 dirtHole.transform.parent = hit.transform;
+                missedBullets = missedBullets + 1;
             }
             if (hit.transform.tag == "canBeUsed")
             {
@@ -292,6 +296,10 @@ public class Sniper8 : MonoBehaviour
                 }
             }
         }
+        else
+        {
+            missedBullets = missedBullets + 1;
+        }
 
         m_LastFrameShot = Time.frameCount;
         weaponAnim.animation.Rewind("SniperFireAnim");
@@ -311,8 +319,14 @@ public class Sniper8 : MonoBehaviour
     public virtual IEnumerator OutOfAmmo()
     {
         // Wait, then play empty sound.
+        if (playing)
+        {
+            yield break;
+        }
+        playing = true;
         yield return new WaitForSeconds(0.2f);
         PlayAudioClip(soundEmpty, transform.position, 0.7F);
+        playing = false;
     }
     public virtual AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float volume)
     {

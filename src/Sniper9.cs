@@ -275,24 +275,28 @@ public class Sniper9 : MonoBehaviour
 				GameObject bulletHole2 = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Concrete, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
 				bulletHole2.transform.parent = hit.transform;
+				this.missedBullets++;
 			}
 			if (hit.transform.tag == "Wood")
 			{
 				GameObject bulletHole3 = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Wood, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
 				bulletHole3.transform.parent = hit.transform;
+				this.missedBullets++;
 			}
 			if (hit.transform.tag == "Metal")
 			{
 				GameObject bulletHole4 = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Metal, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
 				bulletHole4.transform.parent = hit.transform;
+				this.missedBullets++;
 			}
 			if (hit.transform.tag == "Dirt")
 			{
 				GameObject bulletHole5 = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Dirt, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
 				bulletHole5.transform.parent = hit.transform;
+				this.missedBullets++;
 			}
 			if (hit.transform.tag == "canBeUsed")
 			{
@@ -319,6 +323,10 @@ public class Sniper9 : MonoBehaviour
 				}
 			}
 		}
+		else
+		{
+			this.missedBullets++;
+		}
 		this.m_LastFrameShot = Time.frameCount;
 		this.weaponAnim.animation.Rewind("SniperFireAnim");
 		this.weaponAnim.animation.Play("SniperFireAnim");
@@ -334,8 +342,14 @@ public class Sniper9 : MonoBehaviour
 
 	public virtual IEnumerator OutOfAmmo()
 	{
+		if (this.playing)
+		{
+			yield break;
+		}
+		this.playing = true;
 		yield return new WaitForSeconds(0.2f);
 		this.PlayAudioClip(this.soundEmpty, this.transform.position, 0.7f);
+		this.playing = false;
 	}
 
 	public virtual AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float volume)
@@ -430,6 +444,7 @@ public class Sniper9 : MonoBehaviour
 		{
 			Sniper9.spiderCount++;
 		}
+		this.zombiesKilled.text = "Zombies : " + Sniper9.zombCount;
 		this.spidersKilled.text = "Spiders : " + Sniper9.spiderCount;
 		if (Sniper9.spiderCount >= 12)
 		{

@@ -34,7 +34,6 @@ public class missionlFailed_10 : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			Time.timeScale = 1;
 			for (int i = 0, j = Input.touches.Length; i < j; i++)
 			{
 				if (Input.touches[i].phase == TouchPhase.Began)
@@ -55,12 +54,14 @@ public class missionlFailed_10 : MonoBehaviour
 					replay.texture = replaySelectors[0];
 					GetComponent<AudioSource>().PlayOneShot(buttonClick);
 					PlayerPrefs.SetInt("levelToLoad", 10);
+					Time.timeScale = 1;
 					Application.LoadLevel("Infinite");
 				}
 				else if (home.HitTest(Input.touches[i].position))
 				{
 					home.texture = homeSelectors[0];
 					PlayerPrefs.SetInt("levelToLoad", -2);
+					Time.timeScale = 1;
 					Application.LoadLevel("Infinite");
 				}
 			}

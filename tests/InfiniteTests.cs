@@ -47,6 +47,11 @@ public class InfiniteTests
             Assert.Contains(log, l => l.StartsWith("OpenURL market://"));
             Assert.Contains("Application.Quit", log);
             Assert.DoesNotContain(log, l => l.Contains("Exception"));
+            // A relaunch with the sound muted keeps the listener silent.
+            AudioListener.volume = 1;
+            Host.Load("Infinite");
+            Host.Step(User.Frame);
+            Assert.Equal(0, AudioListener.volume);
         }
         Game.Open(6);
         Assert.NotNull(Find("level6"));
@@ -132,7 +137,7 @@ public class InfiniteTests
     }
 
     // The guns send a float damage, so every mission's zombies and spiders die to a shot (the
-    // head where head shots count).
+    // head where head shots count); a shot into the sky counts as a miss.
     [Theory]
     [InlineData(6, "Zombie1")]
     [InlineData(7, "Head1")]
@@ -144,9 +149,30 @@ public class InfiniteTests
         Game.Play(n);
         Game.Shoot(aim);
         Assert.Null(Find("Zombie1"));
+        if (n < 10)
+        {
+            Camera.main.transform.rotation = Quaternion.LookRotation(new Vector3(0, 1, 1));
+            User.Fire();
+            Host.Run(0.1f);
+            Assert.Equal(50, Stat(Sniper(n), "accuracy"));
+        }
         if (!Find("Spider1")) return;
         Game.Shoot("Spider1");
         Assert.Null(Find("Spider1"));
+    }
+
+    // Fire held on an empty magazine clicks every 0.2 s, not on each frame.
+    [Fact]
+    public void EmptyMagazineClicksAtItsPace()
+    {
+        Game.Play(9);
+        GameObject.FindWithTag("Player").transform.position = new Vector3(0, 0, -100);
+        ((AudioClip)Sniper(9).GetType().GetField("soundEmpty").GetValue(Sniper(9))).length = 0.5f;
+        Host.Button("Fire", true);
+        Host.Run(55.5f, 0.11f);
+        Host.Run(1);
+        Host.Button("Fire", false);
+        Assert.InRange(Host.Objects.Count(g => g.name == "One shot audio"), 1, 4);
     }
 
     // Each chaser and beast hurts its own mission's gun once the player is close.
