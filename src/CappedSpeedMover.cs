@@ -20,8 +20,8 @@ public class CappedSpeedMover : MonoBehaviour
 	{
 		if (rigidbody.velocity.magnitude < maxSpeed)
 		{
-			rigidbody.AddForce(transform.rotation * (Vector3.forward));
-			rigidbody.AddForce(transform.rotation * (Vector3.right ));
+			rigidbody.AddForce(transform.rotation * (Vector3.forward) * force);
+			rigidbody.AddForce(transform.rotation * (Vector3.right ) * force);
 		}
 	}
 

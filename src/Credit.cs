@@ -12,7 +12,7 @@ public class Credit : MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
                 StartCoroutine(level_to_load());
         }
     }

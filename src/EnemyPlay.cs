@@ -32,6 +32,7 @@ public class EnemyPlay : MonoBehaviour
 	public GameObject p2;
 	public GUITexture healthbar;
 	public bool die;
+	private bool moving;
 	void Awake() { ME = transform; }
 
 	void Start ()
@@ -49,7 +50,7 @@ public class EnemyPlay : MonoBehaviour
 	void Update()
 	{
 		
-		if(!die)
+		if(!die && !moving)
 		StartCoroutine(move());
 	}
 	
@@ -58,6 +59,7 @@ public class EnemyPlay : MonoBehaviour
 		
 		 for (int i = 0; i <= 1; i++) {
         	frndDistance = Vector3.Distance(ME.position,frndArray[i].transform.position);
+        	if (frndDistance < range) break;
         }
        
         if (!(frndDistance >= range))
@@ -72,6 +74,7 @@ public class EnemyPlay : MonoBehaviour
 	}
 
 	IEnumerator move(){
+		moving = true;
 		bool moveLoop = true;
 		animation.wrapMode = WrapMode.Loop;
 		animation.Play("Walk");
@@ -103,6 +106,7 @@ public class EnemyPlay : MonoBehaviour
 		
 			ready = true;
 		}
+		moving = false;
 	}
 	
 	

@@ -22,6 +22,8 @@ public class PlayerBullet : MonoBehaviour
 			contact = hit.point;
 			Debug.DrawLine( bullet, ( (Vector3)( contact ) ), Color.yellow );
 		}
+		else
+			contact = Camera.main.transform.position + Camera.main.transform.forward * range;
 
 		for ( int i = 0; i <= 1; i++ )
 		{
@@ -51,12 +53,12 @@ public class PlayerBullet : MonoBehaviour
 				{
 					distance = Vector3.Distance( this.transform.position, enemy[ i ].transform.position );
 					Debug.Log( "Distance" + distance );
-				}
 
-				if ( distance < safeRange )
-				{
-					Debug.Log( "SENDING" );
-					GameObject.Find( "enemy" + ( i + 1 ) + "(Clone)" ).SendMessage( "callRotate" );
+					if ( distance < safeRange )
+					{
+						Debug.Log( "SENDING" );
+						GameObject.Find( "enemy" + ( i + 1 ) + "(Clone)" ).SendMessage( "callRotate" );
+					}
 				}
 			}
 		}
@@ -72,6 +74,8 @@ public class PlayerBullet : MonoBehaviour
 			}
 		}
 
+		if ( hitedObject == null )
+			return;
 		for ( int i = 0; i < enemy.Length; i++ )
 		{
 			if ( ( collision.gameObject.tag == Etag[ i ] ) )

@@ -18,8 +18,8 @@ public class RigidbodyStrafeMover : MonoBehaviour
 	
 	public virtual void  FixedUpdate (){
 		if (!(this.rigidbody.velocity.magnitude >= maxSpeed)) {
-			rigidbody.AddForce(transform.rotation * Vector3.forward);
-			rigidbody.AddForce(transform.rotation * Vector3.right);
+			rigidbody.AddForce(transform.rotation * Vector3.forward * force);
+			rigidbody.AddForce(transform.rotation * Vector3.right * force);
 		}
 	}
 }

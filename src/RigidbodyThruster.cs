@@ -1,5 +1,5 @@
 /*
- * Pushes the rigidbody with unit force along its local forward and right axes each physics step
+ * Pushes the rigidbody with `force` along its local forward and right axes each physics step
  * until its speed reaches maxSpeed.
  */
 using UnityEngine;
@@ -20,8 +20,8 @@ public class RigidbodyThruster : MonoBehaviour
 	{	
 		if (rigidbody.velocity.magnitude < maxSpeed)
 		{	
-		rigidbody.AddForce (transform.rotation * Vector3.forward);
-		rigidbody.AddForce (transform.rotation * Vector3.right);
+		rigidbody.AddForce (transform.rotation * Vector3.forward * force);
+		rigidbody.AddForce (transform.rotation * Vector3.right * force);
 		}
 	}
 }

@@ -1,5 +1,5 @@
 /*
- * Applies unit force along the body's local forward and right axes every physics step while its
+ * Applies `force` along the body's local forward and right axes every physics step while its
  * speed stays below maxSpeed.
  */
 using UnityEngine;
@@ -20,8 +20,8 @@ public class RigidbodyThrusterAlt : MonoBehaviour
 	{	
 		if (rigidbody.velocity.magnitude < maxSpeed)
 		{	
-		rigidbody.AddForce (transform.rotation * Vector3.forward);
-		rigidbody.AddForce (transform.rotation * Vector3.right);
+		rigidbody.AddForce (transform.rotation * Vector3.forward * force);
+		rigidbody.AddForce (transform.rotation * Vector3.right * force);
 		}
 	}
 }

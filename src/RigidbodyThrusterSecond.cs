@@ -1,5 +1,5 @@
 /*
- * Drives the rigidbody diagonally, forward plus right in local space, with unit force each physics
+ * Drives the rigidbody diagonally, forward plus right in local space, with `force` each physics
  * step until its speed reaches maxSpeed.
  */
 using UnityEngine;
@@ -20,8 +20,8 @@ public class RigidbodyThrusterSecond : MonoBehaviour
 	{	
 		if (rigidbody.velocity.magnitude < maxSpeed)
 		{	
-		rigidbody.AddForce (transform.rotation * Vector3.forward);
-		rigidbody.AddForce (transform.rotation * Vector3.right);
+		rigidbody.AddForce (transform.rotation * Vector3.forward * force);
+		rigidbody.AddForce (transform.rotation * Vector3.right * force);
 		}
 	}
 }

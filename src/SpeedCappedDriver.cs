@@ -1,5 +1,5 @@
 /*
- * Drives the body with unit forces along its local forward and right axes every physics step until
+ * Drives the body with `force` along its local forward and right axes every physics step until
  * its speed reaches maxSpeed, with rotation frozen so it stays upright.
  */
 using Boo.Lang.Runtime;
@@ -21,8 +21,8 @@ public class SpeedCappedDriver : MonoBehaviour
     {
         if (this.rigidbody.velocity.magnitude < this.maxSpeed)
         {
-            this.rigidbody.AddForce(this.transform.rotation * Vector3.forward);
-            this.rigidbody.AddForce(this.transform.rotation * Vector3.right);
+            this.rigidbody.AddForce(this.transform.rotation * Vector3.forward * this.force);
+            this.rigidbody.AddForce(this.transform.rotation * Vector3.right * this.force);
         }
     }
 }

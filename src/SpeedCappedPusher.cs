@@ -1,5 +1,5 @@
 /*
- * Each physics step, while speed stays under maxSpeed, adds a unit force along the body's local
+ * Each physics step, while speed stays under maxSpeed, adds `force` along the body's local
  * forward and right axes; frozen rotation keeps the body from tipping.
  */
 using Boo.Lang.Runtime;
@@ -21,8 +21,8 @@ public class SpeedCappedPusher : MonoBehaviour
     {
         if (this.rigidbody.velocity.magnitude < this.maxSpeed)
         {
-            this.rigidbody.AddForce(this.transform.rotation * Vector3.forward);
-            this.rigidbody.AddForce(this.transform.rotation * Vector3.right);
+            this.rigidbody.AddForce(this.transform.rotation * Vector3.forward * this.force);
+            this.rigidbody.AddForce(this.transform.rotation * Vector3.right * this.force);
         }
     }
 }

@@ -1,5 +1,5 @@
 /*
- * Pushes the body by a unit force along its local forward and right axes each physics step while
+ * Pushes the body by `force` along its local forward and right axes each physics step while
  * its speed is below maxSpeed, with rotation frozen so the pushes cannot tip it.
  */
 using Boo.Lang.Runtime;
@@ -21,8 +21,8 @@ public class SpeedCappedThruster : MonoBehaviour
     {
         if (this.rigidbody.velocity.magnitude < this.maxSpeed)
         {
-            this.rigidbody.AddForce(this.transform.rotation * Vector3.forward);
-            this.rigidbody.AddForce(this.transform.rotation * Vector3.right);
+            this.rigidbody.AddForce(this.transform.rotation * Vector3.forward * this.force);
+            this.rigidbody.AddForce(this.transform.rotation * Vector3.right * this.force);
         }
     }
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// Pushes a rigidbody with a unit force along its local forward axis and another along its local
+/// Pushes a rigidbody with `force` along its local forward axis and again along its local
 /// right axis on every physics step, but only while its speed is below maxSpeed (1 by default). It
 /// freezes rotation on wake, so collisions cannot turn the push direction.
 /// </summary>
@@ -22,8 +22,8 @@ public class SpeedCappedThruster2 : UnityEngine.MonoBehaviour
     {
         if (!(this.rigidbody.velocity.magnitude >= this.maxSpeed))
         {
-            this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.forward);
-            this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.right);
+            this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.forward * this.force);
+            this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.right * this.force);
         }
 
     }

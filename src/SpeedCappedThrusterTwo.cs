@@ -23,8 +23,8 @@ public class SpeedCappedThrusterTwo : UnityEngine.MonoBehaviour
         // that cap.
         if (!(this.rigidbody.velocity.magnitude >= this.maxSpeed))
         {
-            this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.forward);
-            this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.right);
+            this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.forward * this.force);
+            this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.right * this.force);
         }
 
     }

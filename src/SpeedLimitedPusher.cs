@@ -1,5 +1,5 @@
 /*
- * Each physics step, while its Rigidbody is slower than maxSpeed, adds unit forces along its own
+ * Each physics step, while its Rigidbody is slower than maxSpeed, adds `force` along its own
  * forward and right axes; rotation is frozen so those axes stay fixed.
  */
 using System;
@@ -22,8 +22,8 @@ public class SpeedLimitedPusher : UnityEngine.MonoBehaviour
 	{
 		if (!(this.rigidbody.velocity.magnitude >= this.maxSpeed))
 		{
-			this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.forward);
-			this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.right);
+			this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.forward * this.force);
+			this.rigidbody.AddForce(this.transform.rotation * UnityEngine.Vector3.right * this.force);
 		}
 	}
 	public virtual void  Main()

@@ -13,19 +13,19 @@ public class TextFader : MonoBehaviour
 	public virtual void Start()
 	{
 		color = Color.white;
+		StartCoroutine(Fade());
 	}
 
 	public virtual void Update()
 	{
-		StartCoroutine(Fade());
 	}
 
 	public virtual System.Collections.IEnumerator Fade()
 	{
 		while (guiText.material.color.a > 0){
 			Color faded = guiText.material.color;
-			// Each step removes 0.1 × 0.05 × deltaTime, about 0.005 alpha per second for each
-			// running Fade; a zero timeScale halts it.
+			// Each step removes 0.1 × 0.05 × deltaTime, about 0.005 alpha per second; a zero
+			// timeScale halts it.
 			faded.a = guiText.material.color.a - 0.1f * Time.deltaTime * 0.05f;
 			guiText.material.color = faded;
 			yield return null;

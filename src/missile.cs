@@ -20,6 +20,7 @@ public class missile : MonoBehaviour
     {
         RaycastHit raycastHit = new RaycastHit();
         if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out raycastHit, range)) contact = raycastHit.point;
+        else contact = Camera.main.transform.position + Camera.main.transform.forward * range;
         for (int i = 0; i <= 4; i++)
             if (GameObject.Find(RuntimeServices.op_Addition("enemy", ((i + 1)))) != null)
             {
@@ -47,6 +48,7 @@ public class missile : MonoBehaviour
                 Debug.Log(RuntimeServices.op_Addition("hitedObject", gameObject));
             }
         
+        if (gameObject == null) return;
         for (int i = 0; i < enemy.Length; i++)
         {
             frndDistance = Vector3.Distance(gameObject.transform.position, enemy[i].transform.position);
