@@ -36,7 +36,8 @@ public class MainScreen : MonoBehaviour
 	public virtual void Start()
 	{	
 		//sound setting
-		// An unset key reads as 0, so a first launch starts with sound on.
+		// A muted setting is kept; otherwise the flag is stored as 0, so sound starts on.
+		if (PlayerPrefs.GetInt("sound") != 1) PlayerPrefs.SetInt("sound", 0);
 		if (PlayerPrefs.GetInt("sound") == 0)
 		{
 			AudioListener.volume = 1;

@@ -49,7 +49,7 @@ public class SelectLevel : MonoBehaviour
 	public virtual void Update () {
 		if(Application.platform == RuntimePlatform.Android) 
 		{
-			if(Input.GetKey(KeyCode.Escape))
+			if(Input.GetKeyDown(KeyCode.Escape))
 			{
 				StartCoroutine(level_to_load());
 			}
