@@ -48,7 +48,7 @@ public class Buttons : MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            if (Input.GetKeyDown(KeyCode.Escape))
+            if (Input.GetKey(KeyCode.Escape))
             {
                 StartCoroutine(level_to_load());
                 if (quit)
