@@ -47,12 +47,11 @@ public class Enemy2 : MonoBehaviour
 
     public virtual void Update()
     {
-        var akwardFlag = true;
         if (!hit && !die)
         {
             move();
         }
-        if (once == akwardFlag && die == akwardFlag)
+        if (once && die)
         {
             getData();
             CancelInvoke("Rotate");
@@ -67,11 +66,10 @@ public class Enemy2 : MonoBehaviour
 
     public virtual void move()
     {
-        var akawrdFlag = true;
         animation.wrapMode = WrapMode.Loop;
         animation.Play("RelaxedWalk");
         animation["RelaxedWalk"].speed = 0.6f;
-        if (ready == akawrdFlag)
+        if (ready)
         {
             ME.rotation = point1.transform.rotation;
             transform.position = Vector3.MoveTowards(transform.position, point1.transform.position, (moveSpeed * Time.deltaTime));

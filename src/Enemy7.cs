@@ -42,12 +42,11 @@ public class Enemy7 : MonoBehaviour
 
     public virtual void Update()
     {
-        var akawardFlag = true;
         if (!hit && !die)
         {
             move();
         }
-        if (once == akawardFlag && die == akawardFlag)
+        if (once && die)
         {
             getData();
             ((EnemyFire) (GameObject.Find("Enemy7").GetComponent(typeof(EnemyFire)))).enabled = false;
@@ -62,9 +61,8 @@ public class Enemy7 : MonoBehaviour
 
     public virtual void move()
     {
-        var akawrdFlag = true;
         animation.wrapMode = WrapMode.Loop;
-        if (ready == akawrdFlag)
+        if (ready)
         {
             animation.Play("RelaxedWalk");
             animation["RelaxedWalk"].speed = 0.5f;

@@ -75,12 +75,11 @@ public class EnemyPlay : MonoBehaviour
 
 	IEnumerator move(){
 		moving = true;
-		bool moveLoop = true;
 		animation.wrapMode = WrapMode.Loop;
 		animation.Play("Walk");
 		animation["Walk"].speed = 0.8f;
 		
-		if (ready == moveLoop){
+		if (ready){
 		p1.transform.eulerAngles = new Vector3(0, 230, 0);
 		ME.rotation = p1.transform.rotation;
 		transform.position = Vector3.MoveTowards(transform.position, p1.transform.position, speed * Time.deltaTime);

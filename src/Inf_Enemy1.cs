@@ -71,12 +71,11 @@ private float timer;
 	}
 	
 	void move(){
-	 bool move_loop = true;
 		animation.wrapMode = WrapMode.Loop;
 		 animation.Play("RelaxedWalk");
 		animation["RelaxedWalk"].speed = 0.6f;
 		
-		if (ready == move_loop){
+		if (ready){
 		ME.rotation =  point1.transform.rotation;
  			transform.position = Vector3.MoveTowards(transform.position, point1.transform.position, moveSpeed * Time.deltaTime);
 		}

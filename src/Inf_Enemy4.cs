@@ -65,12 +65,11 @@ public class Inf_Enemy4 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         if (!hit && !die)
         {
             move();
         }
-        if (once == flag && die == flag)
+        if (once && die)
         {
             string text = Application.loadedLevelName;
             string text2 = text;
@@ -93,9 +92,8 @@ public class Inf_Enemy4 : MonoBehaviour
 
     public virtual void move()
     {
-        bool flag = true;
         ((Component)this).animation.wrapMode = WrapMode.Loop;
-        if (ready == flag)
+        if (ready)
         {
             ((Component)this).animation.Play("RelaxedWalk");
             ((Component)this).animation["RelaxedWalk"].speed = 0.5f;

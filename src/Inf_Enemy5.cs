@@ -65,12 +65,11 @@ public class Inf_Enemy5 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         if (!hit && !die)
         {
             move();
         }
-        if (once == flag && die == flag)
+        if (once && die)
         {
             string text = Application.loadedLevelName;
             string text2 = text;
@@ -93,11 +92,10 @@ public class Inf_Enemy5 : MonoBehaviour
 
     public virtual void move()
     {
-        bool flag = true;
         ((Component)this).animation.wrapMode = WrapMode.Loop;
         ((Component)this).animation.Play("RelaxedWalk");
         ((Component)this).animation["RelaxedWalk"].speed = 0.6f;
-        if (ready == flag)
+        if (ready)
         {
             ME.rotation = point1.transform.rotation;
             ((Component)this).transform.position = Vector3.MoveTowards(((Component)this).transform.position, point1.transform.position, moveSpeed * Time.deltaTime);

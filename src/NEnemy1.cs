@@ -69,12 +69,11 @@ public class NEnemy1 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (!hit && !die)
 		{
 			move();
 		}
-		if (once == flag && die == flag)
+		if (once && die)
 		{
 			getData();
 			((EnemyFire)GameObject.Find("Enemy1").GetComponent(typeof(EnemyFire))).enabled = false;
@@ -90,11 +89,10 @@ public class NEnemy1 : MonoBehaviour
 
 	public virtual void move()
 	{
-		bool flag = true;
 		animation.wrapMode = WrapMode.Loop;
 		animation.Play("RelaxedWalk");
 		animation["RelaxedWalk"].speed = 0.6f;
-		if (ready == flag)
+		if (ready)
 		{
 			ME.rotation = point1.transform.rotation;
 			transform.position = Vector3.MoveTowards(transform.position, point1.transform.position, moveSpeed * Time.deltaTime);

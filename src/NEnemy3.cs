@@ -83,12 +83,11 @@ public class NEnemy3 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (!hit && !die)
 		{
 			move();
 		}
-		if (once == flag && die == flag)
+		if (once && die)
 		{
 			getData();
 			CancelInvoke("Rotate");
@@ -103,11 +102,10 @@ public class NEnemy3 : MonoBehaviour
 
 	public virtual void move()
 	{
-		bool flag = true;
 		animation.wrapMode = WrapMode.Loop;
 		animation.Play("RelaxedWalk");
 		animation["RelaxedWalk"].speed = 0.6f;
-		if (ready == flag)
+		if (ready)
 		{
 			ME.rotation = point1.transform.rotation;
 			transform.position = Vector3.MoveTowards(transform.position, point1.transform.position, moveSpeed * Time.deltaTime);

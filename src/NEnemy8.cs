@@ -52,12 +52,11 @@ public class NEnemy8 : MonoBehaviour
 
     public void Update()
     {
-        bool condition = true;
 
         if (!hit && !die)
             move();
 
-        if (once == condition && die == condition)
+        if (once && die)
         {
             getData();
              
@@ -79,12 +78,11 @@ public class NEnemy8 : MonoBehaviour
 
     public void move()
     {
-        bool condition = true;
         animation.wrapMode = WrapMode.Loop;
         animation.Play("RelaxedWalk");
         animation["RelaxedWalk"].speed = 0.6f;
 
-        if (ready == condition)
+        if (ready)
         {
             point2.transform.eulerAngles = new Vector3(0, 265, 0);
             ME.rotation = point1.transform.rotation;
