@@ -6,7 +6,6 @@
  * stops attacking once Sniper5.health reads 0.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -107,11 +106,11 @@ public class ChaseEnemyAI : MonoBehaviour
 				audio.PlayOneShot(attack, 1f / audio.volume);
 				GameObject.Find("Sniper_5").SendMessage("lifeLose");
 				audio.PlayOneShot(die);
-				Debug.Log(RuntimeServices.op_Addition("live=", Sniper5.health));
+				Debug.Log("live=" + Sniper5.health);
 				if (Sniper5.health == 0)
 				{
 					userDie = true;
-					Debug.Log(RuntimeServices.op_Addition("die=", Sniper5.health));
+					Debug.Log("die=" + Sniper5.health);
 				}
 			}
 		}

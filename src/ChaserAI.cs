@@ -3,7 +3,6 @@
  * stops beyond giveUpRange, and inside attackRange attacks at most once per attackRepeatTime,
  * sending lifeLose to Sniper_7 until Sniper7.health reads zero.
  */
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]

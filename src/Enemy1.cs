@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class Enemy1 : MonoBehaviour
@@ -133,77 +132,77 @@ public class Enemy1 : MonoBehaviour
     public virtual void getData()
     {
         string level = Application.loadedLevelName;
-        Debug.Log(RuntimeServices.op_Addition("name", level));
+        Debug.Log("name" + level);
         string str = level;
         if (str == "counterStrike1")
         {
             Sniper.killing1 = Sniper.killing1 + 1;
-            Debug.Log(RuntimeServices.op_Addition("killings", Sniper.killing1));
+            Debug.Log("killings" + Sniper.killing1);
             PlayerPrefs.SetInt("killed", Sniper.killing1);
-            Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+            Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
         else if (str == "counterStrike2")
         {
             SniperMan2.killing2 = SniperMan2.killing2 + 1;
-            Debug.Log(RuntimeServices.op_Addition("killings", SniperMan2.killing2));
+            Debug.Log("killings" + SniperMan2.killing2);
             PlayerPrefs.SetInt("killed", SniperMan2.killing2);
-            Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+            Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
         else if (str == "counterStrike3")
         {
             SniperMan3.killing3 = SniperMan3.killing3 + 1;
-            Debug.Log(RuntimeServices.op_Addition("killings", SniperMan3.killing3));
+            Debug.Log("killings" + SniperMan3.killing3);
             PlayerPrefs.SetInt("killed", SniperMan3.killing3);
-            Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+            Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
         else if (str == "counterStrike4")
         {
             SniperMan4.killing4 = SniperMan4.killing4 + 1;
-            Debug.Log(RuntimeServices.op_Addition("killings", SniperMan4.killing4));
+            Debug.Log("killings" + SniperMan4.killing4);
             PlayerPrefs.SetInt("killed", SniperMan4.killing4);
-            Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+            Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
         else if (str == "counterStrike5")
         {
             SniperMan5.killing5 = SniperMan5.killing5 + 1;
-            Debug.Log(RuntimeServices.op_Addition("killings", SniperMan5.killing5));
+            Debug.Log("killings" + SniperMan5.killing5);
             PlayerPrefs.SetInt("killed", SniperMan5.killing5);
-            Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+            Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
         else if (str == "counterStrike6")
         {
             SniperMan6.killing6 = SniperMan6.killing6 + 1;
-            Debug.Log(RuntimeServices.op_Addition("killings", SniperMan6.killing6));
+            Debug.Log("killings" + SniperMan6.killing6);
             PlayerPrefs.SetInt("killed", SniperMan6.killing6);
-            Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+            Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
         else if (str == "counterStrike7")
         {
             SniperMan7.killing7 = SniperMan7.killing7 + 1;
-            Debug.Log(RuntimeServices.op_Addition("killings", SniperMan7.killing7));
+            Debug.Log("killings" + SniperMan7.killing7);
             PlayerPrefs.SetInt("killed", SniperMan7.killing7);
-            Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+            Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
         else if (str == "counterStrike8")
         {
             SniperMan8.killing8 = SniperMan8.killing8 + 1;
-            Debug.Log(RuntimeServices.op_Addition("killings", SniperMan8.killing8));
+            Debug.Log("killings" + SniperMan8.killing8);
             PlayerPrefs.SetInt("killed", SniperMan8.killing8);
-            Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+            Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
         else if (str == "counterStrike9")
         {
             SniperMan9.killing9 = SniperMan9.killing9 + 1;
-            Debug.Log(RuntimeServices.op_Addition("killings", SniperMan9.killing9));
+            Debug.Log("killings" + SniperMan9.killing9);
             PlayerPrefs.SetInt("killed", SniperMan9.killing9);
-            Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+            Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
         else if (str == "counterStrike10")
         {
             SniperMan10.killing10 = SniperMan10.killing10 + 1;
-            Debug.Log(RuntimeServices.op_Addition("killings", SniperMan10.killing10));
+            Debug.Log("killings" + SniperMan10.killing10);
             PlayerPrefs.SetInt("killed", SniperMan10.killing10);
-            Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+            Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
     }
 }

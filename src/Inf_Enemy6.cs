@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -55,7 +54,7 @@ public class Inf_Enemy6 : MonoBehaviour
     {
         GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
         target = gameObject.transform;
-        Debug.Log(RuntimeServices.op_Addition("tag", gameObject.name));
+        Debug.Log("tag" + gameObject.name);
         getIntial = ME.rotation;
         ready = true;
         die = false;
@@ -76,9 +75,9 @@ public class Inf_Enemy6 : MonoBehaviour
             if (text2 == "counterStrike16")
             {
                 SniperInfinite.killingI++;
-                Debug.Log(RuntimeServices.op_Addition("killings", SniperInfinite.killingI));
+                Debug.Log("killings" + SniperInfinite.killingI);
                 PlayerPrefs.SetInt("killed", SniperInfinite.killingI);
-                Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+                Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
             }
             ((EnemyFire)GameObject.Find("Enemy6").GetComponent(typeof(EnemyFire))).enabled = false;
             CancelInvoke("Rotate");

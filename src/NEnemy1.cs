@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -165,42 +164,42 @@ public class NEnemy1 : MonoBehaviour
 	public virtual void getData()
 	{
 		string loadedLevelName = Application.loadedLevelName;
-		Debug.Log(RuntimeServices.op_Addition("name", loadedLevelName));
+		Debug.Log("name" + loadedLevelName);
 		string text = loadedLevelName;
 		if (text == "counterStrike11")
 		{
 			NSniperMan.killingN1++;
-			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan.killingN1));
+			Debug.Log("killings" + NSniperMan.killingN1);
 			PlayerPrefs.SetInt("killed", NSniperMan.killingN1);
-			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+			Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
 		}
 		else if (text == "counterStrike12")
 		{
 			NSniperMan2.killingN2++;
-			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan2.killingN2));
+			Debug.Log("killings" + NSniperMan2.killingN2);
 			PlayerPrefs.SetInt("killed", NSniperMan2.killingN2);
-			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+			Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
 		}
 		else if (text == "counterStrike13")
 		{
 			NSniperMan3.killingN3++;
-			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan3.killingN3));
+			Debug.Log("killings" + NSniperMan3.killingN3);
 			PlayerPrefs.SetInt("killed", NSniperMan3.killingN3);
-			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+			Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
 		}
 		else if (text == "counterStrike14")
 		{
 			NSniperMan4.killingN4++;
-			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan4.killingN4));
+			Debug.Log("killings" + NSniperMan4.killingN4);
 			PlayerPrefs.SetInt("killed", NSniperMan4.killingN4);
-			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+			Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
 		}
 		else if (text == "counterStrike15")
 		{
 			NSniperMan5.killingN5++;
-			Debug.Log(RuntimeServices.op_Addition("killings", NSniperMan5.killingN5));
+			Debug.Log("killings" + NSniperMan5.killingN5);
 			PlayerPrefs.SetInt("killed", NSniperMan5.killingN5);
-			Debug.Log(RuntimeServices.op_Addition("killed", PlayerPrefs.GetInt("killed")));
+			Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
 		}
 	}
 
