@@ -9,7 +9,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class BeastAI5 : MonoBehaviour
