@@ -109,8 +109,8 @@ public class BeastAI5 : MonoBehaviour
 	{
 		if ((bool)target)
 		{
-			float num = (target.position - myTransform.position).magnitude;
-			if (num >= dontComeCloserRange)
+			float distance = (target.position - myTransform.position).magnitude;
+			if (distance >= dontComeCloserRange)
 			{
 				moveSpeed = UnityEngine.Random.Range(1.5f, 2f);
 			}
@@ -123,7 +123,7 @@ public class BeastAI5 : MonoBehaviour
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(target.position - myTransform.position), (float)rotationSpeed * Time.deltaTime);
 				base.transform.eulerAngles = new Vector3(0f, base.transform.eulerAngles.y, 0f);
 				// attemptToJump stops the walk during the wind-up and the lunge of checkInDelay.
-				if (!(num <= attackRange) && !attemptToJump)
+				if (!(distance <= attackRange) && !attemptToJump)
 				{
 					myTransform.position += myTransform.forward * (float)moveSpeed * Time.deltaTime;
 					if (grounded)
@@ -135,12 +135,12 @@ public class BeastAI5 : MonoBehaviour
 						}
 					}
 				}
-				if (num > (float)giveUpRange)
+				if (distance > (float)giveUpRange)
 				{
 					chasing = false;
 					audio.Stop();
 				}
-				if (!(num >= attackRange))
+				if (!(distance >= attackRange))
 				{
 					anim.animation.CrossFade(attackAnim2);
 					if (!(Time.time <= attackTime))
@@ -156,7 +156,7 @@ public class BeastAI5 : MonoBehaviour
 			{
 				anim.animation.CrossFade(idleAnim);
 				audio.Stop();
-				if ((float)num < (float)chaseRange)
+				if ((float)distance < (float)chaseRange)
 				{
 					chasing = true;
 				}
@@ -232,9 +232,9 @@ public class BeastAI5 : MonoBehaviour
 		gameObject.SetActiveRecursively(false);
 		if ((bool)deadReplacement)
 		{
-			Rigidbody rigidbody = (Rigidbody)UnityEngine.Object.Instantiate(deadReplacement, base.transform.position, base.transform.rotation);
-			rigidbody.rigidbody.velocity = this.rigidbody.velocity;
-			rigidbody.angularVelocity = this.rigidbody.angularVelocity;
+			Rigidbody dead = (Rigidbody)UnityEngine.Object.Instantiate(deadReplacement, base.transform.position, base.transform.rotation);
+			dead.rigidbody.velocity = this.rigidbody.velocity;
+			dead.angularVelocity = this.rigidbody.angularVelocity;
 		}
 	}
 

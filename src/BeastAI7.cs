@@ -121,14 +121,14 @@ public class BeastAI7 : MonoBehaviour
 	{
 		if (target)
 		{
-			var num = (target.position - myTransform.position).magnitude;
-			if (!(num >= dontComeCloserRange)) moveSpeed = 0; else moveSpeed = UnityEngine.Random.Range(1.5f, 2f);
+			var distance = (target.position - myTransform.position).magnitude;
+			if (!(distance >= dontComeCloserRange)) moveSpeed = 0; else moveSpeed = UnityEngine.Random.Range(1.5f, 2f);
 			if (chasing)
 			{
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(target.position - myTransform.position), rotationSpeed * Time.deltaTime);
 				transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
 
-				if (!(num <= attackRange) && !attemptToJump)
+				if (!(distance <= attackRange) && !attemptToJump)
 				{
 					myTransform.position = myTransform.position + myTransform.forward * moveSpeed * Time.deltaTime;
 					if (grounded)
@@ -138,13 +138,13 @@ public class BeastAI7 : MonoBehaviour
 					}
 				}
 
-				if (!(num <= giveUpRange))
+				if (!(distance <= giveUpRange))
 				{
 					chasing = false;
 					audio.Stop();
 				}
 
-				if (!(num >= attackRange))
+				if (!(distance >= attackRange))
 				{
 					anim.animation.CrossFade(attackAnim2);
 					if (!(Time.time <= attackTime))
@@ -158,7 +158,7 @@ public class BeastAI7 : MonoBehaviour
 			{
 				anim.animation.CrossFade(idleAnim);
 				audio.Stop();
-				if (!(num >= chaseRange)) chasing = true;
+				if (!(distance >= chaseRange)) chasing = true;
 			}
 
 			rigidbody.AddForce(new Vector3(0, -gravity * rigidbody.mass, 0));

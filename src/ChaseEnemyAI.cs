@@ -77,10 +77,10 @@ public class ChaseEnemyAI : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = (target.position - myTransform.position).magnitude;
+		float distance = (target.position - myTransform.position).magnitude;
 		// Inside dontComeCloserRange the zombie stops moving but still turns, so it never pushes
 		// into the player.
-		if (num >= dontComeCloserRange)
+		if (distance >= dontComeCloserRange)
 		{
 			moveSpeed = UnityEngine.Random.Range(moveSpeedMin, moveSpeedMax);
 		}
@@ -94,11 +94,11 @@ public class ChaseEnemyAI : MonoBehaviour
 			myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(target.position - myTransform.position), (float)rotationSpeed * Time.deltaTime);
 			// Keeps only the yaw, so a target above or below the zombie does not tilt its body.
 			base.transform.eulerAngles = new Vector3(0f, base.transform.eulerAngles.y, 0f);
-			if (num > giveUpRange)
+			if (distance > giveUpRange)
 			{
 				chasing = false;
 			}
-			if (!userDie && Sniper5.health > 0 && !(num >= attackRange) && !(Time.time <= attackTime))
+			if (!userDie && Sniper5.health > 0 && !(distance >= attackRange) && !(Time.time <= attackTime))
 			{
 				// Example: an attack at Time.time 4 sets attackTime to 5.5, so with the default
 				// 1.5 the next hit can come only after 5.5.
@@ -114,7 +114,7 @@ public class ChaseEnemyAI : MonoBehaviour
 				}
 			}
 		}
-		else if (num < chaseRange)
+		else if (distance < chaseRange)
 		{
 			chasing = true;
 		}

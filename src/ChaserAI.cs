@@ -95,8 +95,8 @@ public class ChaserAI : MonoBehaviour
     {
         // Measured before this frame's move, this distance drives the speed, chase and attack
         // checks below.
-        float num1 = (this.target.position - this.myTransform.position).magnitude;
-        if (num1 < this.dontComeCloserRange)
+        float distance = (this.target.position - this.myTransform.position).magnitude;
+        if (distance < this.dontComeCloserRange)
         {
             this.moveSpeed = 0;
         }
@@ -121,12 +121,12 @@ public class ChaserAI : MonoBehaviour
                 new Vector3(0, this.transform.eulerAngles.y, 0);
             // Starting at 10 but giving up only past 20 stops the enemy flipping state near one
             // boundary.
-            if (num1 > this.giveUpRange)
+            if (distance > this.giveUpRange)
             {
                 this.chasing = false;
             }
 
-            if (!this.userDie && Sniper7.health > 0 && num1 < this.attackRange && Time.time > this.attackTime)
+            if (!this.userDie && Sniper7.health > 0 && distance < this.attackRange && Time.time > this.attackTime)
             {
                 this.anim.animation[this.attackAnim].speed = 2.0F;
                 this.anim.animation.CrossFade(this.attackAnim);
@@ -147,7 +147,7 @@ public class ChaserAI : MonoBehaviour
         }
         else
         {
-            if (num1 < chaseRange)
+            if (distance < chaseRange)
             {
                 this.chasing = true;
             }
