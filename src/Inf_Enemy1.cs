@@ -26,9 +26,9 @@ private float timer;
 	
 	void Awake() { ME = transform; }
 	void Start () {
-		GameObject enemy1 = GameObject.FindGameObjectWithTag("Player");
-		target = enemy1.transform;
-		Debug.Log("tag" + enemy1.name);
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
+		target = player.transform;
+		Debug.Log("tag" + player.name);
 		getIntial = ME.rotation;
 		ready = true;
 		die = false;

@@ -25,8 +25,8 @@ private float timer;
 	
 	void Awake() { ME = transform; }
 	void Start () {
-		GameObject enemy1 = GameObject.FindGameObjectWithTag("Player");
-		target = enemy1.transform;
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
+		target = player.transform;
 		getIntial = ME.rotation;
 		ready = true;
 		die = false;

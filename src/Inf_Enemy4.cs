@@ -52,9 +52,9 @@ public class Inf_Enemy4 : MonoBehaviour
 
     public virtual void Start()
     {
-        GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
-        target = gameObject.transform;
-        Debug.Log("tag" + gameObject.name);
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        target = player.transform;
+        Debug.Log("tag" + player.name);
         getIntial = ME.rotation;
         ready = true;
         die = false;

@@ -71,8 +71,8 @@ public class NEnemy2 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
-		target = gameObject.transform;
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
+		target = player.transform;
 		getIntial = ME.rotation;
 		ready = true;
 		die = false;

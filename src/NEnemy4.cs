@@ -56,8 +56,8 @@ public class NEnemy4 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
-		target = gameObject.transform;
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
+		target = player.transform;
 		getIntial = ME.rotation;
 		ready = true;
 		die = false;
