@@ -125,7 +125,7 @@ public class BeastAI5 : MonoBehaviour
 				// attemptToJump stops the walk during the wind-up and the lunge of checkInDelay.
 				if (!(distance <= attackRange) && !attemptToJump)
 				{
-					myTransform.position += myTransform.forward * (float)moveSpeed * Time.deltaTime;
+					myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
 					if (grounded)
 					{
 						anim.animation.CrossFade(walkAnim);
@@ -156,7 +156,7 @@ public class BeastAI5 : MonoBehaviour
 			{
 				anim.animation.CrossFade(idleAnim);
 				audio.Stop();
-				if ((float)distance < (float)chaseRange)
+				if (distance < (float)chaseRange)
 				{
 					chasing = true;
 				}
