@@ -24,11 +24,10 @@ public class SelectLevel : MonoBehaviour
 	public static bool mission_no;
 	
 	public virtual void Start () {
-		bool value1 = true;
 		Time.timeScale=1;
 		Debug.Log(mission_no);
 		unlocked = PlayerPrefs.GetInt("unlocked");
-		if(mission_no == value1)
+		if(mission_no)
 		{
 			StartCoroutine(arrange_level());
 		}
