@@ -31,12 +31,8 @@ public class ObjectiveScereen_1 : MonoBehaviour
 		}
 		if (Input.touchCount > 0) 
 		{
-			int i = 0;
-			Touch[] tempArray709 = Input.touches;
-			int tempLength711 = tempArray709.Length;
-			for (; i < tempLength711; i++) 
+			foreach (Touch touch in Input.touches) 
 			{
-				Touch touch = tempArray709[i];
 				if (touch.phase == TouchPhase.Began && startMission.HitTest(touch.position)) 
 				{
 					audio.PlayOneShot(buttonClick);

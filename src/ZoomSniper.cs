@@ -46,12 +46,8 @@ public class ZoomSniper : MonoBehaviour
 		}
 		if (Input.touchCount > 0) 
 		{
-			int i = 0;
-			Touch[] tempArray711 = Input.touches;
-			int tempLength713 = tempArray711.Length;
-			for (; i < tempLength713; i++) 
+			foreach (Touch touch in Input.touches) 
 			{
-				Touch touch = tempArray711[i];
 				if (touch.phase == TouchPhase.Began && switchView.HitTest(touch.position)) 
 				{
 					if (smallView) 

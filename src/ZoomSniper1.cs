@@ -43,12 +43,8 @@ public class ZoomSniper1 : MonoBehaviour
 		}
 		if (Input.touchCount > 0)
 		{
-			int i = 0;
-			Touch[] tempArray185 = Input.touches;
-			int tempLength187 = tempArray185.Length;
-			for (; i < tempLength187; i++)
+			foreach (Touch touch in Input.touches)
 			{
-				Touch touch = tempArray185[i];
 				if (touch.phase == TouchPhase.Began && switchView.HitTest(touch.position))
 				{
 					if (smallView)
