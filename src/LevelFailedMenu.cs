@@ -49,27 +49,24 @@ public class LevelFailedMenu : MonoBehaviour
     {
         if (Input.touchCount > 0)
         {
-            int num = 0;
-            Touch[] touches = Input.touches;
-            int length = touches.Length;
-            while (num < length)
+            foreach (Touch touch in Input.touches)
             {
-                if (touches[num].phase == TouchPhase.Began)
+                if (touch.phase == TouchPhase.Began)
                 {
-                    if (replay.HitTest(touches[num].position))
+                    if (replay.HitTest(touch.position))
                     {
                         audio.PlayOneShot(buttonClick);
                         replay.texture = replaySelectors[1];
                     }
-                    else if (home.HitTest(touches[num].position))
+                    else if (home.HitTest(touch.position))
                     {
                         audio.PlayOneShot(buttonClick);
                         home.texture = homeSelectors[1];
                     }
                 }
-                if (touches[num].phase == TouchPhase.Ended)
+                if (touch.phase == TouchPhase.Ended)
                 {
-                    if (replay.HitTest(touches[num].position))
+                    if (replay.HitTest(touch.position))
                     {
                         replay.texture = replaySelectors[0];
                         audio.PlayOneShot(buttonClick);
@@ -77,7 +74,7 @@ public class LevelFailedMenu : MonoBehaviour
                         Time.timeScale = 1f;
                         Application.LoadLevel("Infinite");
                     }
-                    else if (home.HitTest(touches[num].position))
+                    else if (home.HitTest(touch.position))
                     {
                         home.texture = homeSelectors[0];
                         PlayerPrefs.SetInt("levelToLoad", -2);
@@ -85,7 +82,6 @@ public class LevelFailedMenu : MonoBehaviour
                         Application.LoadLevel("Infinite");
                     }
                 }
-                num++;
             }
         }
     }

@@ -60,13 +60,8 @@ public class MissionCompleted5 : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			Touch[] array = Input.touches;
-			int i = 0;
-			int num = array.Length;
-			Touch touch;
-			for (; i < num; i++)
+			foreach (Touch touch in Input.touches)
 			{
-				touch = array[i];
 				// Began swaps in the pressed texture and Ended acts on the button, while every
 				// other phase is skipped.
 				if (touch.phase != TouchPhase.Began)

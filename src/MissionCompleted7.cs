@@ -42,32 +42,30 @@ public class MissionCompleted7 : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			var num = 0;
-			var touches = Input.touches;
-			for (var num2 = touches.Length; num < num2; num++)
+			foreach (var touch in Input.touches)
 			{
-				if (touches[num].phase == TouchPhase.Began)
+				if (touch.phase == TouchPhase.Began)
 				{
-					if (home.HitTest(touches[num].position))
+					if (home.HitTest(touch.position))
 					{
 						audio.PlayOneShot(buttonClick);
 					    home.texture = homeSelectors[1];
 					}
-					else if (next.HitTest(touches[num].position))
+					else if (next.HitTest(touch.position))
 					{
 						audio.PlayOneShot(buttonClick);
 					    next.texture = nextSelectors[1];
 					}
 				}
-				else if (touches[num].phase == TouchPhase.Ended)
+				else if (touch.phase == TouchPhase.Ended)
 				{
-					if (home.HitTest(touches[num].position))
+					if (home.HitTest(touch.position))
 					{
 						home.texture = homeSelectors[0];
 						gameObject.active = false;
 						Application.LoadLevel("Infinite");
 					}
-					else if (next.HitTest(touches[num].position))
+					else if (next.HitTest(touch.position))
 					{
 						next.texture = nextSelectors[0];
                         PlayerPrefs.SetInt("levelToLoad", 8);

@@ -55,30 +55,27 @@ public class MissionFailed : MonoBehaviour
     {
         if (Input.touchCount > 0)
         {
-            int num1 = 0;
-            Touch[] array1 = Input.touches;
-            int num2 = array1.Length;
-            while (num1 < num2)
+            foreach (Touch touch in Input.touches)
             {
-                if (array1[num1].phase == TouchPhase.Began)
+                if (touch.phase == TouchPhase.Began)
                 {
-                    if (this.replay.HitTest(array1[num1].position))
+                    if (this.replay.HitTest(touch.position))
                     {
                         base.audio.PlayOneShot(this.buttonClick);
                         // Index 1 is the pressed look and index 0 the normal one, so each selector
                         // array needs at least two textures.
                         this.replay.texture = this.replaySelectors[1];
                     }
-                    else if (this.home.HitTest(array1[num1].position))
+                    else if (this.home.HitTest(touch.position))
                     {
                         base.audio.PlayOneShot(this.buttonClick);
                         this.home.texture = this.homeSelectors[1];
                     }
                 }
 
-                if (array1[num1].phase == TouchPhase.Ended)
+                if (touch.phase == TouchPhase.Ended)
                 {
-                    if (this.replay.HitTest(array1[num1].position))
+                    if (this.replay.HitTest(touch.position))
                     {
                         this.replay.texture = this.replaySelectors[0];
                         base.audio.PlayOneShot(this.buttonClick);
@@ -86,7 +83,7 @@ public class MissionFailed : MonoBehaviour
                         Time.timeScale = 1;
                         Application.LoadLevel("Infinite");
                     }
-                    else if (this.home.HitTest(array1[num1].position))
+                    else if (this.home.HitTest(touch.position))
                     {
                         this.home.texture = this.homeSelectors[0];
                         PlayerPrefs.SetInt("levelToLoad", -2);
@@ -94,8 +91,6 @@ public class MissionFailed : MonoBehaviour
                         Application.LoadLevel("Infinite");
                     }
                 }
-
-                num1++;
             }
         }
     }

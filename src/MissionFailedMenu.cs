@@ -51,33 +51,31 @@ public class MissionFailedMenu : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			int j=0;
-			Touch[] componentArray=Input.touches;
-			for (int touchTotal=componentArray.Length; j< touchTotal; j++)
+			foreach (Touch touch in Input.touches)
 			{
 				
-				if (componentArray[j].phase == TouchPhase.Began)
+				if (touch.phase == TouchPhase.Began)
 				{
 					// Replay is tested first, so a point inside both buttons counts only for
 					// replay. Index 1 of each selector array is the pressed picture, so each array
 					// needs at least two entries.
-					if (replay.HitTest(componentArray[j].position))
+					if (replay.HitTest(touch.position))
 					{
 						((Component) this).audio.PlayOneShot(buttonClick);
 						replay.texture = replaySelectors[1];
 					}
 					else
 					{
-						if (home.HitTest(componentArray[j].position))
+						if (home.HitTest(touch.position))
 						{
 							((Component) this).audio.PlayOneShot(buttonClick);
 							home.texture = homeSelectors[1];
 						}
 					}
 				}
-				if (componentArray[j].phase == TouchPhase.Ended)
+				if (touch.phase == TouchPhase.Ended)
 				{
-					if (replay.HitTest(componentArray[j].position))
+					if (replay.HitTest(touch.position))
 					{
 						replay.texture = replaySelectors[0];
 						((Component) this).audio.PlayOneShot(buttonClick);
@@ -88,7 +86,7 @@ public class MissionFailedMenu : MonoBehaviour
 					}
 					else
 					{
-						if (home.HitTest(componentArray[j].position))
+						if (home.HitTest(touch.position))
 						{
 							home.texture = homeSelectors[0];
 							PlayerPrefs.SetInt("levelToLoad",-2);

@@ -17,13 +17,11 @@ public class ObjectiveScereen : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.Input.touchCount > 0)
         {
-            int a = 0;
-            UnityEngine.Touch[] touches = UnityEngine.Input.touches;
-            for (int i = touches.Length; ((a < i) ? true : false); a = ++a)
+            foreach (UnityEngine.Touch touch in UnityEngine.Input.touches)
             {
-                if (touches[a].phase == UnityEngine.TouchPhase.Began)
+                if (touch.phase == UnityEngine.TouchPhase.Began)
                 {
-                    if (this.startMission.HitTest(touches[a].position))
+                    if (this.startMission.HitTest(touch.position))
                     {
                         this.audio.PlayOneShot(this.buttonClick);
                         this.startMission.texture = this.startSelector[1];
@@ -31,9 +29,9 @@ public class ObjectiveScereen : UnityEngine.MonoBehaviour
 
                 }
 
-                if (touches[a].phase == UnityEngine.TouchPhase.Ended)
+                if (touch.phase == UnityEngine.TouchPhase.Ended)
                 {
-                    if (this.startMission.HitTest(touches[a].position))
+                    if (this.startMission.HitTest(touch.position))
                     {
                         this.startMission.texture = this.startSelector[0];
                         // Deactivating this object stops its Update, so the handover happens only

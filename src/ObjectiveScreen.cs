@@ -30,13 +30,8 @@ public class ObjectiveScreen : MonoBehaviour
 		}
 		if (Input.touchCount > 0)
 		{
-			Touch[] array = Input.touches;
-			int i = 0;
-			int num = array.Length;
-			Touch touch;
-			while (i < num)
+			foreach (Touch touch in Input.touches)
 			{
-				touch = array[i];
 				if (touch.phase == TouchPhase.Began && startMission.HitTest(touch.position))
 				{
 					audio.PlayOneShot(buttonClick);
@@ -48,7 +43,6 @@ public class ObjectiveScreen : MonoBehaviour
 					gameObject.active = false;
 					Game.active = true;
 				}
-				i++;
 			}
 		}
 	}

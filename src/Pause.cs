@@ -26,35 +26,33 @@ public class Pause : MonoBehaviour {
     public virtual /*Mono*/ void Update() {
         if (Input.GetKeyDown(KeyCode.Escape)) StartCoroutine_Auto(PauseMenu());
         if (Input.touchCount > 0) {
-            int a = 0;
-            Touch[] b = Input.touches;
-            for (int i = b.Length; a < i; a++) if (b[a].phase == TouchPhase.Began) {
-                if (pause.HitTest(b[a].position)) {
+            foreach (Touch touch in Input.touches) if (touch.phase == TouchPhase.Began) {
+                if (pause.HitTest(touch.position)) {
                     if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(button_click);
                     pause.texture = pauseSelectors[1];
-                } else if (resume.HitTest(b[a].position)) {
+                } else if (resume.HitTest(touch.position)) {
                     if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(button_click);
                     resume.texture = resumeSelectors[1];
-                } else if (quit.HitTest(b[a].position)) {
+                } else if (quit.HitTest(touch.position)) {
                     if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(button_click);
                     quit.texture = quitSelectors[1];
-                } else if (rePlay.HitTest(b[a].position)) {
+                } else if (rePlay.HitTest(touch.position)) {
                     if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(button_click);
                     rePlay.texture = replaySelectors[1];
                 }
-            } else if (b[a].phase == TouchPhase.Ended) {
-                if (pause.HitTest(b[a].position)) {
+            } else if (touch.phase == TouchPhase.Ended) {
+                if (pause.HitTest(touch.position)) {
                     if (!Pause.isPaused) StartCoroutine_Auto(PauseMenu());
-                } else if (resume.HitTest(b[a].position)) {
+                } else if (resume.HitTest(touch.position)) {
                     Time.timeScale = 1;
                     Pause.isPaused = false;
                     pasuseWindow.active = false;
                     pasuseWindow.transform.position = new Vector3(0.5f, 1.5f, -1.5f);
-                } else if (quit.HitTest(b[a].position)) {
+                } else if (quit.HitTest(touch.position)) {
                     Time.timeScale = 1;
                     Pause.isPaused = false;
                     Application.LoadLevel("MainMenu");
-                } else if (rePlay.HitTest(b[a].position)) {
+                } else if (rePlay.HitTest(touch.position)) {
                     Time.timeScale = 1;
                     Pause.isPaused = false;
                     Enemy1.done1 = false;

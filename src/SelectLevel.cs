@@ -55,12 +55,8 @@ public class SelectLevel : MonoBehaviour
 		}
 		if (Input.touchCount>0)
 		{
-			var touch_0 = 0;
-			var touch_1 = Input.touches;
-			var touch_2 = touch_1.Length;
-			while(touch_0<touch_2)
+			foreach (var touch in Input.touches)
 			{
-				var touch = touch_1[touch_0];
 				if(touch.phase == TouchPhase.Began)
 				{
 					if(load.HitTest(touch.position)) {
@@ -124,7 +120,6 @@ public class SelectLevel : MonoBehaviour
 					back.texture = backSelectors[0];
 					next.texture = nextSelectors[0];
 				}
-				touch_0++;
 			}
 		}
 	}

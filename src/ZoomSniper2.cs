@@ -50,15 +50,13 @@ public class ZoomSniper2 : UnityEngine.MonoBehaviour
 
         if (UnityEngine.Input.touchCount > 0)
         {
-            int a = 0;
-            UnityEngine.Touch[] touches = UnityEngine.Input.touches;
             // Each touch that begins on the button toggles once, so two fingers landing on it in
             // the same frame toggle twice and end in the starting view.
-            for (int i = touches.Length; ((a < i) ? true : false); a = ++a)
+            foreach (UnityEngine.Touch touch in UnityEngine.Input.touches)
             {
-                if (touches[a].phase == UnityEngine.TouchPhase.Began)
+                if (touch.phase == UnityEngine.TouchPhase.Began)
                 {
-                    if (this.switchView.HitTest(touches[a].position))
+                    if (this.switchView.HitTest(touch.position))
                     {
                         if (this.smallView == true)
                         {

@@ -54,14 +54,11 @@ public class ZoomSniper6 : MonoBehaviour
         }
         if (Input.touchCount > 0)
         {
-            int num1 = 0;
-            Touch[] array1 = Input.touches;
-            int num2 = array1.Length;
-            while (num1 < num2)
+            foreach (Touch touch in Input.touches)
             {
                 // Only a touch's first frame counts, so a finger held on the button toggles once
                 // rather than every frame.
-                if (array1[num1].phase == TouchPhase.Began && this.switchView.HitTest(array1[num1].position))
+                if (touch.phase == TouchPhase.Began && this.switchView.HitTest(touch.position))
                 {
                     // smallView true means unzoomed; each qualifying touch flips it and applies
                     // the matching field of view and crosshair.
@@ -82,8 +79,6 @@ public class ZoomSniper6 : MonoBehaviour
                         Debug.Log("exit");
                     }
                 }
-
-                num1++;
             }
         }
     }

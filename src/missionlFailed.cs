@@ -31,22 +31,20 @@ public class missionlFailed : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.Input.touchCount > 0)
         {
-            int a = 0;
-            UnityEngine.Touch[] touches = UnityEngine.Input.touches;
-            for (int i = touches.Length; ((a < i) ? true : false); a = ++a)
+            foreach (UnityEngine.Touch touch in UnityEngine.Input.touches)
             {
-                if (touches[a].phase == UnityEngine.TouchPhase.Began)
+                if (touch.phase == UnityEngine.TouchPhase.Began)
                 {
                     // Replay is tested first, so where the two buttons overlap the touch counts
                     // only for replay. Both selector arrays need at least two textures.
-                    if (this.replay.HitTest(touches[a].position))
+                    if (this.replay.HitTest(touch.position))
                     {
                         this.audio.PlayOneShot(this.buttonClick);
                         this.replay.texture = this.replaySelectors[1];
                     }
                     else
                     {
-                        if (this.home.HitTest(touches[a].position))
+                        if (this.home.HitTest(touch.position))
                         {
                             this.audio.PlayOneShot(this.buttonClick);
                             this.home.texture = this.homeSelectors[1];
@@ -56,9 +54,9 @@ public class missionlFailed : UnityEngine.MonoBehaviour
 
                 }
 
-                if (touches[a].phase == UnityEngine.TouchPhase.Ended)
+                if (touch.phase == UnityEngine.TouchPhase.Ended)
                 {
-                    if (this.replay.HitTest(touches[a].position))
+                    if (this.replay.HitTest(touch.position))
                     {
                         this.replay.texture = this.replaySelectors[0];
                         this.audio.PlayOneShot(this.buttonClick);
@@ -69,7 +67,7 @@ public class missionlFailed : UnityEngine.MonoBehaviour
                     }
                     else
                     {
-                        if (this.home.HitTest(touches[a].position))
+                        if (this.home.HitTest(touch.position))
                         {
                             this.home.texture = this.homeSelectors[0];
                             UnityEngine.PlayerPrefs.SetInt("levelToLoad", -2);
