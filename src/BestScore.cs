@@ -10,7 +10,7 @@ public class BestScore : MonoBehaviour
 {
 	public virtual void Start()
 	{
-		guiText.text = RuntimeServices.op_Addition("Best Score : ", PlayerPrefs.GetInt("best"));
+		guiText.text = "Best Score : " + PlayerPrefs.GetInt("best");
 	}
 
 	public virtual void Update()

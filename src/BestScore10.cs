@@ -12,7 +12,7 @@ public class BestScore10 : MonoBehaviour
 {
 	public virtual void Start()
 	{
-		((Component) this).guiText.text = RuntimeServices.op_Addition("Best Score : ", PlayerPrefs.GetInt("best_leve10"));
+		((Component) this).guiText.text = "Best Score : " + PlayerPrefs.GetInt("best_leve10");
 	}
 
 	public virtual void Update()

@@ -40,9 +40,9 @@ public class MissionCompleted5 : MonoBehaviour
 	public virtual void Start()
 	{
 		Time.timeScale = 0f;
-		zombText.text = RuntimeServices.op_Addition("Zombies Killed             ", Sniper5.zombCount);
-		spiderText.text = RuntimeServices.op_Addition("Spiders killed             ", Sniper5.spiderCount);
-		timer.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Time                       ", Sniper5.minutes), ":"), Sniper5.seconds);
+		zombText.text = "Zombies Killed             " + Sniper5.zombCount;
+		spiderText.text = "Spiders killed             " + Sniper5.spiderCount;
+		timer.text = "Time                       " + Sniper5.minutes + ":" + Sniper5.seconds;
 		textures.active = false;
 		guiPlayer.active = false;
 		gun.active = false;

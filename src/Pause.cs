@@ -78,7 +78,7 @@ public class Pause : MonoBehaviour {
         if (!pasuseWindow.active) yield break;
         Time.timeScale = 0;
         Pause.isPaused = true;
-        Debug.Log(RuntimeServices.op_Addition("Time", Pause.isPaused));
+        Debug.Log("Time" + Pause.isPaused);
     }
     
     public virtual /*Mono*/ void Main() {

@@ -22,10 +22,10 @@ public class missile : MonoBehaviour
         if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out raycastHit, range)) contact = raycastHit.point;
         else contact = Camera.main.transform.position + Camera.main.transform.forward * range;
         for (int i = 0; i <= 4; i++)
-            if (GameObject.Find(RuntimeServices.op_Addition("enemy", ((i + 1)))) != null)
+            if (GameObject.Find("enemy" + ((i + 1))) != null)
             {
-                enemy[i] = GameObject.Find(RuntimeServices.op_Addition("enemy", ((i + 1))));
-                Debug.Log(RuntimeServices.op_Addition("", enemy[i].tag));
+                enemy[i] = GameObject.Find("enemy" + ((i + 1)));
+                Debug.Log("" + enemy[i].tag);
             }
     }
 
@@ -45,16 +45,16 @@ public class missile : MonoBehaviour
             {
                 UnityEngine.Object.Destroy(((Component)this).gameObject);
                 gameObject = enemy[i];
-                Debug.Log(RuntimeServices.op_Addition("hitedObject", gameObject));
+                Debug.Log("hitedObject" + gameObject);
             }
         
         if (gameObject == null) return;
         for (int i = 0; i < enemy.Length; i++)
         {
             frndDistance = Vector3.Distance(gameObject.transform.position, enemy[i].transform.position);
-            Debug.Log(RuntimeServices.op_Addition("distance", frndDistance));
+            Debug.Log("distance" + frndDistance);
             if (frndDistance < frndrange)
-                GameObject.Find(RuntimeServices.op_Addition("enemy", ((i + 1)))).SendMessage("callRotate");
+                GameObject.Find("enemy" + ((i + 1))).SendMessage("callRotate");
         }
     }
 
