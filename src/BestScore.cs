@@ -2,7 +2,6 @@
  * Shows the stored best score once at start, with 0 when none was saved.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]

@@ -3,9 +3,7 @@
  * GUIText, or 0 if the key is missing.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class BestScore10 : MonoBehaviour

@@ -4,7 +4,6 @@
  * the menu.
  */
 using System;
-using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]

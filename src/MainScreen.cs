@@ -5,7 +5,6 @@
  * 1 for muted.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]

@@ -4,7 +4,6 @@
  * mode chooser from play, and quits from exit on Android.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]

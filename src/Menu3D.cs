@@ -4,7 +4,6 @@
  * touch-driven GUI texture, and the levelToLoad request is handled as in the other menus.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]

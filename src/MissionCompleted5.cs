@@ -5,7 +5,6 @@
  * home resumes time and reloads Infinite, and releasing over next also stores levelToLoad 6.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]

@@ -4,9 +4,7 @@
  * button restores the normal picture, stores a PlayerPrefs value and loads the Infinite scene.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class MissionFailedMenu : MonoBehaviour

@@ -3,7 +3,6 @@
  * showing the matching crosshair object. Holding z zooms only while held, touches that begin on
  * switchView toggle the view and record it in smallView, and Escape loads the Infinite scene.
  */
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
