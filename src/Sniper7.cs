@@ -333,14 +333,14 @@ public class Sniper7 : MonoBehaviour
 	{
 		GameObject soundObject = new GameObject("One shot audio");
 		soundObject.transform.position = position;
-		AudioSource a = (AudioSource)soundObject.AddComponent(typeof(AudioSource));
-		a.clip = clip;
-		a.volume = volume;
-		a.pitch = Random.Range(0.95f, 1.05f);
-		a.Play();
+		AudioSource source = (AudioSource)soundObject.AddComponent(typeof(AudioSource));
+		source.clip = clip;
+		source.volume = volume;
+		source.pitch = Random.Range(0.95f, 1.05f);
+		source.Play();
 		Destroy(soundObject, clip.length);
 		
-		return a;
+		return source;
 	}
 	
 	public virtual IEnumerator  Reload()

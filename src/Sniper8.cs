@@ -236,9 +236,9 @@ public class Sniper8 : MonoBehaviour
             }
             if (hit.transform.tag == "Untagged")
             {
-                GameObject metalHole = Instantiate(untagged, contact, rotation) as GameObject;
+                GameObject untaggedHole = Instantiate(untagged, contact, rotation) as GameObject;
                 hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
-                metalHole.transform.parent = hit.transform;
+                untaggedHole.transform.parent = hit.transform;
                 missedBullets = missedBullets + 1;
             }
             if (hit.transform.tag == "Concrete")

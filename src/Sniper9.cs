@@ -272,30 +272,30 @@ public class Sniper9 : MonoBehaviour
 			}
 			if (hit.transform.tag == "Concrete")
 			{
-				GameObject bulletHole2 = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Concrete, contact, rotation);
+				GameObject concreteHole = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Concrete, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
-				bulletHole2.transform.parent = hit.transform;
+				concreteHole.transform.parent = hit.transform;
 				this.missedBullets++;
 			}
 			if (hit.transform.tag == "Wood")
 			{
-				GameObject bulletHole3 = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Wood, contact, rotation);
+				GameObject woodHole = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Wood, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
-				bulletHole3.transform.parent = hit.transform;
+				woodHole.transform.parent = hit.transform;
 				this.missedBullets++;
 			}
 			if (hit.transform.tag == "Metal")
 			{
-				GameObject bulletHole4 = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Metal, contact, rotation);
+				GameObject metalHole = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Metal, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
-				bulletHole4.transform.parent = hit.transform;
+				metalHole.transform.parent = hit.transform;
 				this.missedBullets++;
 			}
 			if (hit.transform.tag == "Dirt")
 			{
-				GameObject bulletHole5 = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Dirt, contact, rotation);
+				GameObject dirtHole = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Dirt, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
-				bulletHole5.transform.parent = hit.transform;
+				dirtHole.transform.parent = hit.transform;
 				this.missedBullets++;
 			}
 			if (hit.transform.tag == "canBeUsed")

@@ -36,20 +36,20 @@ public class missile : MonoBehaviour
             UnityEngine.Object.Destroy(this.gameObject);
             startexplosion();
         }
-        GameObject gameObject = null;
+        GameObject hitObject = null;
         
         for (int i = 0; i < enemy.Length; i++)
             if (collision.gameObject.tag == Etag[i])
             {
                 UnityEngine.Object.Destroy(((Component)this).gameObject);
-                gameObject = enemy[i];
-                Debug.Log("hitedObject" + gameObject);
+                hitObject = enemy[i];
+                Debug.Log("hitedObject" + hitObject);
             }
         
-        if (gameObject == null) return;
+        if (hitObject == null) return;
         for (int i = 0; i < enemy.Length; i++)
         {
-            frndDistance = Vector3.Distance(gameObject.transform.position, enemy[i].transform.position);
+            frndDistance = Vector3.Distance(hitObject.transform.position, enemy[i].transform.position);
             Debug.Log("distance" + frndDistance);
             if (frndDistance < frndrange)
                 GameObject.Find("enemy" + ((i + 1))).SendMessage("callRotate");
