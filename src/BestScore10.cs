@@ -10,7 +10,7 @@ public class BestScore10 : MonoBehaviour
 {
 	public virtual void Start()
 	{
-		((Component) this).guiText.text = "Best Score : " + PlayerPrefs.GetInt("best_leve10");
+		guiText.text = "Best Score : " + PlayerPrefs.GetInt("best_leve10");
 	}
 
 	public virtual void Update()

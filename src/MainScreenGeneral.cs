@@ -54,7 +54,7 @@ public class MainScreenGeneral : MonoBehaviour
 		//load level
 		if (PlayerPrefs.GetInt("levelToLoad") >= 1)
 		{
-			ResetLevel((int)PlayerPrefs.GetInt("levelToLoad"));
+			ResetLevel(PlayerPrefs.GetInt("levelToLoad"));
 		}
 		else if (PlayerPrefs.GetInt("levelToLoad") == -1)
 		{

@@ -97,7 +97,7 @@ public class Menu3D : MonoBehaviour
 		//load level
 		if (PlayerPrefs.GetInt("levelToLoad") >= 1)
 		{
-			ResetLevel((int)PlayerPrefs.GetInt("levelToLoad"));
+			ResetLevel(PlayerPrefs.GetInt("levelToLoad"));
 		}
 		else if (PlayerPrefs.GetInt("levelToLoad") == -1)
 		{

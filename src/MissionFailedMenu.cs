@@ -59,14 +59,14 @@ public class MissionFailedMenu : MonoBehaviour
 					// needs at least two entries.
 					if (replay.HitTest(touch.position))
 					{
-						((Component) this).audio.PlayOneShot(buttonClick);
+						audio.PlayOneShot(buttonClick);
 						replay.texture = replaySelectors[1];
 					}
 					else
 					{
 						if (home.HitTest(touch.position))
 						{
-							((Component) this).audio.PlayOneShot(buttonClick);
+							audio.PlayOneShot(buttonClick);
 							home.texture = homeSelectors[1];
 						}
 					}
@@ -76,7 +76,7 @@ public class MissionFailedMenu : MonoBehaviour
 					if (replay.HitTest(touch.position))
 					{
 						replay.texture = replaySelectors[0];
-						((Component) this).audio.PlayOneShot(buttonClick);
+						audio.PlayOneShot(buttonClick);
 						// PlayerPrefs keeps this value across the scene load; home stores -2
 						// instead, so the same scene starts at a different stage.
 						PlayerPrefs.SetInt("levelToLoad", 1);

@@ -265,35 +265,35 @@ public class Sniper9 : MonoBehaviour
 			}
 			if (hit.transform.tag == "Untagged")
 			{
-				GameObject newBulletHole = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.untagged, contact, rotation);
+				GameObject newBulletHole = (GameObject)UnityEngine.Object.Instantiate(this.untagged, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
 				newBulletHole.transform.parent = hit.transform;
 				this.missedBullets++;
 			}
 			if (hit.transform.tag == "Concrete")
 			{
-				GameObject concreteHole = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Concrete, contact, rotation);
+				GameObject concreteHole = (GameObject)UnityEngine.Object.Instantiate(this.Concrete, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
 				concreteHole.transform.parent = hit.transform;
 				this.missedBullets++;
 			}
 			if (hit.transform.tag == "Wood")
 			{
-				GameObject woodHole = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Wood, contact, rotation);
+				GameObject woodHole = (GameObject)UnityEngine.Object.Instantiate(this.Wood, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
 				woodHole.transform.parent = hit.transform;
 				this.missedBullets++;
 			}
 			if (hit.transform.tag == "Metal")
 			{
-				GameObject metalHole = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Metal, contact, rotation);
+				GameObject metalHole = (GameObject)UnityEngine.Object.Instantiate(this.Metal, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
 				metalHole.transform.parent = hit.transform;
 				this.missedBullets++;
 			}
 			if (hit.transform.tag == "Dirt")
 			{
-				GameObject dirtHole = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Dirt, contact, rotation);
+				GameObject dirtHole = (GameObject)UnityEngine.Object.Instantiate(this.Dirt, contact, rotation);
 				hit.collider.SendMessageUpwards("ApplyDamage", this.damage, SendMessageOptions.DontRequireReceiver);
 				dirtHole.transform.parent = hit.transform;
 				this.missedBullets++;
@@ -313,7 +313,7 @@ public class Sniper9 : MonoBehaviour
 					hit.collider.SendMessageUpwards("ApplyDamage", 100f, SendMessageOptions.DontRequireReceiver);
 				}
 				yield return new WaitForSeconds(0.02f);
-				GameObject bloodHole = (GameObject)(UnityEngine.Object)UnityEngine.Object.Instantiate(this.Blood, contact, rotation);
+				GameObject bloodHole = (GameObject)UnityEngine.Object.Instantiate(this.Blood, contact, rotation);
 				if (Physics.Raycast(position, direction, out hit, this.range, this.layerMask.value))
 				{
 					if (hit.rigidbody)

@@ -41,7 +41,7 @@ public class missile : MonoBehaviour
         for (int i = 0; i < enemy.Length; i++)
             if (collision.gameObject.tag == Etag[i])
             {
-                UnityEngine.Object.Destroy(((Component)this).gameObject);
+                UnityEngine.Object.Destroy(gameObject);
                 hitObject = enemy[i];
                 Debug.Log("hitedObject" + hitObject);
             }
