@@ -3,16 +3,14 @@
  * GUIText, or 0 if the key is missing.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class BestScore10 : MonoBehaviour
 {
 	public virtual void Start()
 	{
-		((Component) this).guiText.text = RuntimeServices.op_Addition("Best Score : ", PlayerPrefs.GetInt("best_leve10"));
+		guiText.text = "Best Score : " + PlayerPrefs.GetInt("best_leve10");
 	}
 
 	public virtual void Update()

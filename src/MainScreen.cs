@@ -5,7 +5,6 @@
  * 1 for muted.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -57,7 +56,7 @@ public class MainScreen : MonoBehaviour
 		//load level
 		if (PlayerPrefs.GetInt("levelToLoad") >= 1)
 		{
-			ResetLevel((int)PlayerPrefs.GetInt("levelToLoad"));
+			ResetLevel(PlayerPrefs.GetInt("levelToLoad"));
 		}
 		else if (PlayerPrefs.GetInt("levelToLoad") == -1)
 		{

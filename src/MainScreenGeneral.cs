@@ -4,7 +4,6 @@
  * mode chooser from play, and quits from exit on Android.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -55,7 +54,7 @@ public class MainScreenGeneral : MonoBehaviour
 		//load level
 		if (PlayerPrefs.GetInt("levelToLoad") >= 1)
 		{
-			ResetLevel((int)PlayerPrefs.GetInt("levelToLoad"));
+			ResetLevel(PlayerPrefs.GetInt("levelToLoad"));
 		}
 		else if (PlayerPrefs.GetInt("levelToLoad") == -1)
 		{

@@ -4,7 +4,6 @@
  * touch-driven GUI texture, and the levelToLoad request is handled as in the other menus.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -98,7 +97,7 @@ public class Menu3D : MonoBehaviour
 		//load level
 		if (PlayerPrefs.GetInt("levelToLoad") >= 1)
 		{
-			ResetLevel((int)PlayerPrefs.GetInt("levelToLoad"));
+			ResetLevel(PlayerPrefs.GetInt("levelToLoad"));
 		}
 		else if (PlayerPrefs.GetInt("levelToLoad") == -1)
 		{

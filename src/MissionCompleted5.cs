@@ -5,7 +5,6 @@
  * home resumes time and reloads Infinite, and releasing over next also stores levelToLoad 6.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -40,9 +39,9 @@ public class MissionCompleted5 : MonoBehaviour
 	public virtual void Start()
 	{
 		Time.timeScale = 0f;
-		zombText.text = RuntimeServices.op_Addition("Zombies Killed             ", Sniper5.zombCount);
-		spiderText.text = RuntimeServices.op_Addition("Spiders killed             ", Sniper5.spiderCount);
-		timer.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Time                       ", Sniper5.minutes), ":"), Sniper5.seconds);
+		zombText.text = "Zombies Killed             " + Sniper5.zombCount;
+		spiderText.text = "Spiders killed             " + Sniper5.spiderCount;
+		timer.text = "Time                       " + Sniper5.minutes + ":" + Sniper5.seconds;
 		textures.active = false;
 		guiPlayer.active = false;
 		gun.active = false;
@@ -60,13 +59,8 @@ public class MissionCompleted5 : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			Touch[] array = Input.touches;
-			int i = 0;
-			int num = array.Length;
-			Touch touch;
-			for (; i < num; i++)
+			foreach (Touch touch in Input.touches)
 			{
-				touch = array[i];
 				// Began swaps in the pressed texture and Ended acts on the button, while every
 				// other phase is skipped.
 				if (touch.phase != TouchPhase.Began)

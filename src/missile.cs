@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class missile : MonoBehaviour
@@ -22,10 +20,10 @@ public class missile : MonoBehaviour
         if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out raycastHit, range)) contact = raycastHit.point;
         else contact = Camera.main.transform.position + Camera.main.transform.forward * range;
         for (int i = 0; i <= 4; i++)
-            if (GameObject.Find(RuntimeServices.op_Addition("enemy", ((i + 1)))) != null)
+            if (GameObject.Find("enemy" + ((i + 1))) != null)
             {
-                enemy[i] = GameObject.Find(RuntimeServices.op_Addition("enemy", ((i + 1))));
-                Debug.Log(RuntimeServices.op_Addition("", enemy[i].tag));
+                enemy[i] = GameObject.Find("enemy" + ((i + 1)));
+                Debug.Log("" + enemy[i].tag);
             }
     }
 
@@ -38,23 +36,23 @@ public class missile : MonoBehaviour
             UnityEngine.Object.Destroy(this.gameObject);
             startexplosion();
         }
-        GameObject gameObject = null;
+        GameObject hitObject = null;
         
         for (int i = 0; i < enemy.Length; i++)
             if (collision.gameObject.tag == Etag[i])
             {
-                UnityEngine.Object.Destroy(((Component)this).gameObject);
-                gameObject = enemy[i];
-                Debug.Log(RuntimeServices.op_Addition("hitedObject", gameObject));
+                UnityEngine.Object.Destroy(gameObject);
+                hitObject = enemy[i];
+                Debug.Log("hitedObject" + hitObject);
             }
         
-        if (gameObject == null) return;
+        if (hitObject == null) return;
         for (int i = 0; i < enemy.Length; i++)
         {
-            frndDistance = Vector3.Distance(gameObject.transform.position, enemy[i].transform.position);
-            Debug.Log(RuntimeServices.op_Addition("distance", frndDistance));
+            frndDistance = Vector3.Distance(hitObject.transform.position, enemy[i].transform.position);
+            Debug.Log("distance" + frndDistance);
             if (frndDistance < frndrange)
-                GameObject.Find(RuntimeServices.op_Addition("enemy", ((i + 1)))).SendMessage("callRotate");
+                GameObject.Find("enemy" + ((i + 1))).SendMessage("callRotate");
         }
     }
 
