@@ -293,14 +293,12 @@ public class Sniper : MonoBehaviour
 
 	public virtual void Update()
 	{
-		System.Boolean seg;
-		seg = true;
 		if (bulletsLeft <= 0)
 		{
 			bulletsLeft = 0;
 			zeroBullet = true;
 		}
-		if (timeCounter == seg)
+		if (timeCounter)
 		{
 			timer += Time.deltaTime;
 		}

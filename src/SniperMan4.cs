@@ -209,14 +209,13 @@ public class SniperMan4 : MonoBehaviour
 	public void Update () 
 	{ 
 	
-	bool convToFloat = true;
 		if (bulletsLeft <= 0)
 		{
 			bulletsLeft = 0;
 			zeroBullet = true;
 		}
 		
-		if (timeCounter == convToFloat)
+		if (timeCounter)
 		  timer += Time.deltaTime;
 		  
 		  

@@ -178,14 +178,13 @@ public class SniperMan6 : MonoBehaviour
 
 	public void Update()
 	{
-		bool a = true;
 		if (bulletsLeft <= 0)
 		{
 			bulletsLeft = 0;
 			zeroBullet = true;
 		}
 
-		if (timeCounter == a)
+		if (timeCounter)
 			timer += Time.deltaTime;
 
 		madic_kit = PlayerPrefs.GetInt("kitUsed");
