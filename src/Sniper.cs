@@ -285,7 +285,7 @@ public class Sniper : MonoBehaviour
 		player = GameObject.FindWithTag("Player");
 		score = 0;
 		bulletsLeft = bulletsPerMag;
-		total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
+		total_bullets.text = string.Empty + bulletsLeft;
 		bulletUsed = bulletsPerMag;
 		aiming = false;
 		life = 3;
@@ -504,7 +504,7 @@ public class Sniper : MonoBehaviour
 	public virtual IEnumerator fireOneBullet()
 	{
 		bulletsLeft = bulletsLeft - 1;
-		total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
+		total_bullets.text = string.Empty + bulletsLeft;
 		bulletUsed = bulletsPerMag - bulletsLeft;
 		weaponAnim.animation.Play("SniperFireAnim");
 		spark.active = true;
@@ -541,7 +541,7 @@ public class Sniper : MonoBehaviour
 				hitPoint = Vector3.Distance(hitInfo.point, enemy[enemyIndex].transform.position);
 				if (hitPoint < bullet_distance)
 				{
-					GameObject.Find(RuntimeServices.op_Addition("Enemy", enemyIndex + 1))
+					GameObject.Find("Enemy" + (enemyIndex + 1))
 						.SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
 					// On the first qualifying shot with sound on, the radio sequence is due; it
 					// plays at the end, after this shot's decals and enemy hits.
@@ -573,7 +573,7 @@ public class Sniper : MonoBehaviour
 			if (hitInfo.transform != null && hitInfo.transform.tag == Etag[hitIndex])
 			{
 				hitEnemy = enemy[hitIndex];
-				GameObject.Find(RuntimeServices.op_Addition("Enemy", hitIndex + 1))
+				GameObject.Find("Enemy" + (hitIndex + 1))
 					.SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
 				bloodEffect = Object.Instantiate(Blood, hitPosition, hitRotation) as GameObject;
 			}
@@ -588,7 +588,7 @@ public class Sniper : MonoBehaviour
 						enemy[otherIndex].transform.position);
 				if (frndDistance < frndrange)
 				{
-					GameObject.Find(RuntimeServices.op_Addition("Enemy", otherIndex + 1))
+					GameObject.Find("Enemy" + (otherIndex + 1))
 						.SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
 				}
 			}
@@ -674,7 +674,7 @@ public class Sniper : MonoBehaviour
 	public virtual IEnumerator Over()
 	{
 		life = life - 1;
-		lives.text = RuntimeServices.op_Addition("Lives : ", life);
+		lives.text = "Lives : " + life;
 		if (life <= 0)
 		{
 			gameOver.active = true;
@@ -699,10 +699,10 @@ public class Sniper : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator AddScore(int sc)
 	{
-		scorePopup.text = RuntimeServices.op_Addition("+", sc);
+		scorePopup.text = "+" + sc;
 		scorePopup.active = true;
 		score += sc;
-		scoreGUI.text = RuntimeServices.op_Addition("Score : ", score);
+		scoreGUI.text = "Score : " + score;
 		if (score > PlayerPrefs.GetInt("best"))
 		{
 			PlayerPrefs.SetInt("best", score);
