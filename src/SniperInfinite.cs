@@ -44,7 +44,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public int reloadTime = 2;
 
-	public float drawTime = (float)1;
+	public float drawTime = 1;
 
 	private int bulletsLeft;
 
@@ -52,7 +52,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public float range = 1000;
 
-	public float force = (float)500;
+	public float force = 500;
 
 	private float baseInaccuracy;
 
@@ -68,7 +68,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public float baseInaccuracyHIP = 1.5f;
 
-	public float maxInaccuracyHIP = (float)5;
+	public float maxInaccuracyHIP = 5;
 
 	public float maxInaccuracyAIM = 1f;
 
@@ -82,7 +82,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public float aimSpeed = 0.25f;
 
-	public float scopeTime = (float)0;
+	public float scopeTime = 0;
 
 	private bool inScope;
 
@@ -152,7 +152,7 @@ public class SniperInfinite : MonoBehaviour
 
 	private float frndDistance;
 
-	public float frndrange = (float)100;
+	public float frndrange = 100;
 
 	public GUIText total_bullets;
 
@@ -178,7 +178,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public GameObject wall;
 
-	public float bullet_distance = (float)5;
+	public float bullet_distance = 5;
 
 	private float hitPoint;
 
@@ -357,7 +357,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public virtual IEnumerator Winer()
 	{
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		Win.active = true;
 		bg_Music.active = false;
 		bg_Music1.active = false;
@@ -458,11 +458,11 @@ public class SniperInfinite : MonoBehaviour
 		}
 		if (radioDue)
 		{
-			yield return new WaitForSeconds((float)2);
+			yield return new WaitForSeconds(2);
 			bg_Music1.active = true;
-			yield return new WaitForSeconds((float)3);
+			yield return new WaitForSeconds(3);
 			audio.PlayOneShot(wireless);
-			yield return new WaitForSeconds((float)5);
+			yield return new WaitForSeconds(5);
 			audio.PlayOneShot(wireless1);
 		}
 	}

@@ -422,7 +422,7 @@ public class SniperMan5 : MonoBehaviour
                     Debug.Log("hitedObject" + hitedObject);
                     GameObject.Find("Enemy" + (i + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
 
-                    GameObject bloodImpact = (GameObject)Instantiate(Blood, position, bulletRotation) as GameObject;
+                    GameObject bloodImpact = (GameObject)Instantiate(Blood, position, bulletRotation);
                 }
 
             }
