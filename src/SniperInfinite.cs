@@ -402,12 +402,12 @@ public class SniperInfinite : MonoBehaviour
 		}
 		RaycastHit hit = default(RaycastHit);
 		Vector3 point = default(Vector3);
-		Quaternion r = default(Quaternion);
+		Quaternion rotation = default(Quaternion);
 		bool radioDue = false;
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
 		{
 			point = hit.point;
-			r = Quaternion.FromToRotation(Vector3.up, hit.normal);
+			rotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
 			for (int i = 0; i < enemy.Length; i++)
 			{
 				hitPoint = Vector3.Distance(hit.point, enemy[i].transform.position);
@@ -423,12 +423,12 @@ public class SniperInfinite : MonoBehaviour
 			}
 			if (hit.transform.tag == "Untagged")
 			{
-				GameObject untaggedMark = (GameObject)UnityEngine.Object.Instantiate(untagged, point, r);
+				GameObject untaggedMark = (GameObject)UnityEngine.Object.Instantiate(untagged, point, rotation);
 				untaggedMark.transform.parent = hit.transform;
 			}
 			if (hit.transform.tag == "Wall")
 			{
-				GameObject wallMark = (GameObject)UnityEngine.Object.Instantiate(Concrete, point, r);
+				GameObject wallMark = (GameObject)UnityEngine.Object.Instantiate(Concrete, point, rotation);
 				wallMark.transform.parent = hit.transform;
 			}
 		}
@@ -441,7 +441,7 @@ public class SniperInfinite : MonoBehaviour
 				{
 					hitEnemy = enemy[j];
 					GameObject.Find("Enemy" + (j + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
-					UnityEngine.Object.Instantiate(Blood, point, r);
+					UnityEngine.Object.Instantiate(Blood, point, rotation);
 				}
 			}
 		}

@@ -235,10 +235,10 @@ public class SniperMan3 : MonoBehaviour
 						{
 							sit=false;
 							sit_stand.texture = sit_stand_Selectors[0];
-							float palkan = 161.8f;
-							Vector3 pal = player.transform.position;
-							pal.x=palkan;
-							player.transform.position = pal;
+							float xstand = 161.8f;
+							Vector3 xStand = player.transform.position;
+							xStand.x=xstand;
+							player.transform.position = xStand;
 							float Ystand = 376.89f;
 							Vector3 YStand = player.transform.position;
 							YStand.y=Ystand;
@@ -285,8 +285,8 @@ public class SniperMan3 : MonoBehaviour
 			aiming = false;
 			inScope = false;
 			curVect = hipPosition - this.transform.localPosition;
-			Component[] renderers1 = this.GetComponentsInChildren(typeof(Renderer));
-			foreach (Renderer renderer in renderers1) {
+			Component[] renderers = this.GetComponentsInChildren(typeof(Renderer));
+			foreach (Renderer renderer in renderers) {
 				if (renderer.name != "muzzle_flash") {
 					renderer.renderer.enabled = true;
 				}

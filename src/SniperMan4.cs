@@ -247,15 +247,15 @@ public class SniperMan4 : MonoBehaviour
 	if ( Input.touchCount > 0) 
 		 {		    
 		            
-	foreach (Touch scared in Input.touches) {
-        if (scared.phase == TouchPhase.Began)
+	foreach (Touch touch in Input.touches) {
+        if (touch.phase == TouchPhase.Began)
         	{
 		
-		 if (fire.HitTest(scared.position))
+		 if (fire.HitTest(touch.position))
 	 			fireSniper ();
 	 			
 	 			
-	 			 if (sit_stand.HitTest(scared.position))
+	 			 if (sit_stand.HitTest(touch.position))
 	 				{
 	 					if (sit)
 	 					{
@@ -402,7 +402,7 @@ public IEnumerator fireOneBullet()
 	Vector3 randomVector = mainCamera.transform.TransformDirection(new Vector3(Random.Range(-0.05f, 0.05f) * (triggerTime / 3), Random.Range(-0.05f, 0.05f) * (triggerTime / 3), 1));
 	//Raycast, with some other checks
 	RaycastHit hit;
-		Vector3 tono = transform.parent.position;
+		Vector3 parentPosition = transform.parent.position;
 	bool radioDue = false;
 	
 	if(Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))

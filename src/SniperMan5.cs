@@ -368,7 +368,7 @@ public class SniperMan5 : MonoBehaviour
 
 
 
-        Vector3 original = mainCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, 1));
+        Vector3 shotDirection = mainCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, 1));
 
         RaycastHit hit = new RaycastHit();
         Vector3 playerPosition = transform.parent.position;

@@ -218,15 +218,15 @@ public class SniperMan6 : MonoBehaviour
 		{
 
 			for (int i = 0; i < Input.touches.Length; i++) {
-				Touch enew = Input.touches[i];
+				Touch touch = Input.touches[i];
 
-				if (enew.phase == TouchPhase.Began) {
-					if (fire.HitTest(enew.position))
+				if (touch.phase == TouchPhase.Began) {
+					if (fire.HitTest(touch.position))
 					{
 						fireSniper();
 					}
 
-					if (sit_stand.HitTest(enew.position))
+					if (sit_stand.HitTest(touch.position))
 					{
 						if (sit == true)
 						{
@@ -276,11 +276,11 @@ public class SniperMan6 : MonoBehaviour
 			aiming = false;
 			inScope = false;
 			curVect = hipPosition - transform.localPosition;
-			Component[] b = GetComponentsInChildren(typeof(Renderer));
-			foreach (Renderer x in b)
+			Component[] renderers = GetComponentsInChildren(typeof(Renderer));
+			foreach (Renderer r in renderers)
 			{
-				if (x.name != "muzzle_flash")
-					x.renderer.enabled = true;
+				if (r.name != "muzzle_flash")
+					r.renderer.enabled = true;
 			}
 		}
 		// else check if weapon is off aim position and move back towards it
@@ -361,7 +361,7 @@ public class SniperMan6 : MonoBehaviour
 		Vector3 randomVect = mainCamera.transform.TransformDirection(new Vector3(Random.Range(-0.05f, 0.05f) * triggerTime / 3, Random.Range(-0.05f, 0.05f) * triggerTime / 3, 1));
 		RaycastHit hit;
 
-		Vector3 p1 = transform.parent.position;
+		Vector3 parentPosition = transform.parent.position;
 		bool radioDue = false;
 
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
