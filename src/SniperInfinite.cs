@@ -44,7 +44,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public int reloadTime = 2;
 
-	public float drawTime = (float)1;
+	public float drawTime = 1;
 
 	private int bulletsLeft;
 
@@ -52,7 +52,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public float range = 1000;
 
-	public float force = (float)500;
+	public float force = 500;
 
 	private float baseInaccuracy;
 
@@ -68,7 +68,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public float baseInaccuracyHIP = 1.5f;
 
-	public float maxInaccuracyHIP = (float)5;
+	public float maxInaccuracyHIP = 5;
 
 	public float maxInaccuracyAIM = 1f;
 
@@ -82,7 +82,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public float aimSpeed = 0.25f;
 
-	public float scopeTime = (float)0;
+	public float scopeTime = 0;
 
 	private bool inScope;
 
@@ -152,7 +152,7 @@ public class SniperInfinite : MonoBehaviour
 
 	private float frndDistance;
 
-	public float frndrange = (float)100;
+	public float frndrange = 100;
 
 	public GUIText total_bullets;
 
@@ -178,7 +178,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public GameObject wall;
 
-	public float bullet_distance = (float)5;
+	public float bullet_distance = 5;
 
 	private float hitPoint;
 
@@ -357,7 +357,7 @@ public class SniperInfinite : MonoBehaviour
 
 	public virtual IEnumerator Winer()
 	{
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		Win.active = true;
 		bg_Music.active = false;
 		bg_Music1.active = false;
@@ -402,12 +402,12 @@ public class SniperInfinite : MonoBehaviour
 		}
 		RaycastHit hit = default(RaycastHit);
 		Vector3 point = default(Vector3);
-		Quaternion r = default(Quaternion);
+		Quaternion rotation = default(Quaternion);
 		bool radioDue = false;
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
 		{
 			point = hit.point;
-			r = Quaternion.FromToRotation(Vector3.up, hit.normal);
+			rotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
 			for (int i = 0; i < enemy.Length; i++)
 			{
 				hitPoint = Vector3.Distance(hit.point, enemy[i].transform.position);
@@ -423,12 +423,12 @@ public class SniperInfinite : MonoBehaviour
 			}
 			if (hit.transform.tag == "Untagged")
 			{
-				GameObject untaggedMark = (GameObject)UnityEngine.Object.Instantiate(untagged, point, r);
+				GameObject untaggedMark = (GameObject)UnityEngine.Object.Instantiate(untagged, point, rotation);
 				untaggedMark.transform.parent = hit.transform;
 			}
 			if (hit.transform.tag == "Wall")
 			{
-				GameObject wallMark = (GameObject)UnityEngine.Object.Instantiate(Concrete, point, r);
+				GameObject wallMark = (GameObject)UnityEngine.Object.Instantiate(Concrete, point, rotation);
 				wallMark.transform.parent = hit.transform;
 			}
 		}
@@ -441,7 +441,7 @@ public class SniperInfinite : MonoBehaviour
 				{
 					hitEnemy = enemy[j];
 					GameObject.Find("Enemy" + (j + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
-					UnityEngine.Object.Instantiate(Blood, point, r);
+					UnityEngine.Object.Instantiate(Blood, point, rotation);
 				}
 			}
 		}
@@ -458,11 +458,11 @@ public class SniperInfinite : MonoBehaviour
 		}
 		if (radioDue)
 		{
-			yield return new WaitForSeconds((float)2);
+			yield return new WaitForSeconds(2);
 			bg_Music1.active = true;
-			yield return new WaitForSeconds((float)3);
+			yield return new WaitForSeconds(3);
 			audio.PlayOneShot(wireless);
-			yield return new WaitForSeconds((float)5);
+			yield return new WaitForSeconds(5);
 			audio.PlayOneShot(wireless1);
 		}
 	}

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class SniperMan5 : MonoBehaviour
@@ -370,7 +368,7 @@ public class SniperMan5 : MonoBehaviour
 
 
 
-        Vector3 original = mainCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, 1));
+        Vector3 shotDirection = mainCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, 1));
 
         RaycastHit hit = new RaycastHit();
         Vector3 playerPosition = transform.parent.position;
@@ -424,7 +422,7 @@ public class SniperMan5 : MonoBehaviour
                     Debug.Log("hitedObject" + hitedObject);
                     GameObject.Find("Enemy" + (i + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
 
-                    GameObject bloodImpact = (GameObject)Instantiate(Blood, position, bulletRotation) as GameObject;
+                    GameObject bloodImpact = (GameObject)Instantiate(Blood, position, bulletRotation);
                 }
 
             }
