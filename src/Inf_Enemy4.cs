@@ -70,9 +70,8 @@ public class Inf_Enemy4 : MonoBehaviour
         }
         if (once && die)
         {
-            string text = Application.loadedLevelName;
-            string text2 = text;
-            if (text2 == "counterStrike16")
+            string level = Application.loadedLevelName;
+            if (level == "counterStrike16")
             {
                 SniperInfinite.killingI++;
                 Debug.Log("killings" + SniperInfinite.killingI);
@@ -81,9 +80,9 @@ public class Inf_Enemy4 : MonoBehaviour
             }
             ((EnemyFire)GameObject.Find("Enemy4").GetComponent(typeof(EnemyFire))).enabled = false;
             CancelInvoke("Rotate");
-            ((Component)this).animation.wrapMode = WrapMode.Once;
-            ((Component)this).animation.Play("Take 001");
-            ((Component)this).animation["Take 001"].speed = 0.6f;
+            animation.wrapMode = WrapMode.Once;
+            animation.Play("Take 001");
+            animation["Take 001"].speed = 0.6f;
             once = false;
             Idone4 = true;
         }
@@ -91,17 +90,17 @@ public class Inf_Enemy4 : MonoBehaviour
 
     public virtual void move()
     {
-        ((Component)this).animation.wrapMode = WrapMode.Loop;
+        animation.wrapMode = WrapMode.Loop;
         if (ready)
         {
-            ((Component)this).animation.Play("RelaxedWalk");
-            ((Component)this).animation["RelaxedWalk"].speed = 0.5f;
+            animation.Play("RelaxedWalk");
+            animation["RelaxedWalk"].speed = 0.5f;
             ME.rotation = point1.transform.rotation;
-            ((Component)this).transform.position = Vector3.MoveTowards(((Component)this).transform.position, point1.transform.position, moveSpeed * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, point1.transform.position, moveSpeed * Time.deltaTime);
         }
-        if (((Component)this).transform.position == point1.transform.position)
+        if (transform.position == point1.transform.position)
         {
-            ((Component)this).animation.Play("Idle");
+            animation.Play("Idle");
             timer += Time.deltaTime;
             if (!(timer < 5f))
             {
@@ -111,15 +110,15 @@ public class Inf_Enemy4 : MonoBehaviour
         }
         if (!ready)
         {
-            ((Component)this).animation.Play("RelaxedWalk");
-            ((Component)this).animation["RelaxedWalk"].speed = 0.5f;
+            animation.Play("RelaxedWalk");
+            animation["RelaxedWalk"].speed = 0.5f;
             ME.rotation = point2.transform.rotation;
-            ((Component)this).transform.position = Vector3.MoveTowards(((Component)this).transform.position, point2.transform.position, moveSpeed * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, point2.transform.position, moveSpeed * Time.deltaTime);
         }
-        if (((Component)this).transform.position == point2.transform.position)
+        if (transform.position == point2.transform.position)
         {
             point1.transform.eulerAngles = new Vector3(0f, 240f, 0f);
-            ((Component)this).animation.Play("Idle");
+            animation.Play("Idle");
             timer += Time.deltaTime;
             if (!(timer < 5f))
             {
@@ -135,11 +134,11 @@ public class Inf_Enemy4 : MonoBehaviour
         {
             ME.rotation = Quaternion.Slerp(ME.rotation, Quaternion.LookRotation(target.position - ME.position), rotationSpeed * Time.deltaTime);
         }
-        dir = (target.position - ((Component)this).transform.position).normalized;
-        direction = Vector3.Dot(dir, ((Component)this).transform.forward);
-        ((Component)this).animation.Play("StandingFire");
-        ((Component)this).animation["StandingFire"].speed = 0.5f;
-        ((EnemyFire)((Component)this).gameObject.GetComponent(typeof(EnemyFire))).enabled = true;
+        dir = (target.position - transform.position).normalized;
+        direction = Vector3.Dot(dir, transform.forward);
+        animation.Play("StandingFire");
+        animation["StandingFire"].speed = 0.5f;
+        ((EnemyFire)gameObject.GetComponent(typeof(EnemyFire))).enabled = true;
     }
 
     public virtual void callRotate()
@@ -153,7 +152,7 @@ public class Inf_Enemy4 : MonoBehaviour
 
     public virtual void Dest()
     {
-        UnityEngine.Object.Destroy(((Component)this).gameObject);
+        UnityEngine.Object.Destroy(gameObject);
     }
 
     public virtual void hitCount()
