@@ -191,36 +191,35 @@ public class NEnemy2 : MonoBehaviour
 	{
 		string loadedLevelName = Application.loadedLevelName;
 		Debug.Log("name" + loadedLevelName);
-		string text = loadedLevelName;
-		if (text == "counterStrike11")
+		if (loadedLevelName == "counterStrike11")
 		{
 			NSniperMan.killingN1++;
 			Debug.Log("killings" + NSniperMan.killingN1);
 			PlayerPrefs.SetInt("killed", NSniperMan.killingN1);
 			Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
 		}
-		else if (text == "counterStrike12")
+		else if (loadedLevelName == "counterStrike12")
 		{
 			NSniperMan2.killingN2++;
 			Debug.Log("killings" + NSniperMan2.killingN2);
 			PlayerPrefs.SetInt("killed", NSniperMan2.killingN2);
 			Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
 		}
-		else if (text == "counterStrike13")
+		else if (loadedLevelName == "counterStrike13")
 		{
 			NSniperMan3.killingN3++;
 			Debug.Log("killings" + NSniperMan3.killingN3);
 			PlayerPrefs.SetInt("killed", NSniperMan3.killingN3);
 			Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
 		}
-		else if (text == "counterStrike14")
+		else if (loadedLevelName == "counterStrike14")
 		{
 			NSniperMan4.killingN4++;
 			Debug.Log("killings" + NSniperMan4.killingN4);
 			PlayerPrefs.SetInt("killed", NSniperMan4.killingN4);
 			Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
 		}
-		else if (text == "counterStrike15")
+		else if (loadedLevelName == "counterStrike15")
 		{
 			NSniperMan5.killingN5++;
 			Debug.Log("killings" + NSniperMan5.killingN5);
