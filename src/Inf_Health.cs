@@ -70,13 +70,12 @@ public class Inf_Health : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         bullets = SniperInfinite.bulletUsed;
         if (!(curHealth > 30f) && kit_left > 0)
         {
             ((Component)med_kit).animation.Play("Medic");
         }
-        if (curHealth <= 0f || SniperInfinite.zeroBullet == flag)
+        if (curHealth <= 0f || SniperInfinite.zeroBullet)
         {
             curHealth = 0f;
             EnemyFire.is_game_over = true;

@@ -67,7 +67,6 @@ public virtual void  Start (){
 }
 public virtual void  Update (){
 	
-	bool a = true;
 	bullets= NSniperMan2.bulletUsed;
 	
 	
@@ -78,7 +77,7 @@ public virtual void  Update (){
 		StartCoroutine(over());
 			
 		
-		if (EnemyFire.is_game_over == a){
+		if (EnemyFire.is_game_over){
 			
 			curHealth =0;
 			PlayerPrefs.SetInt("bulletUsed",(int)bullets);
@@ -195,7 +194,6 @@ public virtual IEnumerator  OnCollisionEnter ( Collision collision  ){
 }
 public virtual IEnumerator  over (){
 	
-	bool a = true;
 	
 if (NSniperMan2.killingN2<7 && curHealth <=0){ 
 		// Medic
@@ -205,7 +203,7 @@ if (NSniperMan2.killingN2<7 && curHealth <=0){
 		EnemyFire.is_game_over = true;
 		Debug.Log(EnemyFire.is_game_over);
 		
-	} else if (NSniperMan2.killingN2<7 && NSniperMan2.zeroBullet == a){
+	} else if (NSniperMan2.killingN2<7 && NSniperMan2.zeroBullet){
 		
 		Debug.Log("isKilled"+ isKilled);
 		yield return new WaitForSeconds(1.2f);

@@ -65,7 +65,6 @@ isKilled=false;
 }
 public virtual void  Update (){
 	
-	bool a = true;
 	bullets= NSniperMan3.bulletUsed;
 	
 	// Start Animation Medic Cross
@@ -75,7 +74,7 @@ public virtual void  Update (){
 	StartCoroutine(over());
 	
 	
-	if (EnemyFire.is_game_over == a){
+	if (EnemyFire.is_game_over){
 		
 		curHealth =0;
 		
@@ -198,7 +197,6 @@ public virtual IEnumerator  OnCollisionEnter ( Collision collision  ){
 }
 public virtual IEnumerator  over (){
 	
-	bool a = true;
 	
 	if (NSniperMan3.killingN3<7 && curHealth<=0){
 		// Medic
@@ -208,7 +206,7 @@ public virtual IEnumerator  over (){
 		EnemyFire.is_game_over = true;
 		Debug.Log(EnemyFire.is_game_over);
 		
-	} else if (NSniperMan3.killingN3<7 && NSniperMan3.zeroBullet == a){
+	} else if (NSniperMan3.killingN3<7 && NSniperMan3.zeroBullet){
 		yield return new WaitForSeconds(1.2f);
 		EnemyFire.is_game_over = true;
 	} else{

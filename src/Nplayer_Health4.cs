@@ -64,7 +64,6 @@ public virtual void  Start (){
 }
 public virtual void  Update (){
 	
-	bool a = true;
 	bullets= NSniperMan4.bulletUsed;
 	
 	
@@ -75,7 +74,7 @@ public virtual void  Update (){
 		StartCoroutine(over());
 			
 		
-		if (EnemyFire.is_game_over == a){
+		if (EnemyFire.is_game_over){
 			
 			curHealth =0;
 			Debug.Log("EnemyFire"+ EnemyFire.is_game_over);
@@ -193,7 +192,6 @@ public virtual IEnumerator  OnCollisionEnter ( Collision collision  ){
 }
 public virtual IEnumerator  over (){
 	
-	bool a = true;
 	
 if (NSniperMan4.killingN4<8 && curHealth <=0){
 		// Medic
@@ -203,7 +201,7 @@ if (NSniperMan4.killingN4<8 && curHealth <=0){
 		EnemyFire.is_game_over = true;
 		Debug.Log(EnemyFire.is_game_over);
 		
-	} else if (NSniperMan4.killingN4<8 && NSniperMan4.zeroBullet == a){
+	} else if (NSniperMan4.killingN4<8 && NSniperMan4.zeroBullet){
 
 		yield return new WaitForSeconds(1.2f);
 		EnemyFire.is_game_over = true;

@@ -45,12 +45,11 @@ public class Nplayer_Health5 : MonoBehaviour {
     }
     
     public virtual /*Mono*/ void Update() {
-        bool v = true;
         bullets = NSniperMan5.bulletUsed;
         med_kit.active = true;
         if (!(Nplayer_Health5.curHealth > 30) && kit_left > 0) med_kit.animation.Play("Medic");
         StartCoroutine_Auto(over());
-        if (EnemyFire.is_game_over == v) {
+        if (EnemyFire.is_game_over) {
             Nplayer_Health5.curHealth = 0;
             Debug.Log(RuntimeServices.op_Addition("EnemyFire", EnemyFire.is_game_over));
             PlayerPrefs.SetInt("bulletUsed", RuntimeServices.UnboxInt32(bullets));
@@ -110,14 +109,13 @@ public class Nplayer_Health5 : MonoBehaviour {
     }
     
     public virtual /*Mono*/ IEnumerator over() {
-        bool a = true;
         if (NSniperMan5.killingN5 < 8 && !(Nplayer_Health5.curHealth > 0)) {
             med_kit.active = false;
             Nplayer_Health5.curHealth = 0;
             yield return new WaitForSeconds(1);
             EnemyFire.is_game_over = true;
             Debug.Log(EnemyFire.is_game_over);
-        } else if (NSniperMan5.killingN5 < 8 && NSniperMan5.zeroBullet == a) {
+        } else if (NSniperMan5.killingN5 < 8 && NSniperMan5.zeroBullet) {
             yield return new WaitForSeconds(1.2f);
             EnemyFire.is_game_over = true;
         } else EnemyFire.is_game_over = false;

@@ -45,10 +45,9 @@ public class player_Health1 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         bullets = Sniper.bulletUsed;
         StartCoroutine(over());
-        if (EnemyFire.is_game_over == flag)
+        if (EnemyFire.is_game_over)
         {
             curHealth = 0;
             PlayerPrefs.SetInt("bulletUsed", RuntimeServices.UnboxInt32(bullets));
@@ -118,7 +117,6 @@ public class player_Health1 : MonoBehaviour
 
     public virtual IEnumerator over()
     {
-        bool flag = true;
         if (Sniper.killing1 < 1 && curHealth <= 0)
         {
             curHealth = 0;
@@ -127,7 +125,7 @@ public class player_Health1 : MonoBehaviour
             EnemyFire.is_game_over = true;
             Debug.Log(EnemyFire.is_game_over);
         }
-        else if (Sniper.killing1 < 1 && Sniper.zeroBullet == flag)
+        else if (Sniper.killing1 < 1 && Sniper.zeroBullet)
         {
             yield return new WaitForSeconds(1.3f);
             EnemyFire.is_game_over = true;

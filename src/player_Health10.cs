@@ -44,12 +44,11 @@ public class player_Health10 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         bullets = SniperMan10.bulletUsed;
         if (curHealth <= 30f && kit_left > 0)
             med_kit.animation.Play("Medic");
         StartCoroutine(over());
-        if (EnemyFire.is_game_over == flag)
+        if (EnemyFire.is_game_over)
         {
             PlayerPrefs.SetInt("bulletUsed", Boo.Lang.Runtime.RuntimeServices.UnboxInt32(bullets));
             sniperGun.SendMessage("stopTimer", SendMessageOptions.DontRequireReceiver);
@@ -118,7 +117,6 @@ public class player_Health10 : MonoBehaviour
 
     public virtual IEnumerator over()
     {
-        bool flag = true;
         if (SniperMan10.killing10 < 6 && curHealth <= 0)
         {
             med_kit.active = false;
@@ -127,7 +125,7 @@ public class player_Health10 : MonoBehaviour
             EnemyFire.is_game_over = true;
             Debug.Log(EnemyFire.is_game_over);
         }
-        else if (SniperMan10.killing10 < 6 && SniperMan10.zeroBullet == flag)
+        else if (SniperMan10.killing10 < 6 && SniperMan10.zeroBullet)
         {
             yield return new WaitForSeconds(1.2f);
             EnemyFire.is_game_over = true;

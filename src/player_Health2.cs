@@ -43,10 +43,9 @@ public class player_Health2 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         bullets = SniperMan2.bulletUsed;
         StartCoroutine(over());
-        if (EnemyFire.is_game_over == flag)
+        if (EnemyFire.is_game_over)
         {
             PlayerPrefs.SetInt("bulletUsed", Boo.Lang.Runtime.RuntimeServices.UnboxInt32(bullets));
             sniperGun.SendMessage("stopTimer", SendMessageOptions.DontRequireReceiver);
@@ -113,7 +112,6 @@ public class player_Health2 : MonoBehaviour
 
     public virtual IEnumerator over()
     {
-        bool flag = true;
         if (SniperMan2.killing2 < 2 && curHealth <= 0)
         {
             med_kit.active = false;
@@ -122,7 +120,7 @@ public class player_Health2 : MonoBehaviour
             EnemyFire.is_game_over = true;
             Debug.Log(EnemyFire.is_game_over);
         }
-        else if (SniperMan2.killing2 < 2 && SniperMan2.zeroBullet == flag)
+        else if (SniperMan2.killing2 < 2 && SniperMan2.zeroBullet)
         {
             yield return new WaitForSeconds(1.2f);
             EnemyFire.is_game_over = true;

@@ -44,7 +44,6 @@ public class player_Health3 : MonoBehaviour
 	
 	public  virtual void  Update ()
 	{
-		bool  aa = true;
 		bullets = SniperMan3.bulletUsed;
 		if( curHealth <= 30 && kit_left > 0)
 		{
@@ -53,7 +52,7 @@ public class player_Health3 : MonoBehaviour
 		}
 		
 		StartCoroutine(over());
-		if( EnemyFire.is_game_over == aa )
+		if( EnemyFire.is_game_over )
 		{
 			PlayerPrefs.SetInt("bulletUsed", (int)bullets);
 			sniperGun.SendMessage("stopTimer", SendMessageOptions.DontRequireReceiver);
@@ -129,7 +128,6 @@ public class player_Health3 : MonoBehaviour
 	
 	public virtual IEnumerator  over ()
 	{
-		var aa = true;
 		if( SniperMan3.killing3 < 3 && curHealth <= 0 )
 		{
 			med_kit.active = false;
@@ -137,7 +135,7 @@ public class player_Health3 : MonoBehaviour
 			yield return  new WaitForSeconds((float)1);
 			EnemyFire.is_game_over = true;
 			Debug.Log(EnemyFire.is_game_over);
-		} else if ( SniperMan3.killing3 < 3 && SniperMan3.zeroBullet == aa )
+		} else if ( SniperMan3.killing3 < 3 && SniperMan3.zeroBullet )
 		{
 			yield return  new WaitForSeconds(1.2f);
 			EnemyFire.is_game_over = true;

@@ -44,7 +44,6 @@ public class player_Health4 : MonoBehaviour
 	
 	public  virtual void  Update ()
 	{
-		bool  aa = true;
 		bullets = SniperMan4.bulletUsed;
 		if( curHealth <= 30 && kit_left > 0)
 		{
@@ -53,7 +52,7 @@ public class player_Health4 : MonoBehaviour
 		}
 		
 		StartCoroutine(over());
-		if( EnemyFire.is_game_over == aa )
+		if( EnemyFire.is_game_over )
 		{
 			PlayerPrefs.SetInt("bulletUsed", (int)bullets);
 			sniperGun.SendMessage("stopTimer", SendMessageOptions.DontRequireReceiver);
@@ -129,7 +128,6 @@ public class player_Health4 : MonoBehaviour
 	
 	public virtual IEnumerator  over ()
 	{
-		var aa = true;
 		if( SniperMan4.killing4 < 3 && curHealth <= 0 )
 		{
 			med_kit.active = false;
@@ -137,7 +135,7 @@ public class player_Health4 : MonoBehaviour
 			yield return  new WaitForSeconds((float)1);
 			EnemyFire.is_game_over = true;
 			Debug.Log(EnemyFire.is_game_over);
-		} else if ( SniperMan4.killing4 < 3 && SniperMan4.zeroBullet == aa )
+		} else if ( SniperMan4.killing4 < 3 && SniperMan4.zeroBullet )
 		{
 			yield return  new WaitForSeconds(1.2f);
 			EnemyFire.is_game_over = true;

@@ -44,13 +44,12 @@ public class player_Health5 : MonoBehaviour
 	
 	public  virtual void  Update ()
 	{
-		bool  aa = true;
 		bullets = SniperMan5.bulletUsed;
 		if( curHealth <= 30 && kit_left > 0)
 			med_kit.animation.Play("Medic");
 		
 		StartCoroutine(over());
-		if( EnemyFire.is_game_over == aa )
+		if( EnemyFire.is_game_over )
 		{
 			PlayerPrefs.SetInt("bulletUsed", (int)bullets);
 			sniperGun.SendMessage("stopTimer", SendMessageOptions.DontRequireReceiver);
@@ -127,7 +126,6 @@ public class player_Health5 : MonoBehaviour
 	
 	public virtual IEnumerator  over ()
 	{
-		var aa = true;
 		if( SniperMan5.killing5 < 4 && curHealth <= 0 )
 		{
 			med_kit.active = false;
@@ -135,7 +133,7 @@ public class player_Health5 : MonoBehaviour
 			yield return  new WaitForSeconds((float)1);
 			EnemyFire.is_game_over = true;
 			Debug.Log(EnemyFire.is_game_over);
-		} else if ( SniperMan5.killing5 < 4 && SniperMan5.zeroBullet == aa )
+		} else if ( SniperMan5.killing5 < 4 && SniperMan5.zeroBullet )
 		{
 			yield return  new WaitForSeconds(1.2f);
 			EnemyFire.is_game_over = true;

@@ -43,7 +43,6 @@ public class player_Health7 : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool boo = true;
 		bullets = SniperMan7.bulletUsed;
 		
 		if (curHealth <= 30 && kit_left > 0)
@@ -51,7 +50,7 @@ public class player_Health7 : MonoBehaviour
 		
 		StartCoroutine(over());
 
-		if (EnemyFire.is_game_over == boo)
+		if (EnemyFire.is_game_over)
 		{
 
 			PlayerPrefs.SetInt("bulletUsed", (int)bullets);
@@ -145,7 +144,6 @@ public class player_Health7 : MonoBehaviour
 	}
 	public virtual IEnumerator over()
 	{
-		bool boo = true;
 		if (SniperMan7.killing7 < 5 && curHealth <= 0)
         {
 			med_kit.active = false;
@@ -156,7 +154,7 @@ public class player_Health7 : MonoBehaviour
 			
 		}
 
-		else if ((SniperMan7.killing7 < 5 && SniperMan7.zeroBullet == boo))	//총알이 없으면
+		else if ((SniperMan7.killing7 < 5 && SniperMan7.zeroBullet))	//총알이 없으면
 		{	yield return new WaitForSeconds(1.2f);
 			EnemyFire.is_game_over = true;
 		}

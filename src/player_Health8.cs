@@ -43,7 +43,6 @@ public class player_Health8 : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool boo = true;
 		bullets = SniperMan8.bulletUsed;
 		
 		if (curHealth <= 30 && kit_left > 0)
@@ -51,7 +50,7 @@ public class player_Health8 : MonoBehaviour
 		
 		StartCoroutine(over());
 
-		if (EnemyFire.is_game_over == boo)
+		if (EnemyFire.is_game_over)
 		{
 
 			PlayerPrefs.SetInt("bulletUsed", (int)bullets);
@@ -145,7 +144,6 @@ public class player_Health8 : MonoBehaviour
 	}
 	public virtual IEnumerator over()
 	{
-		bool boo = true;
 		if (SniperMan8.killing8 < 5 && curHealth <= 0)
         {
 			med_kit.active = false;
@@ -156,7 +154,7 @@ public class player_Health8 : MonoBehaviour
 			
 		}
 
-		else if ((SniperMan8.killing8 < 5 && SniperMan8.zeroBullet == boo))	//총알이 없으면
+		else if ((SniperMan8.killing8 < 5 && SniperMan8.zeroBullet))	//총알이 없으면
 		{	yield return new WaitForSeconds(1.2f);
 			EnemyFire.is_game_over = true;
 		}

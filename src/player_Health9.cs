@@ -40,12 +40,11 @@ public class player_Health9 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool GAMEOVER = true;
 		bullets = SniperMan9.bulletUsed;
 		if ( ( curHealth <= 30 ) && ( kit_left > 0 ) )
 			med_kit.animation.Play( "Medic" );
 		StartCoroutine( over() );
-		if ( EnemyFire.is_game_over == GAMEOVER )
+		if ( EnemyFire.is_game_over )
 		{
 			PlayerPrefs.SetInt( "bulletUsed", ( (int)( bullets ) ) );
 			sniperGun.SendMessage( "stopTimer", SendMessageOptions.DontRequireReceiver );
@@ -134,7 +133,6 @@ public class player_Health9 : MonoBehaviour
 
 	public virtual IEnumerator over()
 	{
-		bool TRUE = true;
 		if ( ( ( SniperMan9.killing9 < 6 ) && ( curHealth <= 0 ) ) )
 		{
 			med_kit.active = false;
@@ -145,7 +143,7 @@ public class player_Health9 : MonoBehaviour
 		}
 		else
 		{
-			if ( ( ( SniperMan9.killing9 < 6 ) && ( SniperMan9.zeroBullet == TRUE ) ) )
+			if ( ( ( SniperMan9.killing9 < 6 ) && ( SniperMan9.zeroBullet ) ) )
 			{
 				yield return new WaitForSeconds(1.2f);
 				EnemyFire.is_game_over = true;
