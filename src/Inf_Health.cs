@@ -57,12 +57,12 @@ public class Inf_Health : MonoBehaviour
         y = (float)Screen.height / 800f;
         curHealth = 100f;
         kit_left = total_kit;
-        kit_text.text = RuntimeServices.op_Addition(string.Empty, kit_left);
+        kit_text.text = string.Empty + kit_left;
         if (PlayerPrefs.GetInt("Infinite") == 1)
         {
             int num = PlayerPrefs.GetInt("kitUsed");
             kit_left = total_kit - num;
-            kit_text.text = RuntimeServices.op_Addition(string.Empty, kit_left);
+            kit_text.text = string.Empty + kit_left;
         }
         PlayerPrefs.GetInt("ON");
         EnemyFire.is_game_over = false;
@@ -79,7 +79,7 @@ public class Inf_Health : MonoBehaviour
         {
             curHealth = 0f;
             EnemyFire.is_game_over = true;
-            Debug.Log(RuntimeServices.op_Addition("EnemyFire", EnemyFire.is_game_over));
+            Debug.Log("EnemyFire" + EnemyFire.is_game_over);
             PlayerPrefs.SetInt("kitUsed", 0);
             PlayerPrefs.SetInt("Infinite", 0);
             PlayerPrefs.SetInt("bulletUsed", RuntimeServices.UnboxInt32(bullets));
@@ -108,9 +108,9 @@ public class Inf_Health : MonoBehaviour
                 {
                     curHealth = 100f;
                     kit_left--;
-                    kit_text.text = RuntimeServices.op_Addition(string.Empty, kit_left);
+                    kit_text.text = string.Empty + kit_left;
                     kit_used = total_kit - kit_left;
-                    Debug.Log(RuntimeServices.op_Addition("kit_used", kit_used));
+                    Debug.Log("kit_used" + kit_used);
                     if (RuntimeServices.EqualityOperator(kit_used, 0))
                     {
                         PlayerPrefs.SetInt("kitUsed", 0);
@@ -136,7 +136,7 @@ public class Inf_Health : MonoBehaviour
         if (!EnemyFire.is_game_over)
         {
             GUI.Box(new Rect(x * 480f, y * 13f, x * 340f, y * 35f), string.Empty, bgImage);
-            GUI.Box(new Rect(x * 480f, y * 13f, x * 340f / (maxHealth / curHealth), y * 35f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(curHealth, "/"), maxHealth), fgImage);
+            GUI.Box(new Rect(x * 480f, y * 13f, x * 340f / (maxHealth / curHealth), y * 35f), curHealth + "/" + maxHealth, fgImage);
         }
     }
 

@@ -38,7 +38,7 @@ public class Nplayer_Health5 : MonoBehaviour {
         y = Screen.height / 800f;
         Nplayer_Health5.curHealth = 100;
         kit_left = total_kit;
-        kit_text.text = RuntimeServices.op_Addition(String.Empty, kit_left);
+        kit_text.text = String.Empty + kit_left;
         PlayerPrefs.GetInt("ON");
         EnemyFire.is_game_over = false;
         isKilled = false;
@@ -51,7 +51,7 @@ public class Nplayer_Health5 : MonoBehaviour {
         StartCoroutine_Auto(over());
         if (EnemyFire.is_game_over) {
             Nplayer_Health5.curHealth = 0;
-            Debug.Log(RuntimeServices.op_Addition("EnemyFire", EnemyFire.is_game_over));
+            Debug.Log("EnemyFire" + EnemyFire.is_game_over);
             PlayerPrefs.SetInt("bulletUsed", RuntimeServices.UnboxInt32(bullets));
             sniperGun.SendMessage("stopTimer", SendMessageOptions.DontRequireReceiver);
             gameOver.active = true;
@@ -74,9 +74,9 @@ public class Nplayer_Health5 : MonoBehaviour {
             } else if (b[a].phase == TouchPhase.Ended && med_kit.HitTest(b[a].position) && !EnemyFire.is_game_over && kit_left > 0 && !(Nplayer_Health5.curHealth >= 100)) {
                 Nplayer_Health5.curHealth = 100;
                 kit_left--;
-                kit_text.text = RuntimeServices.op_Addition(String.Empty, kit_left);
+                kit_text.text = String.Empty + kit_left;
                 kit_used = (total_kit - kit_left);
-                Debug.Log(RuntimeServices.op_Addition("kit_used", kit_used));
+                Debug.Log("kit_used" + kit_used);
                 if (RuntimeServices.EqualityOperator(kit_used, 0)) PlayerPrefs.SetInt("kitUsed", 0); else PlayerPrefs.SetInt("kitUsed", RuntimeServices.UnboxInt32(kit_used));
                 if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(BoxOpen);
                 med_kit.animation.Stop();
@@ -88,7 +88,7 @@ public class Nplayer_Health5 : MonoBehaviour {
     public virtual /*Mono*/ void OnGUI() {
         if (EnemyFire.is_game_over) return;
         GUI.Box(new Rect(480 * x, 13 * y, 340 * x, 35 * y), String.Empty, bgImage);
-        GUI.Box(new Rect(480 * x, 13 * y, 340 / (maxHealth / Nplayer_Health5.curHealth) * x, 35 * y), RuntimeServices.op_Addition(RuntimeServices.op_Addition(Nplayer_Health5.curHealth, "/"), maxHealth), fgImage);
+        GUI.Box(new Rect(480 * x, 13 * y, 340 / (maxHealth / Nplayer_Health5.curHealth) * x, 35 * y), Nplayer_Health5.curHealth + "/" + maxHealth, fgImage);
     }
     
     public virtual /*Mono*/ void AddjustCurrentHealth(float adj) {

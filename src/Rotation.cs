@@ -35,12 +35,12 @@ public class Rotation : MonoBehaviour {
         }
         if (!(Input.GetAxis("Vertical") <= 0)) {
             if (collissionWith != null && collissionWith.tag == "down") {
-                Debug.Log(RuntimeServices.op_Addition(collissionWith, String.Empty));
+                Debug.Log(collissionWith + String.Empty);
                 return;
             }
             transform.Rotate(b, 0, 0);
         }
-        if (!(Input.GetAxis("Vertical") >= 0)) if (collissionWith != null && collissionWith.tag == "up") Debug.Log(RuntimeServices.op_Addition(collissionWith, String.Empty)); else transform.Rotate(-b, 0, 0);
+        if (!(Input.GetAxis("Vertical") >= 0)) if (collissionWith != null && collissionWith.tag == "up") Debug.Log(collissionWith + String.Empty); else transform.Rotate(-b, 0, 0);
     }
     
     public virtual /*Mono*/ void Main() {

@@ -38,7 +38,7 @@ public class player_Health1 : MonoBehaviour
         y = Screen.height / 800f;
         curHealth = 100;
         kit_left = total_kit;
-        kit_text.text = RuntimeServices.op_Addition("", kit_left);
+        kit_text.text = "" + kit_left;
         EnemyFire.is_game_over = false;
         isKilled = false;
     }
@@ -71,9 +71,9 @@ public class player_Health1 : MonoBehaviour
                 {
                     curHealth = 100;
                     kit_left--;
-                    kit_text.text = RuntimeServices.op_Addition("", kit_left);
+                    kit_text.text = "" + kit_left;
                     kit_used = total_kit - kit_left;
-                    Debug.Log(RuntimeServices.op_Addition("kit_used", kit_used));
+                    Debug.Log("kit_used" + kit_used);
                     if (RuntimeServices.EqualityOperator(kit_used, 0))
                         PlayerPrefs.SetInt("kitUsed", 0);
                     else
@@ -89,7 +89,7 @@ public class player_Health1 : MonoBehaviour
     {
         if (EnemyFire.is_game_over) return;
         GUI.Box(new UnityEngine.Rect(480 * x, 13 * y, 340 * x, 35 * y), "", bgImage);
-        GUI.Box(new UnityEngine.Rect(480 * x, 13 * y, 340 / (maxHealth / curHealth) * x, 35 * y), RuntimeServices.op_Addition(RuntimeServices.op_Addition(curHealth, "/"), maxHealth), fgImage);
+        GUI.Box(new UnityEngine.Rect(480 * x, 13 * y, 340 / (maxHealth / curHealth) * x, 35 * y), curHealth + "/" + maxHealth, fgImage);
     }
 
     public virtual void AddjustCurrentHealth(float adj)

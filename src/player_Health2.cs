@@ -36,7 +36,7 @@ public class player_Health2 : MonoBehaviour
         y = Screen.height / 800f;
         curHealth = 100;
         kit_left = total_kit;
-        kit_text.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("", kit_left);
+        kit_text.text = "" + kit_left;
         EnemyFire.is_game_over = false;
         isKilled = false;
     }
@@ -68,9 +68,9 @@ public class player_Health2 : MonoBehaviour
                 {
                     curHealth = 100;
                     kit_left--;
-                    kit_text.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("", kit_left);
+                    kit_text.text = "" + kit_left;
                     kit_used = total_kit - kit_left;
-                    Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("kit_used", kit_used));
+                    Debug.Log("kit_used" + kit_used);
                     if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(kit_used, 0))
                         PlayerPrefs.SetInt("kitUsed", 0);
                     else
@@ -86,7 +86,7 @@ public class player_Health2 : MonoBehaviour
     {
         if (EnemyFire.is_game_over) return;
         GUI.Box(new UnityEngine.Rect(480 * x, 13 * y, 340 * x, 35 * y), "", bgImage);
-        GUI.Box(new UnityEngine.Rect(480 * x, 13 * y, 340 / (maxHealth / curHealth) * x, 35 * y), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(curHealth, "/"), maxHealth), fgImage);
+        GUI.Box(new UnityEngine.Rect(480 * x, 13 * y, 340 / (maxHealth / curHealth) * x, 35 * y), curHealth + "/" + maxHealth, fgImage);
     }
 
     public virtual void AddjustCurrentHealth(float adj)
