@@ -1,7 +1,6 @@
 #pragma warning disable 1634, 1691
 
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]

@@ -2,7 +2,6 @@
  * Drives the body with `force` along its local forward and right axes every physics step until
  * its speed reaches maxSpeed, with rotation frozen so it stays upright.
  */
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]

@@ -2,7 +2,6 @@
  * Each physics step, while speed stays under maxSpeed, adds `force` along the body's local
  * forward and right axes; frozen rotation keeps the body from tipping.
  */
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]

@@ -2,7 +2,6 @@
  * Pushes the body by `force` along its local forward and right axes each physics step while
  * its speed is below maxSpeed, with rotation frozen so the pushes cannot tip it.
  */
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]

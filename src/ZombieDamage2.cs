@@ -2,7 +2,6 @@
  * Removes a hit object, awarding a fixed 200 points to Sniper_6 and, if set, spawning physics
  * remains that take on its motion.
  */
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
