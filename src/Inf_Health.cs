@@ -73,7 +73,7 @@ public class Inf_Health : MonoBehaviour
         bullets = SniperInfinite.bulletUsed;
         if (!(curHealth > 30f) && kit_left > 0)
         {
-            ((Component)med_kit).animation.Play("Medic");
+            med_kit.animation.Play("Medic");
         }
         if (curHealth <= 0f || SniperInfinite.zeroBullet)
         {
@@ -104,7 +104,7 @@ public class Inf_Health : MonoBehaviour
             int num2 = ((Array)array).Length;
             while (index < num2)
             {
-                if (array[index].phase == TouchPhase.Ended && ((GUIElement)med_kit).HitTest((Vector3)array[index].position) && !EnemyFire.is_game_over && kit_left > 0 && !(curHealth >= 100f))
+                if (array[index].phase == TouchPhase.Ended && med_kit.HitTest((Vector3)array[index].position) && !EnemyFire.is_game_over && kit_left > 0 && !(curHealth >= 100f))
                 {
                     curHealth = 100f;
                     kit_left--;
@@ -121,10 +121,10 @@ public class Inf_Health : MonoBehaviour
                     }
                     if (PlayerPrefs.GetInt("ON") == 0)
                     {
-                        ((Component)this).audio.PlayOneShot(BoxOpen);
+                        audio.PlayOneShot(BoxOpen);
                     }
-                    ((Component)med_kit).animation.Stop();
-                    ((Component)med_kit).transform.localScale = new Vector3(0.098f, 0.15f, 1f);
+                    med_kit.animation.Stop();
+                    med_kit.transform.localScale = new Vector3(0.098f, 0.15f, 1f);
                 }
                 index++;
             }
@@ -155,14 +155,14 @@ public class Inf_Health : MonoBehaviour
         {
             AddjustCurrentHealth(-4f);
             UnityEngine.Object.Destroy(collision.gameObject);
-            ((Component)blood).active = true;
+            blood.active = true;
             AudioClip play = hitSound[UnityEngine.Random.Range(0, hitSound.Length)];
             if (PlayerPrefs.GetInt("ON") == 0)
             {
-                ((Component)this).audio.PlayOneShot(play);
+                audio.PlayOneShot(play);
             }
             yield return new WaitForSeconds(0.3f);
-            ((Component)blood).active = false;
+            blood.active = false;
         }
     }
 }

@@ -74,7 +74,7 @@ public class TouchFPS : UnityEngine.MonoBehaviour
 	public virtual void  Update()
 	{
 		int i = 0;
-		for (int x = ((UnityEngine.Touch[])UnityEngine.Input.touches).Length; i < x; i++)
+		for (int x = UnityEngine.Input.touches.Length; i < x; i++)
 		{
 			if (UnityEngine.Input.touches[i].phase == UnityEngine.TouchPhase.Began)
 			{

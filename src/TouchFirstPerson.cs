@@ -81,7 +81,7 @@ public class TouchFirstPerson : UnityEngine.MonoBehaviour
 	public virtual void  Update()
 	{
 		int i = 0;
-		for (int x = ((UnityEngine.Touch[])UnityEngine.Input.touches).Length; i < x; i++)
+		for (int x = UnityEngine.Input.touches.Length; i < x; i++)
 		{
 			float xPos;
 			UnityEngine.Vector3 pos;
@@ -92,7 +92,7 @@ public class TouchFirstPerson : UnityEngine.MonoBehaviour
 			if (UnityEngine.Input.touches[i].phase == UnityEngine.TouchPhase.Began)
 			{
 				// The jump button is tested first, so tapping it never claims either finger role.
-				if (((UnityEngine.GUIElement)this.jumpButton).HitTest((UnityEngine.Vector3)UnityEngine.Input.touches[i].position))
+				if (this.jumpButton.HitTest((UnityEngine.Vector3)UnityEngine.Input.touches[i].position))
 				{
 					this.jump = true;
 				}
@@ -160,7 +160,7 @@ public class TouchFirstPerson : UnityEngine.MonoBehaviour
 						pos.x = xPos;
 						this.movePad.transform.position = pos;
 						float yPos;
-						yPos = ((float)this.leftFingerCenter.y) / ((float)UnityEngine.Screen.height) + ((float)this.mDiff.normalized.y) * ((float)nowMDiff) / (float) 100 * ((float)this.moveStickDiff) / ((float)UnityEngine.Screen.height);
+						yPos = this.leftFingerCenter.y / ((float)UnityEngine.Screen.height) + this.mDiff.normalized.y * nowMDiff / 100 * ((float)this.moveStickDiff) / ((float)UnityEngine.Screen.height);
 						pos = this.movePad.transform.position;
 						pos.y = yPos;
 						this.movePad.transform.position = pos;

@@ -132,7 +132,7 @@ public class player_Health3 : MonoBehaviour
 		{
 			med_kit.active = false;
 			curHealth = 0;
-			yield return  new WaitForSeconds((float)1);
+			yield return  new WaitForSeconds(1);
 			EnemyFire.is_game_over = true;
 			Debug.Log(EnemyFire.is_game_over);
 		} else if ( SniperMan3.killing3 < 3 && SniperMan3.zeroBullet )

@@ -132,7 +132,7 @@ public class player_Health4 : MonoBehaviour
 		{
 			med_kit.active = false;
 			curHealth = 0;
-			yield return  new WaitForSeconds((float)1);
+			yield return  new WaitForSeconds(1);
 			EnemyFire.is_game_over = true;
 			Debug.Log(EnemyFire.is_game_over);
 		} else if ( SniperMan4.killing4 < 3 && SniperMan4.zeroBullet )

@@ -130,7 +130,7 @@ public class player_Health5 : MonoBehaviour
 		{
 			med_kit.active = false;
 			curHealth = 0;
-			yield return  new WaitForSeconds((float)1);
+			yield return  new WaitForSeconds(1);
 			EnemyFire.is_game_over = true;
 			Debug.Log(EnemyFire.is_game_over);
 		} else if ( SniperMan5.killing5 < 4 && SniperMan5.zeroBullet )
