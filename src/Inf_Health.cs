@@ -99,12 +99,9 @@ public class Inf_Health : MonoBehaviour
         }
         if (Input.touchCount > 0)
         {
-            int index = 0;
-            Touch[] array = Input.touches;
-            int num2 = ((Array)array).Length;
-            while (index < num2)
+            foreach (Touch touch in Input.touches)
             {
-                if (array[index].phase == TouchPhase.Ended && med_kit.HitTest((Vector3)array[index].position) && !EnemyFire.is_game_over && kit_left > 0 && !(curHealth >= 100f))
+                if (touch.phase == TouchPhase.Ended && med_kit.HitTest((Vector3)touch.position) && !EnemyFire.is_game_over && kit_left > 0 && !(curHealth >= 100f))
                 {
                     curHealth = 100f;
                     kit_left--;
@@ -126,7 +123,6 @@ public class Inf_Health : MonoBehaviour
                     med_kit.animation.Stop();
                     med_kit.transform.localScale = new Vector3(0.098f, 0.15f, 1f);
                 }
-                index++;
             }
         }
     }

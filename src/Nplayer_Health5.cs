@@ -66,12 +66,10 @@ public class Nplayer_Health5 : MonoBehaviour {
             y = resolution.y / 800f;
         }
         if (Input.touchCount > 0) {
-            int a = 0;
-            Touch[] b = Input.touches;
-            for (int i = b.Length; a < i; a++) if (b[a].phase == TouchPhase.Began) {
-                if (med_kit.HitTest(b[a].position)) {
+            foreach (Touch touch in Input.touches) if (touch.phase == TouchPhase.Began) {
+                if (med_kit.HitTest(touch.position)) {
                 }
-            } else if (b[a].phase == TouchPhase.Ended && med_kit.HitTest(b[a].position) && !EnemyFire.is_game_over && kit_left > 0 && !(Nplayer_Health5.curHealth >= 100)) {
+            } else if (touch.phase == TouchPhase.Ended && med_kit.HitTest(touch.position) && !EnemyFire.is_game_over && kit_left > 0 && !(Nplayer_Health5.curHealth >= 100)) {
                 Nplayer_Health5.curHealth = 100;
                 kit_left--;
                 kit_text.text = String.Empty + kit_left;
