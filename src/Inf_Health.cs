@@ -60,8 +60,8 @@ public class Inf_Health : MonoBehaviour
         kit_text.text = string.Empty + kit_left;
         if (PlayerPrefs.GetInt("Infinite") == 1)
         {
-            int num = PlayerPrefs.GetInt("kitUsed");
-            kit_left = total_kit - num;
+            int usedKits = PlayerPrefs.GetInt("kitUsed");
+            kit_left = total_kit - usedKits;
             kit_text.text = string.Empty + kit_left;
         }
         PlayerPrefs.GetInt("ON");

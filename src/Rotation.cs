@@ -23,23 +23,23 @@ public class Rotation : MonoBehaviour {
     }
     
     public virtual /*Mono*/ void Update() {
-        float b = rotateSpeed * Time.deltaTime;
+        float angle = rotateSpeed * Time.deltaTime;
         if (!(Input.GetAxis("Horizontal") <= 0)) {
             if (collissionWith != null && collissionWith.tag == "left") return;
-            transform.Rotate(0, -b, 0);
+            transform.Rotate(0, -angle, 0);
         }
         if (!(Input.GetAxis("Horizontal") >= 0)) {
             if (collissionWith != null && collissionWith.tag == "right") return;
-            transform.Rotate(0, b, 0);
+            transform.Rotate(0, angle, 0);
         }
         if (!(Input.GetAxis("Vertical") <= 0)) {
             if (collissionWith != null && collissionWith.tag == "down") {
                 Debug.Log(collissionWith + String.Empty);
                 return;
             }
-            transform.Rotate(b, 0, 0);
+            transform.Rotate(angle, 0, 0);
         }
-        if (!(Input.GetAxis("Vertical") >= 0)) if (collissionWith != null && collissionWith.tag == "up") Debug.Log(collissionWith + String.Empty); else transform.Rotate(-b, 0, 0);
+        if (!(Input.GetAxis("Vertical") >= 0)) if (collissionWith != null && collissionWith.tag == "up") Debug.Log(collissionWith + String.Empty); else transform.Rotate(-angle, 0, 0);
     }
     
     public virtual /*Mono*/ void Main() {

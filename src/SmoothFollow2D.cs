@@ -31,13 +31,13 @@ public class SmoothFollow2D : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = Mathf.SmoothDamp(thisTransform.position.x, target.position.x, ref velocity.x, smoothTime);
+		float newX = Mathf.SmoothDamp(thisTransform.position.x, target.position.x, ref velocity.x, smoothTime);
 		Vector3 positionX = thisTransform.position;
-		positionX.x = num;
+		positionX.x = newX;
 		thisTransform.position = positionX;
-		float num2 = Mathf.SmoothDamp(thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
+		float newY = Mathf.SmoothDamp(thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
 		Vector3 positionY = thisTransform.position;
-		positionY.y = num2;
+		positionY.y = newY;
 		thisTransform.position = positionY;
 	}
 
