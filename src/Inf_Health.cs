@@ -57,12 +57,12 @@ public class Inf_Health : MonoBehaviour
         y = (float)Screen.height / 800f;
         curHealth = 100f;
         kit_left = total_kit;
-        kit_text.text = RuntimeServices.op_Addition(string.Empty, kit_left);
+        kit_text.text = string.Empty + kit_left;
         if (PlayerPrefs.GetInt("Infinite") == 1)
         {
-            int num = PlayerPrefs.GetInt("kitUsed");
-            kit_left = total_kit - num;
-            kit_text.text = RuntimeServices.op_Addition(string.Empty, kit_left);
+            int usedKits = PlayerPrefs.GetInt("kitUsed");
+            kit_left = total_kit - usedKits;
+            kit_text.text = string.Empty + kit_left;
         }
         PlayerPrefs.GetInt("ON");
         EnemyFire.is_game_over = false;
@@ -70,17 +70,16 @@ public class Inf_Health : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         bullets = SniperInfinite.bulletUsed;
         if (!(curHealth > 30f) && kit_left > 0)
         {
-            ((Component)med_kit).animation.Play("Medic");
+            med_kit.animation.Play("Medic");
         }
-        if (curHealth <= 0f || SniperInfinite.zeroBullet == flag)
+        if (curHealth <= 0f || SniperInfinite.zeroBullet)
         {
             curHealth = 0f;
             EnemyFire.is_game_over = true;
-            Debug.Log(RuntimeServices.op_Addition("EnemyFire", EnemyFire.is_game_over));
+            Debug.Log("EnemyFire" + EnemyFire.is_game_over);
             PlayerPrefs.SetInt("kitUsed", 0);
             PlayerPrefs.SetInt("Infinite", 0);
             PlayerPrefs.SetInt("bulletUsed", RuntimeServices.UnboxInt32(bullets));
@@ -100,18 +99,15 @@ public class Inf_Health : MonoBehaviour
         }
         if (Input.touchCount > 0)
         {
-            int index = 0;
-            Touch[] array = Input.touches;
-            int num2 = ((Array)array).Length;
-            while (index < num2)
+            foreach (Touch touch in Input.touches)
             {
-                if (array[index].phase == TouchPhase.Ended && ((GUIElement)med_kit).HitTest((Vector3)array[index].position) && !EnemyFire.is_game_over && kit_left > 0 && !(curHealth >= 100f))
+                if (touch.phase == TouchPhase.Ended && med_kit.HitTest((Vector3)touch.position) && !EnemyFire.is_game_over && kit_left > 0 && !(curHealth >= 100f))
                 {
                     curHealth = 100f;
                     kit_left--;
-                    kit_text.text = RuntimeServices.op_Addition(string.Empty, kit_left);
+                    kit_text.text = string.Empty + kit_left;
                     kit_used = total_kit - kit_left;
-                    Debug.Log(RuntimeServices.op_Addition("kit_used", kit_used));
+                    Debug.Log("kit_used" + kit_used);
                     if (RuntimeServices.EqualityOperator(kit_used, 0))
                     {
                         PlayerPrefs.SetInt("kitUsed", 0);
@@ -122,12 +118,11 @@ public class Inf_Health : MonoBehaviour
                     }
                     if (PlayerPrefs.GetInt("ON") == 0)
                     {
-                        ((Component)this).audio.PlayOneShot(BoxOpen);
+                        audio.PlayOneShot(BoxOpen);
                     }
-                    ((Component)med_kit).animation.Stop();
-                    ((Component)med_kit).transform.localScale = new Vector3(0.098f, 0.15f, 1f);
+                    med_kit.animation.Stop();
+                    med_kit.transform.localScale = new Vector3(0.098f, 0.15f, 1f);
                 }
-                index++;
             }
         }
     }
@@ -137,7 +132,7 @@ public class Inf_Health : MonoBehaviour
         if (!EnemyFire.is_game_over)
         {
             GUI.Box(new Rect(x * 480f, y * 13f, x * 340f, y * 35f), string.Empty, bgImage);
-            GUI.Box(new Rect(x * 480f, y * 13f, x * 340f / (maxHealth / curHealth), y * 35f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(curHealth, "/"), maxHealth), fgImage);
+            GUI.Box(new Rect(x * 480f, y * 13f, x * 340f / (maxHealth / curHealth), y * 35f), curHealth + "/" + maxHealth, fgImage);
         }
     }
 
@@ -156,14 +151,14 @@ public class Inf_Health : MonoBehaviour
         {
             AddjustCurrentHealth(-4f);
             UnityEngine.Object.Destroy(collision.gameObject);
-            ((Component)blood).active = true;
+            blood.active = true;
             AudioClip play = hitSound[UnityEngine.Random.Range(0, hitSound.Length)];
             if (PlayerPrefs.GetInt("ON") == 0)
             {
-                ((Component)this).audio.PlayOneShot(play);
+                audio.PlayOneShot(play);
             }
             yield return new WaitForSeconds(0.3f);
-            ((Component)blood).active = false;
+            blood.active = false;
         }
     }
 }

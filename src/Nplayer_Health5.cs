@@ -38,21 +38,20 @@ public class Nplayer_Health5 : MonoBehaviour {
         y = Screen.height / 800f;
         Nplayer_Health5.curHealth = 100;
         kit_left = total_kit;
-        kit_text.text = RuntimeServices.op_Addition(String.Empty, kit_left);
+        kit_text.text = String.Empty + kit_left;
         PlayerPrefs.GetInt("ON");
         EnemyFire.is_game_over = false;
         isKilled = false;
     }
     
     public virtual /*Mono*/ void Update() {
-        bool v = true;
         bullets = NSniperMan5.bulletUsed;
         med_kit.active = true;
         if (!(Nplayer_Health5.curHealth > 30) && kit_left > 0) med_kit.animation.Play("Medic");
         StartCoroutine_Auto(over());
-        if (EnemyFire.is_game_over == v) {
+        if (EnemyFire.is_game_over) {
             Nplayer_Health5.curHealth = 0;
-            Debug.Log(RuntimeServices.op_Addition("EnemyFire", EnemyFire.is_game_over));
+            Debug.Log("EnemyFire" + EnemyFire.is_game_over);
             PlayerPrefs.SetInt("bulletUsed", RuntimeServices.UnboxInt32(bullets));
             sniperGun.SendMessage("stopTimer", SendMessageOptions.DontRequireReceiver);
             gameOver.active = true;
@@ -67,17 +66,15 @@ public class Nplayer_Health5 : MonoBehaviour {
             y = resolution.y / 800f;
         }
         if (Input.touchCount > 0) {
-            int a = 0;
-            Touch[] b = Input.touches;
-            for (int i = b.Length; a < i; a++) if (b[a].phase == TouchPhase.Began) {
-                if (med_kit.HitTest(b[a].position)) {
+            foreach (Touch touch in Input.touches) if (touch.phase == TouchPhase.Began) {
+                if (med_kit.HitTest(touch.position)) {
                 }
-            } else if (b[a].phase == TouchPhase.Ended && med_kit.HitTest(b[a].position) && !EnemyFire.is_game_over && kit_left > 0 && !(Nplayer_Health5.curHealth >= 100)) {
+            } else if (touch.phase == TouchPhase.Ended && med_kit.HitTest(touch.position) && !EnemyFire.is_game_over && kit_left > 0 && !(Nplayer_Health5.curHealth >= 100)) {
                 Nplayer_Health5.curHealth = 100;
                 kit_left--;
-                kit_text.text = RuntimeServices.op_Addition(String.Empty, kit_left);
+                kit_text.text = String.Empty + kit_left;
                 kit_used = (total_kit - kit_left);
-                Debug.Log(RuntimeServices.op_Addition("kit_used", kit_used));
+                Debug.Log("kit_used" + kit_used);
                 if (RuntimeServices.EqualityOperator(kit_used, 0)) PlayerPrefs.SetInt("kitUsed", 0); else PlayerPrefs.SetInt("kitUsed", RuntimeServices.UnboxInt32(kit_used));
                 if (PlayerPrefs.GetInt("ON") == 0) audio.PlayOneShot(BoxOpen);
                 med_kit.animation.Stop();
@@ -89,7 +86,7 @@ public class Nplayer_Health5 : MonoBehaviour {
     public virtual /*Mono*/ void OnGUI() {
         if (EnemyFire.is_game_over) return;
         GUI.Box(new Rect(480 * x, 13 * y, 340 * x, 35 * y), String.Empty, bgImage);
-        GUI.Box(new Rect(480 * x, 13 * y, 340 / (maxHealth / Nplayer_Health5.curHealth) * x, 35 * y), RuntimeServices.op_Addition(RuntimeServices.op_Addition(Nplayer_Health5.curHealth, "/"), maxHealth), fgImage);
+        GUI.Box(new Rect(480 * x, 13 * y, 340 / (maxHealth / Nplayer_Health5.curHealth) * x, 35 * y), Nplayer_Health5.curHealth + "/" + maxHealth, fgImage);
     }
     
     public virtual /*Mono*/ void AddjustCurrentHealth(float adj) {
@@ -110,14 +107,13 @@ public class Nplayer_Health5 : MonoBehaviour {
     }
     
     public virtual /*Mono*/ IEnumerator over() {
-        bool a = true;
         if (NSniperMan5.killingN5 < 8 && !(Nplayer_Health5.curHealth > 0)) {
             med_kit.active = false;
             Nplayer_Health5.curHealth = 0;
             yield return new WaitForSeconds(1);
             EnemyFire.is_game_over = true;
             Debug.Log(EnemyFire.is_game_over);
-        } else if (NSniperMan5.killingN5 < 8 && NSniperMan5.zeroBullet == a) {
+        } else if (NSniperMan5.killingN5 < 8 && NSniperMan5.zeroBullet) {
             yield return new WaitForSeconds(1.2f);
             EnemyFire.is_game_over = true;
         } else EnemyFire.is_game_over = false;
