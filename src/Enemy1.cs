@@ -133,71 +133,70 @@ public class Enemy1 : MonoBehaviour
     {
         string level = Application.loadedLevelName;
         Debug.Log("name" + level);
-        string str = level;
-        if (str == "counterStrike1")
+        if (level == "counterStrike1")
         {
             Sniper.killing1 = Sniper.killing1 + 1;
             Debug.Log("killings" + Sniper.killing1);
             PlayerPrefs.SetInt("killed", Sniper.killing1);
             Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
-        else if (str == "counterStrike2")
+        else if (level == "counterStrike2")
         {
             SniperMan2.killing2 = SniperMan2.killing2 + 1;
             Debug.Log("killings" + SniperMan2.killing2);
             PlayerPrefs.SetInt("killed", SniperMan2.killing2);
             Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
-        else if (str == "counterStrike3")
+        else if (level == "counterStrike3")
         {
             SniperMan3.killing3 = SniperMan3.killing3 + 1;
             Debug.Log("killings" + SniperMan3.killing3);
             PlayerPrefs.SetInt("killed", SniperMan3.killing3);
             Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
-        else if (str == "counterStrike4")
+        else if (level == "counterStrike4")
         {
             SniperMan4.killing4 = SniperMan4.killing4 + 1;
             Debug.Log("killings" + SniperMan4.killing4);
             PlayerPrefs.SetInt("killed", SniperMan4.killing4);
             Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
-        else if (str == "counterStrike5")
+        else if (level == "counterStrike5")
         {
             SniperMan5.killing5 = SniperMan5.killing5 + 1;
             Debug.Log("killings" + SniperMan5.killing5);
             PlayerPrefs.SetInt("killed", SniperMan5.killing5);
             Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
-        else if (str == "counterStrike6")
+        else if (level == "counterStrike6")
         {
             SniperMan6.killing6 = SniperMan6.killing6 + 1;
             Debug.Log("killings" + SniperMan6.killing6);
             PlayerPrefs.SetInt("killed", SniperMan6.killing6);
             Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
-        else if (str == "counterStrike7")
+        else if (level == "counterStrike7")
         {
             SniperMan7.killing7 = SniperMan7.killing7 + 1;
             Debug.Log("killings" + SniperMan7.killing7);
             PlayerPrefs.SetInt("killed", SniperMan7.killing7);
             Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
-        else if (str == "counterStrike8")
+        else if (level == "counterStrike8")
         {
             SniperMan8.killing8 = SniperMan8.killing8 + 1;
             Debug.Log("killings" + SniperMan8.killing8);
             PlayerPrefs.SetInt("killed", SniperMan8.killing8);
             Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
-        else if (str == "counterStrike9")
+        else if (level == "counterStrike9")
         {
             SniperMan9.killing9 = SniperMan9.killing9 + 1;
             Debug.Log("killings" + SniperMan9.killing9);
             PlayerPrefs.SetInt("killed", SniperMan9.killing9);
             Debug.Log("killed" + PlayerPrefs.GetInt("killed"));
         }
-        else if (str == "counterStrike10")
+        else if (level == "counterStrike10")
         {
             SniperMan10.killing10 = SniperMan10.killing10 + 1;
             Debug.Log("killings" + SniperMan10.killing10);

@@ -133,9 +133,8 @@ public class Enemy6 : MonoBehaviour
 
     public virtual void getData()
     {
-        var name = Application.loadedLevelName;
-        Debug.Log("name" + name);
-        var level = name;
+        var level = Application.loadedLevelName;
+        Debug.Log("name" + level);
         if (level == "counterStrike1")
         {
             Sniper.killing1++;
