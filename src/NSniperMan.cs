@@ -179,7 +179,6 @@ public class NSniperMan : MonoBehaviour
 
     public void Update()
     {
-        bool condition = true;
 
         if (bulletsLeft <= 0)
         {
@@ -188,7 +187,7 @@ public class NSniperMan : MonoBehaviour
            
         }
 
-        if (timeCounter == condition)
+        if (timeCounter)
             timer += Time.deltaTime;
         madic_kit = PlayerPrefs.GetInt("kitUsed");
 

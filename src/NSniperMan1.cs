@@ -135,12 +135,11 @@ public class NSniperMan1 : MonoBehaviour {
 		life = 3;
     }
 	 public virtual  void  Update (){
-		bool azg = true;
 			if(bulletsLeft <= 0){
 				bulletsLeft = 0; 
 				zeroBullet = true;
       		}
-		if(timeCounter == azg)
+		if(timeCounter)
 			timer = timer + Time.deltaTime;
 		madic_kit = PlayerPrefs.GetInt("kitUsed");
 	   

@@ -151,14 +151,13 @@ public class NSniperMan3 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool counting = true;
         if (bulletsLeft <= 0)
         {
             bulletsLeft = 0;
             NSniperMan3.zeroBullet = true;
         }
 
-        if (timeCounter == counting)
+        if (timeCounter)
         {
             timer += Time.deltaTime;
         }

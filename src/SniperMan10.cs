@@ -256,13 +256,12 @@ public class SniperMan10 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (bulletsLeft <= 0)
 		{
 			bulletsLeft = 0;
 			zeroBullet = true;
 		}
-		if (timeCounter == flag)
+		if (timeCounter)
 		{
 			timer += Time.deltaTime;
 		}
@@ -428,7 +427,6 @@ public class SniperMan10 : MonoBehaviour
 
 	public virtual IEnumerator fireOneBullet()
 	{
-		bool flag = true;
 		bool radioDue = false;
 		bulletsLeft--;
 		total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
@@ -455,7 +453,7 @@ public class SniperMan10 : MonoBehaviour
 				if (hitPoint < bullet_distance)
 				{
 					GameObject.Find(RuntimeServices.op_Addition("Enemy", i + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
-					if (instruction == flag && PlayerPrefs.GetInt("ON") == 0)
+					if (instruction && PlayerPrefs.GetInt("ON") == 0)
 					{
 						instruction = false;
 						radioDue = true;

@@ -238,7 +238,6 @@ public class SniperMan8 : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool azg = true;
         if (bulletsLeft <= 0)
         {
             bulletsLeft = 0;
@@ -246,7 +245,7 @@ public class SniperMan8 : MonoBehaviour
         }
 
 
-        if (timeCounter == azg)
+        if (timeCounter)
         {
 
 
