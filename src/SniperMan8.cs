@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using System.Collections;
 [Serializable]
 public class SniperMan8 : MonoBehaviour
