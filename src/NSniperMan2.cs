@@ -223,7 +223,7 @@ public class NSniperMan2 : MonoBehaviour
 		this.player = GameObject.FindWithTag("Player");
 		this.score = 0;
 		this.bulletsLeft = this.bulletsPerMag;
-		this.total_bullets.text = RuntimeServices.op_Addition(string.Empty, this.bulletsLeft);
+		this.total_bullets.text = string.Empty + this.bulletsLeft;
 		this.aiming = false;
 		NSniperMan2.life = 3;
 	}
@@ -234,7 +234,7 @@ public class NSniperMan2 : MonoBehaviour
 		{
 			this.bulletsLeft = 0;
 			NSniperMan2.zeroBullet = true;
-			Debug.Log(RuntimeServices.op_Addition("zeroBullet", NSniperMan2.zeroBullet));
+			Debug.Log("zeroBullet" + NSniperMan2.zeroBullet);
 		}
 		if (this.timeCounter)
 		{
@@ -247,7 +247,7 @@ public class NSniperMan2 : MonoBehaviour
 			PlayerPrefs.SetInt("kitUsed", RuntimeServices.UnboxInt32(this.madic_kit));
 			this.stopTimer();
 			EnemyFire.is_game_over = true;
-			Debug.Log(RuntimeServices.op_Addition("Win", EnemyFire.is_game_over));
+			Debug.Log("Win" + EnemyFire.is_game_over);
 			StartCoroutine(this.Winer());
 			PlayerPrefs.SetInt("counterStrike", 12);
 			if (PlayerPrefs.GetInt("unlocked") < 12)
@@ -385,7 +385,7 @@ public class NSniperMan2 : MonoBehaviour
 	public virtual IEnumerator  fireOneBullet()
 	{
 		this.bulletsLeft = bulletsLeft - 1;
-		this.total_bullets.text = RuntimeServices.op_Addition(string.Empty, this.bulletsLeft);
+		this.total_bullets.text = string.Empty + this.bulletsLeft;
 		NSniperMan2.bulletUsed = this.bulletsPerMag - this.bulletsLeft;
 		this.weaponAnim.animation.Play("SniperFireAnim");
 		this.spark.active = true;
@@ -405,7 +405,7 @@ public class NSniperMan2 : MonoBehaviour
 				this.hitPoint = Vector3.Distance(hit.point, this.enemy[enemyIndex].transform.position);
 				if (this.hitPoint < bullet_distance)
 				{
-					GameObject.Find(RuntimeServices.op_Addition("Enemy", enemyIndex + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
+					GameObject.Find("Enemy" + (enemyIndex + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
 					if (this.instruction && PlayerPrefs.GetInt("ON") == 0)
 					{
 						this.instruction = false;
@@ -429,8 +429,8 @@ public class NSniperMan2 : MonoBehaviour
 				if (hit.transform.tag == this.Etag[tagIndex])
 				{
 					hitEnemy = this.enemy[tagIndex];
-					Debug.Log(RuntimeServices.op_Addition("hitedObject", hitEnemy));
-					GameObject.Find(RuntimeServices.op_Addition("Enemy", tagIndex + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
+					Debug.Log("hitedObject" + hitEnemy);
+					GameObject.Find("Enemy" + (tagIndex + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
 					Instantiate(this.Blood, hitPosition, hitRotation);
 				}
 			}
@@ -442,7 +442,7 @@ public class NSniperMan2 : MonoBehaviour
 					this.frndDistance = Vector3.Distance(hitEnemy.transform.position, this.enemy[friendIndex].transform.position);
 					if (!(frndDistance >= frndrange))
 					{
-						GameObject.Find(RuntimeServices.op_Addition("Enemy", friendIndex + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
+						GameObject.Find("Enemy" + (friendIndex + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
 					}
 					friendIndex++;
 				}

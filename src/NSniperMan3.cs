@@ -144,7 +144,7 @@ public class NSniperMan3 : MonoBehaviour
         player = GameObject.FindWithTag("Player");
         score = 0;
         bulletsLeft = bulletsPerMag;
-        total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
+        total_bullets.text = string.Empty + bulletsLeft;
         aiming = false;
         NSniperMan3.life = 3;
     }
@@ -334,7 +334,7 @@ public class NSniperMan3 : MonoBehaviour
     public virtual System.Collections.IEnumerator fireOneBullet()
     {
         bulletsLeft--;
-        total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
+        total_bullets.text = string.Empty + bulletsLeft;
         NSniperMan3.bulletUsed = (bulletsPerMag - bulletsLeft);
         weaponAnim.GetComponent<Animation>().Play("SniperFireAnim");
         spark.active = true;
@@ -384,7 +384,7 @@ public class NSniperMan3 : MonoBehaviour
                 if (hit.transform.tag == Etag[j])
                 {
                     hitedObject = enemy[j];
-                    Debug.Log(RuntimeServices.op_Addition("hitedObject", hitedObject));
+                    Debug.Log("hitedObject" + hitedObject);
                     GameObject.Find("Enemy" + (j + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
                     GameObject blood_mark = (GameObject) Instantiate(Blood, location, rot) as GameObject;
                 }

@@ -248,7 +248,7 @@ public class SniperMan10 : MonoBehaviour
 		player = GameObject.FindWithTag("Player");
 		score = 0;
 		bulletsLeft = bulletsPerMag;
-		total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
+		total_bullets.text = string.Empty + bulletsLeft;
 		aiming = false;
 		life = 3;
 	}
@@ -271,7 +271,7 @@ public class SniperMan10 : MonoBehaviour
 			PlayerPrefs.SetInt("kitUsed", RuntimeServices.UnboxInt32(madic_kit));
 			stopTimer();
 			EnemyFire.is_game_over = true;
-			Debug.Log(RuntimeServices.op_Addition("EnemyFire", EnemyFire.is_game_over));
+			Debug.Log("EnemyFire" + EnemyFire.is_game_over);
 			StartCoroutine(Winer());
 			PlayerPrefs.SetInt("counterStrike", 10);
 			if (PlayerPrefs.GetInt("unlocked") < 10)
@@ -428,7 +428,7 @@ public class SniperMan10 : MonoBehaviour
 	{
 		bool radioDue = false;
 		bulletsLeft--;
-		total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
+		total_bullets.text = string.Empty + bulletsLeft;
 		bulletUsed = bulletsPerMag - bulletsLeft;
 		weaponAnim.animation.Play("SniperFireAnim");
 		spark.active = true;
@@ -448,10 +448,10 @@ public class SniperMan10 : MonoBehaviour
 			for (int i = 0; i < enemy.Length; i++)
 			{
 				hitPoint = Vector3.Distance(hit.point, enemy[i].transform.position);
-				Debug.Log(RuntimeServices.op_Addition("hitPoint", hitPoint));
+				Debug.Log("hitPoint" + hitPoint);
 				if (hitPoint < bullet_distance)
 				{
-					GameObject.Find(RuntimeServices.op_Addition("Enemy", i + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
+					GameObject.Find("Enemy" + (i + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
 					if (instruction && PlayerPrefs.GetInt("ON") == 0)
 					{
 						instruction = false;
@@ -477,8 +477,8 @@ public class SniperMan10 : MonoBehaviour
 					continue;
 				}
 				gameObject3 = enemy[j];
-				Debug.Log(RuntimeServices.op_Addition("hitedObject", gameObject3));
-				GameObject.Find(RuntimeServices.op_Addition("Enemy", j + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
+				Debug.Log("hitedObject" + gameObject3);
+				GameObject.Find("Enemy" + (j + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
 				UnityEngine.Object.Instantiate(Blood, point, quaternion);
 			}
 			if (gameObject3 != null)
@@ -486,10 +486,10 @@ public class SniperMan10 : MonoBehaviour
 				for (int j = 0; j < enemy.Length; j++)
 				{
 					frndDistance = Vector3.Distance(gameObject3.transform.position, enemy[j].transform.position);
-					Debug.Log(RuntimeServices.op_Addition("frndDistance", frndDistance));
+					Debug.Log("frndDistance" + frndDistance);
 					if (!(frndDistance >= frndrange))
 					{
-						GameObject.Find(RuntimeServices.op_Addition("Enemy", j + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
+						GameObject.Find("Enemy" + (j + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
 						Debug.Log("found");
 					}
 				}
