@@ -295,7 +295,7 @@ public class NSniperMan3 : MonoBehaviour
 
     public virtual System.Collections.IEnumerator Winer()
     {
-        yield return new WaitForSeconds((float) 1);
+        yield return new WaitForSeconds(1);
         this.Win.active = true;
         bg_Music.active = false;
         bg_Music1.active = false;
@@ -368,13 +368,13 @@ public class NSniperMan3 : MonoBehaviour
 
             if (hit.transform.tag == "Untagged")
             {
-                GameObject untaggedMark = (GameObject) Instantiate(untagged, location, rot) as GameObject;
+                GameObject untaggedMark = (GameObject) Instantiate(untagged, location, rot);
                 untaggedMark.transform.parent = hit.transform;
             }
 
             if (hit.transform.tag == "Wall")
             {
-                GameObject wood_mark = (GameObject) Instantiate(Concrete, location, rot) as GameObject;
+                GameObject wood_mark = (GameObject) Instantiate(Concrete, location, rot);
                 wood_mark.transform.parent = hit.transform;
             }
 
@@ -386,7 +386,7 @@ public class NSniperMan3 : MonoBehaviour
                     hitedObject = enemy[j];
                     Debug.Log("hitedObject" + hitedObject);
                     GameObject.Find("Enemy" + (j + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
-                    GameObject blood_mark = (GameObject) Instantiate(Blood, location, rot) as GameObject;
+                    GameObject blood_mark = (GameObject) Instantiate(Blood, location, rot);
                 }
             }
 
@@ -407,12 +407,12 @@ public class NSniperMan3 : MonoBehaviour
         {
             bg_Music.active = false;
             Stage_bg_Music.active = true;
-            yield return new WaitForSeconds((float) 2);
+            yield return new WaitForSeconds(2);
             bg_Music1.active = true;
-            yield return new WaitForSeconds((float) 3);
+            yield return new WaitForSeconds(3);
             GetComponent<AudioSource>().PlayOneShot(wireless);
             Stage_bg_Music1.active = true;
-            yield return new WaitForSeconds((float) 10);
+            yield return new WaitForSeconds(10);
             GetComponent<AudioSource>().PlayOneShot(wireless1);
         }
     }
