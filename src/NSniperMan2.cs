@@ -261,10 +261,8 @@ public class NSniperMan2 : MonoBehaviour
 		}
 		if (Input.touchCount > 0)
 		{
-			Touch[] touches = Input.touches;
-			for (int touchIndex = 0; touchIndex < touches.Length; touchIndex++)
+			foreach (Touch touch in Input.touches)
 			{
-				Touch touch = touches[touchIndex];
 				if (touch.phase == TouchPhase.Began)
 				{
 					if (this.fire.HitTest(touch.position))
@@ -310,9 +308,8 @@ public class NSniperMan2 : MonoBehaviour
 			this.inScope = false;
 			this.curVect = this.hipPosition - this.transform.localPosition;
 			Component[] renderers = this.GetComponentsInChildren(typeof(Renderer));
-			for (int rendererIndex = 0; rendererIndex < renderers.Length; rendererIndex++)
+			foreach (Renderer childRenderer in renderers)
 			{
-				Renderer childRenderer = (Renderer)renderers[rendererIndex];
 				if (childRenderer.name != "muzzle_flash")
 				{
 					childRenderer.renderer.enabled = true;
@@ -436,15 +433,13 @@ public class NSniperMan2 : MonoBehaviour
 			}
 			if (hitEnemy != null)
 			{
-				int friendIndex = 0;
-				while (friendIndex < this.enemy.Length)
+				for (int friendIndex = 0; friendIndex < this.enemy.Length; friendIndex++)
 				{
 					this.frndDistance = Vector3.Distance(hitEnemy.transform.position, this.enemy[friendIndex].transform.position);
 					if (!(frndDistance >= frndrange))
 					{
 						GameObject.Find("Enemy" + (friendIndex + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
 					}
-					friendIndex++;
 				}
 			}
 		}

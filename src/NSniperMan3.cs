@@ -184,18 +184,16 @@ public class NSniperMan3 : MonoBehaviour
 
         if (Input.touchCount > 0)
         {
-            int i = 0;
-            Touch[] touches = Input.touches;
-            for (int touchCount = touches.Length; i < touchCount; i++)
+            foreach (Touch touch in Input.touches)
             {
-                if (touches[i].phase == TouchPhase.Began)
+                if (touch.phase == TouchPhase.Began)
                 {
-                    if (fire.HitTest(touches[i].position))
+                    if (fire.HitTest(touch.position))
                     {
                         fireSniper();
                     }
 
-                    if (sit_stand.HitTest(touches[i].position))
+                    if (sit_stand.HitTest(touch.position))
                     {
                         Vector3 position;
                         if (sit)
@@ -249,12 +247,9 @@ public class NSniperMan3 : MonoBehaviour
             aiming = false;
             inScope = false;
             curVect = hipPosition - transform.localPosition;
-            Renderer[] allChildRenderers = GetComponentsInChildren<Renderer>();
-            int rendererIndex = 0;
-            Renderer[] renderers = allChildRenderers;
-            for (int rendererCount = renderers.Length; rendererIndex < rendererCount; rendererIndex++)
+            Renderer[] renderers = GetComponentsInChildren<Renderer>();
+            foreach (Renderer r in renderers)
             {
-                Renderer r = renderers[rendererIndex];
                 if (r.name != "muzzle_flash")
                 {
                     r.GetComponent<Renderer>().enabled = true;

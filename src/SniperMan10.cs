@@ -285,18 +285,15 @@ public class SniperMan10 : MonoBehaviour
 		}
 		if (Input.touchCount > 0)
 		{
-			int touchIndex = 0;
-			Touch[] touches = Input.touches;
-			int touchCount = touches.Length;
-			while (touchIndex < touchCount)
+			foreach (Touch touch in Input.touches)
 			{
-				if (touches[touchIndex].phase == TouchPhase.Began)
+				if (touch.phase == TouchPhase.Began)
 				{
-					if (fire.HitTest(touches[touchIndex].position))
+					if (fire.HitTest(touch.position))
 					{
 						fireSniper();
 					}
-					if (sit_stand.HitTest(touches[touchIndex].position))
+					if (sit_stand.HitTest(touch.position))
 					{
 						if (sit)
 						{
@@ -332,7 +329,6 @@ public class SniperMan10 : MonoBehaviour
 						}
 					}
 				}
-				touchIndex++;
 			}
 		}
 		if (Input.GetButton("Fire") && Mode == FireMode.auto)
@@ -349,16 +345,12 @@ public class SniperMan10 : MonoBehaviour
 			inScope = false;
 			curVect = hipPosition - base.transform.localPosition;
 			Component[] componentsInChildren = GetComponentsInChildren(typeof(Renderer));
-			int rendererIndex = 0;
-			Component[] array = componentsInChildren;
-			int rendererCount = array.Length;
-			while (rendererIndex < rendererCount)
+			foreach (Component component in componentsInChildren)
 			{
-				if (array[rendererIndex].name != "muzzle_flash")
+				if (component.name != "muzzle_flash")
 				{
-					array[rendererIndex].renderer.enabled = true;
+					component.renderer.enabled = true;
 				}
-				rendererIndex++;
 			}
 		}
 		if (!(Mathf.Abs(Vector3.Distance(base.transform.localPosition, hipPosition)) >= curVect.magnitude / aimSpeed * Time.deltaTime))

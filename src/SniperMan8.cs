@@ -366,8 +366,7 @@ public class SniperMan8 : MonoBehaviour
             curVect = hipPosition - transform.localPosition;
             Component[] components = GetComponentsInChildren(typeof(Renderer));
 
-            Component[] componentsInChildren = components;
-            foreach (Renderer component in componentsInChildren)
+            foreach (Renderer component in components)
             {
                 if (component.name != "muzzle_flash")
                 {
