@@ -262,7 +262,7 @@ public class NSniperMan1 : MonoBehaviour {
 			Vector3 extraAccuracy = new Vector3(Random.Range(-0.05f, 0.05f) * triggerTime/3, Random.Range(-0.05f, 0.05f) * triggerTime/3, 1);
 			Vector3 accuracyWithinRange = mainCamera.transform.TransformDirection(extraAccuracy);
 			RaycastHit hit;
-			Vector3 objHit = transform.parent.position;
+			Vector3 parentPosition = transform.parent.position;
 			bool radioDue = false;
 				weaponAnim.animation.Play("SniperFireAnim");
 				spark.active = true;
@@ -304,8 +304,8 @@ public class NSniperMan1 : MonoBehaviour {
 					if (hit.transform.tag == Etag[l] ) { //if hit enemy
 						hitedObject = enemy[l];
 						print("hitedObject"+hitedObject);
-		                string strings = "Enemy" +(l+1);
-		               	GameObject.Find(strings).SendMessage("hitCount",SendMessageOptions.DontRequireReceiver);
+		                string hitString = "Enemy" +(l+1);
+		               	GameObject.Find(hitString).SendMessage("hitCount",SendMessageOptions.DontRequireReceiver);
 		               	Instantiate(Blood, hitPointsS, hitRotation);
 					}
 				}

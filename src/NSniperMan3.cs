@@ -340,7 +340,7 @@ public class NSniperMan3 : MonoBehaviour
         }
 
         RaycastHit hit = new RaycastHit();
-        Vector3 enemyPosition = transform.parent.position;
+        Vector3 parentPosition = transform.parent.position;
         bool radioDue = false;
         if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
         {
@@ -369,8 +369,8 @@ public class NSniperMan3 : MonoBehaviour
 
             if (hit.transform.tag == "Wall")
             {
-                GameObject wood_mark = (GameObject) Instantiate(Concrete, location, rot);
-                wood_mark.transform.parent = hit.transform;
+                GameObject concrete_mark = (GameObject) Instantiate(Concrete, location, rot);
+                concrete_mark.transform.parent = hit.transform;
             }
 
             GameObject hitedObject = null;

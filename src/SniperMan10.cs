@@ -435,7 +435,7 @@ public class SniperMan10 : MonoBehaviour
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
 		{
 			Vector3 point = hit.point;
-			Quaternion quaternion = Quaternion.FromToRotation(Vector3.up, hit.normal);
+			Quaternion hitRotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
 			Debug.DrawLine(startPoint, point, Color.red);
 			for (int i = 0; i < enemy.Length; i++)
 			{
@@ -453,31 +453,31 @@ public class SniperMan10 : MonoBehaviour
 			}
 			if (hit.transform.tag == "Untagged")
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(untagged, point, quaternion) as GameObject;
-				gameObject.transform.parent = hit.transform;
+				GameObject untaggedHole = UnityEngine.Object.Instantiate(untagged, point, hitRotation) as GameObject;
+				untaggedHole.transform.parent = hit.transform;
 			}
 			if (hit.transform.tag == "Wall")
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(Concrete, point, quaternion) as GameObject;
-				gameObject2.transform.parent = hit.transform;
+				GameObject concreteHole = UnityEngine.Object.Instantiate(Concrete, point, hitRotation) as GameObject;
+				concreteHole.transform.parent = hit.transform;
 			}
-			GameObject gameObject3 = null;
+			GameObject hitedObject = null;
 			for (int j = 0; j < enemy.Length; j++)
 			{
 				if (!(hit.transform.tag == Etag[j]))
 				{
 					continue;
 				}
-				gameObject3 = enemy[j];
-				Debug.Log("hitedObject" + gameObject3);
+				hitedObject = enemy[j];
+				Debug.Log("hitedObject" + hitedObject);
 				GameObject.Find("Enemy" + (j + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
-				UnityEngine.Object.Instantiate(Blood, point, quaternion);
+				UnityEngine.Object.Instantiate(Blood, point, hitRotation);
 			}
-			if (gameObject3 != null)
+			if (hitedObject != null)
 			{
 				for (int j = 0; j < enemy.Length; j++)
 				{
-					frndDistance = Vector3.Distance(gameObject3.transform.position, enemy[j].transform.position);
+					frndDistance = Vector3.Distance(hitedObject.transform.position, enemy[j].transform.position);
 					Debug.Log("frndDistance" + frndDistance);
 					if (!(frndDistance >= frndrange))
 					{

@@ -478,7 +478,7 @@ public class SniperMan8 : MonoBehaviour
         // Bullet trail and raycasting stuff
         Vector3 direction = mainCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, 1));
         RaycastHit hit = default(RaycastHit);
-        Vector3 BooP_A = transform.parent.position;
+        Vector3 parentPosition = transform.parent.position;
         bool radioDue = false;
 
         // Hit something

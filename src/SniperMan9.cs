@@ -363,7 +363,7 @@ public class SniperMan9 : MonoBehaviour
 		if(spark.active)
 			spark.active = false;
 		
-		Vector3 donkey = mainCamera.transform.TransformDirection(new Vector3(Random.Range(-0.05f,0.05f) * triggerTime / 3, Random.Range(-0.05f, 0.05f) * triggerTime / 3, 1));
+		Vector3 direction = mainCamera.transform.TransformDirection(new Vector3(Random.Range(-0.05f,0.05f) * triggerTime / 3, Random.Range(-0.05f, 0.05f) * triggerTime / 3, 1));
         			
 		RaycastHit hit;
 		Vector3 position = transform.parent.position; //collects the position of the parent (gun) so that it knows where to fire from
