@@ -144,21 +144,20 @@ public class NSniperMan3 : MonoBehaviour
         player = GameObject.FindWithTag("Player");
         score = 0;
         bulletsLeft = bulletsPerMag;
-        total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
+        total_bullets.text = string.Empty + bulletsLeft;
         aiming = false;
         NSniperMan3.life = 3;
     }
 
     public virtual void Update()
     {
-        bool counting = true;
         if (bulletsLeft <= 0)
         {
             bulletsLeft = 0;
             NSniperMan3.zeroBullet = true;
         }
 
-        if (timeCounter == counting)
+        if (timeCounter)
         {
             timer += Time.deltaTime;
         }
@@ -185,18 +184,16 @@ public class NSniperMan3 : MonoBehaviour
 
         if (Input.touchCount > 0)
         {
-            int i = 0;
-            Touch[] touches = Input.touches;
-            for (int touchCount = touches.Length; i < touchCount; i++)
+            foreach (Touch touch in Input.touches)
             {
-                if (touches[i].phase == TouchPhase.Began)
+                if (touch.phase == TouchPhase.Began)
                 {
-                    if (fire.HitTest(touches[i].position))
+                    if (fire.HitTest(touch.position))
                     {
                         fireSniper();
                     }
 
-                    if (sit_stand.HitTest(touches[i].position))
+                    if (sit_stand.HitTest(touch.position))
                     {
                         Vector3 position;
                         if (sit)
@@ -250,12 +247,9 @@ public class NSniperMan3 : MonoBehaviour
             aiming = false;
             inScope = false;
             curVect = hipPosition - transform.localPosition;
-            Renderer[] allChildRenderers = GetComponentsInChildren<Renderer>();
-            int rendererIndex = 0;
-            Renderer[] renderers = allChildRenderers;
-            for (int rendererCount = renderers.Length; rendererIndex < rendererCount; rendererIndex++)
+            Renderer[] renderers = GetComponentsInChildren<Renderer>();
+            foreach (Renderer r in renderers)
             {
-                Renderer r = renderers[rendererIndex];
                 if (r.name != "muzzle_flash")
                 {
                     r.GetComponent<Renderer>().enabled = true;
@@ -296,7 +290,7 @@ public class NSniperMan3 : MonoBehaviour
 
     public virtual System.Collections.IEnumerator Winer()
     {
-        yield return new WaitForSeconds((float) 1);
+        yield return new WaitForSeconds(1);
         this.Win.active = true;
         bg_Music.active = false;
         bg_Music1.active = false;
@@ -335,7 +329,7 @@ public class NSniperMan3 : MonoBehaviour
     public virtual System.Collections.IEnumerator fireOneBullet()
     {
         bulletsLeft--;
-        total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
+        total_bullets.text = string.Empty + bulletsLeft;
         NSniperMan3.bulletUsed = (bulletsPerMag - bulletsLeft);
         weaponAnim.GetComponent<Animation>().Play("SniperFireAnim");
         spark.active = true;
@@ -346,7 +340,7 @@ public class NSniperMan3 : MonoBehaviour
         }
 
         RaycastHit hit = new RaycastHit();
-        Vector3 enemyPosition = transform.parent.position;
+        Vector3 parentPosition = transform.parent.position;
         bool radioDue = false;
         if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
         {
@@ -369,14 +363,14 @@ public class NSniperMan3 : MonoBehaviour
 
             if (hit.transform.tag == "Untagged")
             {
-                GameObject untaggedMark = (GameObject) Instantiate(untagged, location, rot) as GameObject;
+                GameObject untaggedMark = (GameObject) Instantiate(untagged, location, rot);
                 untaggedMark.transform.parent = hit.transform;
             }
 
             if (hit.transform.tag == "Wall")
             {
-                GameObject wood_mark = (GameObject) Instantiate(Concrete, location, rot) as GameObject;
-                wood_mark.transform.parent = hit.transform;
+                GameObject concrete_mark = (GameObject) Instantiate(Concrete, location, rot);
+                concrete_mark.transform.parent = hit.transform;
             }
 
             GameObject hitedObject = null;
@@ -385,9 +379,9 @@ public class NSniperMan3 : MonoBehaviour
                 if (hit.transform.tag == Etag[j])
                 {
                     hitedObject = enemy[j];
-                    Debug.Log(RuntimeServices.op_Addition("hitedObject", hitedObject));
+                    Debug.Log("hitedObject" + hitedObject);
                     GameObject.Find("Enemy" + (j + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
-                    GameObject blood_mark = (GameObject) Instantiate(Blood, location, rot) as GameObject;
+                    GameObject blood_mark = (GameObject) Instantiate(Blood, location, rot);
                 }
             }
 
@@ -408,12 +402,12 @@ public class NSniperMan3 : MonoBehaviour
         {
             bg_Music.active = false;
             Stage_bg_Music.active = true;
-            yield return new WaitForSeconds((float) 2);
+            yield return new WaitForSeconds(2);
             bg_Music1.active = true;
-            yield return new WaitForSeconds((float) 3);
+            yield return new WaitForSeconds(3);
             GetComponent<AudioSource>().PlayOneShot(wireless);
             Stage_bg_Music1.active = true;
-            yield return new WaitForSeconds((float) 10);
+            yield return new WaitForSeconds(10);
             GetComponent<AudioSource>().PlayOneShot(wireless1);
         }
     }

@@ -2,7 +2,6 @@ using System;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
 
 [Serializable]
 public class SniperMan10 : MonoBehaviour
@@ -249,20 +248,19 @@ public class SniperMan10 : MonoBehaviour
 		player = GameObject.FindWithTag("Player");
 		score = 0;
 		bulletsLeft = bulletsPerMag;
-		total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
+		total_bullets.text = string.Empty + bulletsLeft;
 		aiming = false;
 		life = 3;
 	}
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (bulletsLeft <= 0)
 		{
 			bulletsLeft = 0;
 			zeroBullet = true;
 		}
-		if (timeCounter == flag)
+		if (timeCounter)
 		{
 			timer += Time.deltaTime;
 		}
@@ -273,7 +271,7 @@ public class SniperMan10 : MonoBehaviour
 			PlayerPrefs.SetInt("kitUsed", RuntimeServices.UnboxInt32(madic_kit));
 			stopTimer();
 			EnemyFire.is_game_over = true;
-			Debug.Log(RuntimeServices.op_Addition("EnemyFire", EnemyFire.is_game_over));
+			Debug.Log("EnemyFire" + EnemyFire.is_game_over);
 			StartCoroutine(Winer());
 			PlayerPrefs.SetInt("counterStrike", 10);
 			if (PlayerPrefs.GetInt("unlocked") < 10)
@@ -287,18 +285,15 @@ public class SniperMan10 : MonoBehaviour
 		}
 		if (Input.touchCount > 0)
 		{
-			int touchIndex = 0;
-			Touch[] touches = Input.touches;
-			int touchCount = touches.Length;
-			while (touchIndex < touchCount)
+			foreach (Touch touch in Input.touches)
 			{
-				if (touches[touchIndex].phase == TouchPhase.Began)
+				if (touch.phase == TouchPhase.Began)
 				{
-					if (fire.HitTest(touches[touchIndex].position))
+					if (fire.HitTest(touch.position))
 					{
 						fireSniper();
 					}
-					if (sit_stand.HitTest(touches[touchIndex].position))
+					if (sit_stand.HitTest(touch.position))
 					{
 						if (sit)
 						{
@@ -334,7 +329,6 @@ public class SniperMan10 : MonoBehaviour
 						}
 					}
 				}
-				touchIndex++;
 			}
 		}
 		if (Input.GetButton("Fire") && Mode == FireMode.auto)
@@ -351,16 +345,12 @@ public class SniperMan10 : MonoBehaviour
 			inScope = false;
 			curVect = hipPosition - base.transform.localPosition;
 			Component[] componentsInChildren = GetComponentsInChildren(typeof(Renderer));
-			int rendererIndex = 0;
-			Component[] array = componentsInChildren;
-			int rendererCount = array.Length;
-			while (rendererIndex < rendererCount)
+			foreach (Component component in componentsInChildren)
 			{
-				if (array[rendererIndex].name != "muzzle_flash")
+				if (component.name != "muzzle_flash")
 				{
-					array[rendererIndex].renderer.enabled = true;
+					component.renderer.enabled = true;
 				}
-				rendererIndex++;
 			}
 		}
 		if (!(Mathf.Abs(Vector3.Distance(base.transform.localPosition, hipPosition)) >= curVect.magnitude / aimSpeed * Time.deltaTime))
@@ -428,10 +418,9 @@ public class SniperMan10 : MonoBehaviour
 
 	public virtual IEnumerator fireOneBullet()
 	{
-		bool flag = true;
 		bool radioDue = false;
 		bulletsLeft--;
-		total_bullets.text = RuntimeServices.op_Addition(string.Empty, bulletsLeft);
+		total_bullets.text = string.Empty + bulletsLeft;
 		bulletUsed = bulletsPerMag - bulletsLeft;
 		weaponAnim.animation.Play("SniperFireAnim");
 		spark.active = true;
@@ -446,16 +435,16 @@ public class SniperMan10 : MonoBehaviour
 		if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, range))
 		{
 			Vector3 point = hit.point;
-			Quaternion quaternion = Quaternion.FromToRotation(Vector3.up, hit.normal);
+			Quaternion hitRotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
 			Debug.DrawLine(startPoint, point, Color.red);
 			for (int i = 0; i < enemy.Length; i++)
 			{
 				hitPoint = Vector3.Distance(hit.point, enemy[i].transform.position);
-				Debug.Log(RuntimeServices.op_Addition("hitPoint", hitPoint));
+				Debug.Log("hitPoint" + hitPoint);
 				if (hitPoint < bullet_distance)
 				{
-					GameObject.Find(RuntimeServices.op_Addition("Enemy", i + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
-					if (instruction == flag && PlayerPrefs.GetInt("ON") == 0)
+					GameObject.Find("Enemy" + (i + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
+					if (instruction && PlayerPrefs.GetInt("ON") == 0)
 					{
 						instruction = false;
 						radioDue = true;
@@ -464,35 +453,35 @@ public class SniperMan10 : MonoBehaviour
 			}
 			if (hit.transform.tag == "Untagged")
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(untagged, point, quaternion) as GameObject;
-				gameObject.transform.parent = hit.transform;
+				GameObject untaggedHole = UnityEngine.Object.Instantiate(untagged, point, hitRotation) as GameObject;
+				untaggedHole.transform.parent = hit.transform;
 			}
 			if (hit.transform.tag == "Wall")
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(Concrete, point, quaternion) as GameObject;
-				gameObject2.transform.parent = hit.transform;
+				GameObject concreteHole = UnityEngine.Object.Instantiate(Concrete, point, hitRotation) as GameObject;
+				concreteHole.transform.parent = hit.transform;
 			}
-			GameObject gameObject3 = null;
+			GameObject hitedObject = null;
 			for (int j = 0; j < enemy.Length; j++)
 			{
 				if (!(hit.transform.tag == Etag[j]))
 				{
 					continue;
 				}
-				gameObject3 = enemy[j];
-				Debug.Log(RuntimeServices.op_Addition("hitedObject", gameObject3));
-				GameObject.Find(RuntimeServices.op_Addition("Enemy", j + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
-				UnityEngine.Object.Instantiate(Blood, point, quaternion);
+				hitedObject = enemy[j];
+				Debug.Log("hitedObject" + hitedObject);
+				GameObject.Find("Enemy" + (j + 1)).SendMessage("hitCount", SendMessageOptions.DontRequireReceiver);
+				UnityEngine.Object.Instantiate(Blood, point, hitRotation);
 			}
-			if (gameObject3 != null)
+			if (hitedObject != null)
 			{
 				for (int j = 0; j < enemy.Length; j++)
 				{
-					frndDistance = Vector3.Distance(gameObject3.transform.position, enemy[j].transform.position);
-					Debug.Log(RuntimeServices.op_Addition("frndDistance", frndDistance));
+					frndDistance = Vector3.Distance(hitedObject.transform.position, enemy[j].transform.position);
+					Debug.Log("frndDistance" + frndDistance);
 					if (!(frndDistance >= frndrange))
 					{
-						GameObject.Find(RuntimeServices.op_Addition("Enemy", j + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
+						GameObject.Find("Enemy" + (j + 1)).SendMessage("callRotate", SendMessageOptions.DontRequireReceiver);
 						Debug.Log("found");
 					}
 				}

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using System.Collections;
 [Serializable]
 public class SniperMan8 : MonoBehaviour
@@ -238,7 +237,6 @@ public class SniperMan8 : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool azg = true;
         if (bulletsLeft <= 0)
         {
             bulletsLeft = 0;
@@ -246,7 +244,7 @@ public class SniperMan8 : MonoBehaviour
         }
 
 
-        if (timeCounter == azg)
+        if (timeCounter)
         {
 
 
@@ -368,8 +366,7 @@ public class SniperMan8 : MonoBehaviour
             curVect = hipPosition - transform.localPosition;
             Component[] components = GetComponentsInChildren(typeof(Renderer));
 
-            Component[] componentsInChildren = components;
-            foreach (Renderer component in componentsInChildren)
+            foreach (Renderer component in components)
             {
                 if (component.name != "muzzle_flash")
                 {
@@ -481,7 +478,7 @@ public class SniperMan8 : MonoBehaviour
         // Bullet trail and raycasting stuff
         Vector3 direction = mainCamera.transform.TransformDirection(new Vector3(UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, UnityEngine.Random.Range(-0.05f, 0.05f) * triggerTime / 3, 1));
         RaycastHit hit = default(RaycastHit);
-        Vector3 BooP_A = transform.parent.position;
+        Vector3 parentPosition = transform.parent.position;
         bool radioDue = false;
 
         // Hit something
