@@ -3,7 +3,6 @@
  * shared win flag and sends Replace to this object and its parents.
  */
 using System.Collections;
-using Boo.Lang;
 using UnityEngine;
 
 [System.Serializable]

@@ -3,7 +3,6 @@
  * then sets the static win flag and sends Replace up the hierarchy.
  */
 using System.Collections;
-using Boo.Lang;
 using UnityEngine;
 
 [System.Serializable]
